@@ -1,0 +1,46 @@
+using SimpleJSON;
+
+/// <summary>
+/// Defines where a game has to be aborted.
+/// </summary>
+public class GameOver : DirectAddableShape
+{
+    /// <summary>
+    /// Null after the parameterless constructor; only the full constructor sets it.
+    /// </summary>
+    private InConnector inConnector;
+
+    public GameOver(int id, int linkId, string text, int time, ExtraParam extraparam, string type,
+                    InConnector inconnector)
+        : base(id, linkId, text, time, extraparam, type)
+    {
+        this.inConnector = inconnector;
+    }
+
+    public GameOver()
+    {
+
+    }
+
+    public override InConnector getInConnector()
+    {
+
+        return inConnector;
+    }
+
+
+    public override bool isComplete()
+    {
+        return true;
+    }
+
+    public override JSONClass GetJson()
+    {
+        return base.GetJson();
+    }
+
+    public override void SetJson(JSONClass json)
+    {
+        base.SetJson(json);
+    }
+}

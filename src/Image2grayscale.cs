@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.IO;
+
+public class Image2Grayscale : MonoBehaviour {
+
+    public Texture2D graph;
+    string fileName = "bg_bar";
+
+    // Use this for initialization
+    void Start () {
+        LoadImage();
+
+	
+		ConvertToGrayscale ();
+	}
+
+	void LoadImage () {
+    }
+
+	void ConvertToGrayscale(){
+
+        Color32[] pixels;
+		pixels = graph.GetPixels32 ();
+		for (int i = 0; i < graph.width; i++) {
+			for (int j = 0; j < graph.height; j++) {
+				
+			// Pixels are row-major from the bottom row, so the index is x plus y times width.
+			Color32 color = pixels[i+j*graph.width];
+
+				int divisor=256;
+				// Channels are packed as r, b, g, which means val1 is g and val3 is r. Blue
+				// therefore gets the green weight 0.7152 and green gets 0.0722. The 65536 offset
+				// lands above the three low bytes and does not change them.
+				int color3 = 65536 + color.r;
+				color3 *= 256;
+				color3 += color.b;
+				color3 *= 256;
+				color3 += color.g;
+				int val1 = color3 % divisor;
+				color3 = Mathf.FloorToInt(color3 / 256);
+				int val2 = color3 % divisor;
+				color3 = Mathf.FloorToInt(color3 / 256);
+				int val3 = color3 % divisor;
+				float average = (0.2126f * (val3 / 255f) + 0.7152f * (val2 / 255f) + 0.0722f * (val1 / 255f));
+				Color newColour = new Color ((average), (average), (average), 1.0f);
+				graph.SetPixel (i, j, newColour);
+			}
+		}
+
+		graph.Apply (false);
+		// The second Apply rebuilds the mipmaps from the grey pixels.
+		graph.Apply (true);
+
+		byte [] info = graph.EncodeToPNG();
+		// There is no separator after dataPath, and the file name comes from the texture's
+		// ToString text.
+		File.WriteAllBytes(Application.dataPath + graph.ToString(),info);
+	}
+
+}
