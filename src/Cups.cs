@@ -18,7 +18,7 @@ public class Cups : MonoBehaviour
 	/// Under, perfect and over arrows, in that order.
 	/// </summary>
 	public GameObject[] arrow;
-	public GameObject cup1;
+	public GameObject glass;
 	/// <summary>
 	/// glass_0 adds 30, glass_1 60 and glass_2 90, so starting at 30 makes glass_1 alone the perfect 90.
 	/// </summary>
@@ -36,7 +36,7 @@ public class Cups : MonoBehaviour
 		int numToAdd = Random.Range(0, cupXArray.Length);
 		for(int j=0;j<objCnt;j++)
 		{
-			GameObject currentCup=Instantiate(cup1) as GameObject;
+			GameObject currentCup=Instantiate(glass) as GameObject;
 			currentCup.transform.parent=transform;
 			Vector3 position = new Vector3(x[j], y[j], 0);
 			currentCup.transform.localPosition=position;

@@ -53,6 +53,11 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return StandIn.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>())
+				.Where(c => !(c is Behaviour b) || b.enabled).ToArray();
+		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object

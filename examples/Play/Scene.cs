@@ -1,0 +1,260 @@
+// The game's one scene in its plainest form, built in code since Unity's scene file is not here: each
+// script on the object it lives on, and one object for each object a script's field references, named
+// after that field (fields of the same name share one object), carrying the component the field or the
+// scripts fetch; children only where a script reads them by index.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scene
+{
+	/// <summary>Every script of the scene, the object it lives on and that object's parent, in the order Unity enables them.</summary>
+	static readonly (Type script, string host, string parent)[] hosts = {
+		(typeof(StartGame), "StartGame", null),
+		(typeof(PlayGameServices), "PlayGameServices", null),
+		(typeof(HeyzapController), "HeyzapController", null),
+		(typeof(flurryAdapter), "flurryAdapter", null),
+		(typeof(Inapp), "Inapp", null),
+		(typeof(DontDestroy), "DontDestroy", null),
+		(typeof(Image2Grayscale), "Image2Grayscale", null),
+		(typeof(PKPCheat), "PKPCheat", "StartGame"),
+		(typeof(menuBgHandler), "menuBg", "scene1"),
+		(typeof(playerSelection), "objplayerSelected", "StartGame"),
+		(typeof(ToggleSprite), "musicIcon", "ObjSettingMenu"),
+		(typeof(introhandler), "introScene1", null),
+		(typeof(Cups), "objMinigame", null),
+		(typeof(startMissions), "chatScene", null),
+		(typeof(ChatHandler), "Objrestaurent", "chatScene"),
+		(typeof(Overhandler), "ObjrestaurentOver", "chatScene"),
+		(typeof(handlerRoom), "ObjRoomBg", "chatScene"),
+		(typeof(accelerometer), "roomBg", "ObjRoomBg"),
+		(typeof(accelerometerSofa), "sofa", "ObjRoomBg"),
+		(typeof(CoffeeShopHandler), "ObjCoffeeshop", "chatScene"),
+		(typeof(CupsBall), "objMinigameFindBall", "chatScene"),
+		(typeof(Mission3Handler), "ObjMissionThree", "chatScene"),
+		(typeof(PaperTossMiniGameHandler), "ObjPaperToss", "chatScene"),
+		(typeof(Floor), "floor", "ObjPaperToss"),
+		(typeof(TrafficSignalHandler), "ObjTrafficSignal", "chatScene"),
+		(typeof(CinemaHallHandler), "ObjCinemaHall", "chatScene"),
+		(typeof(TadoGameHandler), "ObjTadoGame", "chatScene"),
+		(typeof(ChikuLookAtMellerex), "chiku", "ObjTadoGame"),
+		(typeof(CarKissHandler), "ObjCarKiss", "chatScene"),
+		(typeof(RateUsHandler), "ObjRateUs", "chatScene"),
+		(typeof(FaderHandler), "ObjFaderHandler", "chatScene"),
+	};
+
+	/// <summary>Objects that two fields of different names point at in the game's scene ("Script.field" or "field" for all scripts but StartGame).</summary>
+	static readonly Dictionary<string, string> sameObject = new Dictionary<string, string> {
+		{ "startMissions.ObjRestaurent", "Objrestaurent" },
+		{ "startMissions.ObjPlayerSelction", "objplayerSelected" },
+		{ "startMissions.ObjMinigameBall", "objMinigameFindBall" },
+		{ "startMissions.ObjrateUs", "ObjRateUs" },
+		{ "introhandler.startGAmeobj", "scene1" },
+		{ "ChikuLookAtMellerex.tadoMiniGameObj", "ObjTadoGame" },
+		{ "pauseGameobj", "ObjPuaseMenu" },
+		{ "gameOverobj", "ObjGameOver" },
+		{ "gameWinobj", "ObjGamewin" },
+		{ "settingGameobj", "ObjSettingMenu" },
+	};
+
+	/// <summary>Children that scripts read by index: object, path of child indices, component the last one carries.</summary>
+	static readonly (string obj, int[] path, Type component)[] children = {
+		("objMellerexMission", new[] { 2, 3, 2 }, typeof(Text)),
+		("objInappPurchase", new[] { 5, 2 }, typeof(Text)),
+		("objInappPurchase", new[] { 1, 1 }, typeof(Text)),
+		("objStore", new[] { 5, 2 }, typeof(Text)),
+		("settingGameobj", new[] { 4, 0, 0, 1 }, typeof(Text)),
+		("settingGameobj", new[] { 4, 0, 1, 1 }, typeof(Text)),
+		("settingGameobj", new[] { 4, 0, 2, 1 }, typeof(Text)),
+		("ObjSettingMenu", new[] { 1, 0, 0, 1 }, typeof(Text)),
+		("ObjSettingMenu", new[] { 1, 0, 1, 1 }, typeof(Text)),
+		("ObjSettingMenu", new[] { 1, 0, 2, 1 }, typeof(Text)),
+		("objMissions", new[] { 1 }, typeof(Image)),
+		("objMissions", new[] { 1, 0 }, typeof(Text)),
+		("objMissions", new[] { 1, 1 }, null),
+		("objMissions", new[] { 2 }, typeof(Image)),
+		("objMissions", new[] { 2, 0 }, typeof(Text)),
+		("objMissions", new[] { 2, 1 }, null),
+		("chancesObj", new[] { 1 }, typeof(Text)),
+		("reqAmt", new[] { 1 }, typeof(Text)),
+		("status", new[] { 1 }, typeof(Text)),
+		("giftBoxheader", new[] { 0 }, typeof(Image)),
+		("giftBoxheader", new[] { 1 }, typeof(Text)),
+		("giftBoxheader", new[] { 2 }, typeof(Text)),
+		("glass", new[] { 1 }, null),
+		("cup1", new[] { 1 }, null),
+		("winObj", new[] { 0 }, null),
+		("menuBg", new int[0], typeof(Image)),
+		("musicIcon", new int[0], typeof(Image)),
+		("paperObj", new int[0], typeof(Animation)),
+		("loseObj", new[] { 0 }, null),
+	};
+
+	/// <summary>Expression objects, named as the story files name them.</summary>
+	public static readonly string[] Expressions = { "Normal", "Smile", "Talk", "Angry", "Happy", "Sad" };
+
+	/// <summary>Objects that start hidden besides the menus and scenes of StartGame and startMissions.</summary>
+	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "giftObj", "glass", "cup1", "giftBoxheader" };
+
+	static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
+	static GameObject root;
+
+	/// <summary>Builds the scene inactive, wires every field, then activates it, so scripts wake as Unity wakes a loaded scene.</summary>
+	public static GameObject Build()
+	{
+		objects.Clear();
+		root = new GameObject("Scene", typeof(RectTransform));
+		root.SetActive(false);
+		var scripts = new List<MonoBehaviour>();
+		foreach (var h in hosts)
+		{
+			GameObject host = Get(h.host, h.parent == null ? root : Get(h.parent, root));
+			scripts.Add((MonoBehaviour)host.AddComponent(h.script));
+		}
+		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || k == "introScene1" || k == "chatScene" || k == "scene1"))
+			objects[scene].SetActive(false);
+		for (int i = 0; i < scripts.Count; i++) Wire(scripts[i], scripts);
+		foreach (var c in children)
+			if (objects.TryGetValue(c.obj, out GameObject o))
+			{
+				GameObject leaf = Child(o, c.path);
+				if (c.component != null && leaf.GetComponent(c.component) == null) leaf.AddComponent(c.component);
+			}
+		foreach (Text label in objects["settingGameobj"].GetComponentsInChildren<Text>()) label.text = "ON";
+		foreach (string tag in new[] { "chance", "status", "continue" })
+			if (objects.TryGetValue(tag == "chance" ? "chancesObj" : tag == "continue" ? "continueObj" : tag, out GameObject tagged)) tagged.tag = tag;
+		root.SetActive(true);
+		return root;
+	}
+
+	static GameObject Get(string name, GameObject parent)
+	{
+		if (!objects.TryGetValue(name, out GameObject o))
+		{
+			o = new GameObject(name, typeof(RectTransform));
+			o.transform.SetParent(parent.transform);
+			objects[name] = o;
+		}
+		return o;
+	}
+
+	static GameObject Child(GameObject o, int[] path)
+	{
+		foreach (int index in path)
+		{
+			while (o.transform.childCount <= index) new GameObject(o.name + "/" + o.transform.childCount, typeof(RectTransform)).transform.SetParent(o.transform);
+			o = o.transform.GetChild(index).gameObject;
+		}
+		return o;
+	}
+
+	static void Wire(MonoBehaviour script, List<MonoBehaviour> scripts)
+	{
+		string scriptName = script.GetType().Name;
+		bool panels = script is StartGame || script is startMissions;
+		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (f.DeclaringType.Assembly != script.GetType().Assembly) continue;
+			object value = f.GetValue(script);
+			string name = f.Name;
+			if (!sameObject.TryGetValue(scriptName + "." + name, out name) && (script is StartGame || !sameObject.TryGetValue(f.Name, out name))) name = f.Name;
+			Type t = f.FieldType;
+			if (value != null && !(value is Array a && a.Length == 0)) continue;
+			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+			{
+				bool known = objects.ContainsKey(name);
+				GameObject o = Get(name, script.gameObject);
+				if (!known && (panels || hidden.Contains(name))) o.SetActive(false);
+				if (t == typeof(GameObject)) { f.SetValue(script, o); continue; }
+				Component c = o.GetComponent(t) ?? o.AddComponent(t);
+				if (c is MonoBehaviour mb && !scripts.Contains(mb)) scripts.Add(mb);
+				f.SetValue(script, c);
+			}
+			else if (t == typeof(GameObject[]))
+				f.SetValue(script, Array(name, script, scripts));
+			else if (t == typeof(AudioClip[]))
+				f.SetValue(script, new AudioClip[0]);
+			else if (t == typeof(Sprite))
+				f.SetValue(script, new Sprite { name = name });
+			else if (t == typeof(Sprite[]))
+				f.SetValue(script, Enumerable.Range(0, 5).Select(i => new Sprite { name = name + i }).ToArray());
+			else if (typeof(Texture).IsAssignableFrom(t))
+				f.SetValue(script, new Texture2D(4, 4) { name = name });
+			else if (t == typeof(Color) && ((Color)value).a == 0)
+				f.SetValue(script, Color.black);
+		}
+	}
+
+	/// <summary>Bubbles (three styles, text three levels down), expressions (named as the stories name them),
+	/// option templates (carrying options, text in child 0) and three of anything else.</summary>
+	static GameObject[] Array(string name, MonoBehaviour script, List<MonoBehaviour> scripts)
+	{
+		if (objects.TryGetValue(name + "[]", out GameObject shared)) return shared.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
+		GameObject holder = Get(name + "[]", script.gameObject);
+		bool expressions = name.EndsWith("Expressions") || name.EndsWith("Expression");
+		int count = expressions ? Expressions.Length : name == "OptionObj" ? 1 : 3;
+		var items = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			items[i] = new GameObject(expressions ? Expressions[i] : name + i, typeof(RectTransform));
+			items[i].transform.SetParent(holder.transform);
+			if (name.EndsWith("Bubbles"))
+			{
+				items[i].SetActive(false);
+				Child(items[i], new[] { 0, 0, 0 }).AddComponent<Text>();
+				Child(items[i], new[] { 0, 1, 0 }).AddComponent<Text>();
+			}
+			else if (name == "OptionObj")
+			{
+				items[i].SetActive(false);
+				items[i].AddComponent<options>();
+				Child(items[i], new[] { 0 }).AddComponent<Text>();
+			}
+			else if (name == "arrow") items[i].SetActive(false);
+		}
+		return items;
+	}
+
+	/// <summary>The live component of a script by name (the n-th one when several are live), as a button wired to it reaches it.</summary>
+	public static MonoBehaviour Live(string scriptName, int n = 0)
+	{
+		return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.GetType().Name == scriptName).Skip(n).FirstOrDefault();
+	}
+
+	/// <summary>Calls a public method of a live script, converting the argument to the parameter's type.</summary>
+	public static void Click(string target, string argument = null)
+	{
+		string[] parts = target.Split('.');
+		string[] script = parts[0].Split('#');
+		MonoBehaviour b = Live(script[0], script.Length > 1 ? int.Parse(script[1]) : 0);
+		if (b == null) { Console.WriteLine("no live " + parts[0]); return; }
+		MethodInfo m = b.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public);
+		if (m == null) { Console.WriteLine("no method " + target); return; }
+		ParameterInfo[] ps = m.GetParameters();
+		object[] args = ps.Length == 0 ? null : new[] { Convert.ChangeType(argument, ps[0].ParameterType) };
+		try { m.Invoke(b, args); }
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+	}
+
+	/// <summary>The active objects (scenes and panels, two levels down), the texts on screen and the balance.</summary>
+	public static string Show()
+	{
+		var lines = new List<string>();
+		foreach (Transform top in root.transform)
+		{
+			string shown = string.Join(", ", top.Cast<Transform>().Where(c => c.gameObject.activeSelf && !c.name.EndsWith("[]")).Select(c => c.name));
+			if (top.gameObject.activeInHierarchy && shown != "") lines.Add(top.name + ": " + shown);
+		}
+		foreach (Text text in root.GetComponentsInChildren<Text>())
+			if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text)) lines.Add("  \"" + text.text + "\" (" + text.transform.parent.name + ")");
+		lines.Add("expressions: " + string.Join(", ", objects.Keys.Where(k => k.EndsWith("Expressions[]") || k.EndsWith("Expression[]"))
+			.Where(k => objects[k].activeInHierarchy)
+			.Select(k => k.Replace("Expressions[]", "").Replace("Expression[]", "") + "=" + string.Join("/", objects[k].transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)))));
+		lines.Add("balance: " + StartGame.totalCurrency);
+		return string.Join(Environment.NewLine, lines);
+	}
+}
