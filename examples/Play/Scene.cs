@@ -131,6 +131,12 @@ public static class Scene
 		return root;
 	}
 
+	/// <summary>The scene's object of that name.</summary>
+	public static GameObject Named(string name)
+	{
+		return objects[name];
+	}
+
 	static GameObject Get(string name, GameObject parent)
 	{
 		if (!objects.TryGetValue(name, out GameObject o))

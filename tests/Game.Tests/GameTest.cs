@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Each test starts from an empty engine, fresh player prefs in a file of its own, and the game's
-/// statics as a new launch has them.
+/// Each test starts from an empty engine, empty player prefs in a file of its own, and the game's
+/// statics as a new process has them.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -12,12 +14,52 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
 		StandIn.Reset();
-		introhandler.isSkip = false;
-		startMissions.isPauseEnable = false;
+		PlayerPrefs.DeleteAll();
+		NewProcess();
 	}
 
 	public void Dispose()
 	{
 		StandIn.Reset();
+	}
+
+	static System.Collections.Generic.Dictionary<FieldInfo, object> initial;
+
+	/// <summary>Sets every static of the game (and its SDK stand-ins) back to the value it had when first loaded.</summary>
+	static void NewProcess()
+	{
+		if (initial == null)
+			initial = typeof(StartGame).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+				.Concat(new[] { typeof(Analytics.MonoSingleton<Analytics.Flurry>) })
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (var f in initial) f.Key.SetValue(null, f.Value);
+	}
+
+	/// <summary>Closes the game and launches it again with the scene of the start: prefs kept, statics new.</summary>
+	protected static void Launch()
+	{
+		StandIn.Reset();
+		NewProcess();
+		Scene.Build();
+	}
+
+	/// <summary>Runs the game in real time until the condition holds, at most the given seconds.</summary>
+	protected static bool RunUntil(Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds && !condition(); t += 0.1f) StandIn.RunSeconds(0.1f);
+		return condition();
+	}
+
+	protected static bool Active(string name)
+	{
+		return Scene.Named(name).activeInHierarchy;
+	}
+
+	protected static string Label(string name, params int[] path)
+	{
+		Transform t = Scene.Named(name).transform;
+		foreach (int i in path) t = t.GetChild(i);
+		return t.GetComponent<UnityEngine.UI.Text>().text;
 	}
 }
