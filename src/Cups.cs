@@ -57,6 +57,8 @@ public class Cups : MonoBehaviour
 	{
 		Instance = this;
 		isOkSelect = false;
+		PlayerPrefs.SetInt("findballfailcount", 0);
+		PlayerPrefs.Save();
 		objRules.SetActive (true);
 		newRound();
 	}

@@ -211,8 +211,8 @@ public class cupHandler : MonoBehaviour {
 					Cups.Instance.audio.Play ();
 				}
 				flurryAdapter.Instance.eventFlurry ("under");
-				// A miss (glass_0 or glass_2) raises the saved fail count. A glass_1 pick resets
-				// it to 0.
+				// A miss (glass_0 or glass_2) raises the saved fail count. A glass_1 pick gives the
+				// first-try achievement only while it is 0, then resets it to 0.
 				int count = PlayerPrefs.GetInt ("findballfailcount");
 				PlayerPrefs.SetInt ("findballfailcount", count + 1);
 				PlayerPrefs.Save ();
@@ -222,12 +222,12 @@ public class cupHandler : MonoBehaviour {
 				if (Cups.Instance.audio.clip != null) {
 					Cups.Instance.audio.Play ();
 				}
-				PlayerPrefs.SetInt ("findballfailcount", 0);
-				PlayerPrefs.Save ();
 				int fail = PlayerPrefs.GetInt ("findballfailcount");
-				if (PlayerPrefs.GetInt ("findballfailcount").Equals (0)) {
+				if (fail.Equals (0)) {
 					PlayGameServices.instance.UnlockAchievement (PlayGameServices.instance.bada_hai_to_behtar_hai);
 				}
+				PlayerPrefs.SetInt ("findballfailcount", 0);
+				PlayerPrefs.Save ();
 				Debug.Log ("perfect===");
 				flurryAdapter.Instance.eventFlurry ("perfect");
 				Cups.Instance.total += 60;
@@ -275,7 +275,7 @@ public class cupHandler : MonoBehaviour {
 		if (!isClickonCup && timer > time) 
 		{
 			CupsBall.Instance.objSelectGlass.SetActive (false);
-			positionCup = transform.GetChild (0).gameObject.transform.localPosition;
+			positionCup = transform.GetChild (1).gameObject.transform.localPosition;
 			iscupClick = true;
 			// Here a non-null sprite marks the winning cup and adds 50 currency. A null sprite
 			// costs 50.

@@ -103,7 +103,7 @@ public class handlerRoom : MonoBehaviour
 			mellerexExp.Add(mellerexExpressions[i].name.ToLower(), mellerexExpressions[i]);
 		}
 		{
-			shape = ChatHandler.Instance.shape;
+			shape = StartGame.instance.ObjrestaurentOver.activeSelf ? Overhandler.Instance.shape : ChatHandler.Instance.shape;
 			Debug.Log("current shape===" + shape.getCurrentShape());
 			if (shape.getCurrentShape().GetType() == typeof(Dialogue))
 			{
@@ -244,7 +244,7 @@ public class handlerRoom : MonoBehaviour
 			}
 			// Cleared after dispatch so each shape handed over by the job is handled once.
 			reset = false;
-			if (ChatHandler.Instance.fromReadAfterFader)
+			if (ChatHandler.Instance != null && ChatHandler.Instance.fromReadAfterFader)
 			{
 				isfader = true;
 				ChatHandler.Instance.fromReadAfterFader = false;

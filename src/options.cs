@@ -57,6 +57,15 @@ public class options : MonoBehaviour
     /// Each select method targets a different scene's handler singleton, so a button must be wired
     /// to the one matching its scene.
     /// </summary>
+    public void selectOptionOver()
+    {
+        Debug.Log("select option==" + index);
+        Debug.Log("select option==" + text);
+        Overhandler.Instance.setSelectedOption(index);
+        Overhandler.Instance.setSelectedText(text);
+        Overhandler.Instance.send();
+    }
+
     public void selectOptionRoom()
     {
         Debug.Log("select option==" + index);

@@ -55,6 +55,7 @@ public static class Scene
 		{ "startMissions.ObjrateUs", "ObjRateUs" },
 		{ "introhandler.startGAmeobj", "scene1" },
 		{ "ChikuLookAtMellerex.tadoMiniGameObj", "ObjTadoGame" },
+		{ "CupsBall.cup", "cup1" },
 		{ "pauseGameobj", "ObjPuaseMenu" },
 		{ "gameOverobj", "ObjGameOver" },
 		{ "gameWinobj", "ObjGamewin" },
@@ -88,36 +89,54 @@ public static class Scene
 		("glass", new[] { 1 }, null),
 		("cup1", new[] { 1 }, null),
 		("winObj", new[] { 0 }, null),
-		("menuBg", new int[0], typeof(Image)),
-		("musicIcon", new int[0], typeof(Image)),
-		("paperObj", new int[0], typeof(Animation)),
 		("loseObj", new[] { 0 }, null),
 	};
 
-	/// <summary>Expression objects, named as the story files name them.</summary>
-	public static readonly string[] Expressions = { "Normal", "Smile", "Talk", "Angry", "Happy", "Sad" };
+	/// <summary>Components that objects carry besides the one their field names, added when the object is made.</summary>
+	static readonly Dictionary<string, Type[]> carries = new Dictionary<string, Type[]> {
+		{ "menuBg", new[] { typeof(Image) } },
+		{ "musicIcon", new[] { typeof(Image) } },
+		{ "glass", new[] { typeof(Image), typeof(cupHandler) } },
+		{ "cup1", new[] { typeof(Image), typeof(cupHandlerBall) } },
+	};
+
+	/// <summary>Expression objects of every character, named as the scripts and the story files name them.</summary>
+	public static readonly string[] Expressions = { "Normal", "Smile", "Talk", "Angry", "Happy", "Sad",
+		"Mellerex_NormalGlance", "Chiku_Normal", "Chiku_kissed", "Waiter_Normal", "ThakurMall", "ChaukaBoring" };
 
 	/// <summary>Objects that start hidden besides the menus and scenes of StartGame and startMissions.</summary>
 	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "giftObj", "glass", "cup1", "giftBoxheader" };
 
 	static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
+	static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+	/// <summary>The objects whose scripts reference each named object; it is placed under what they have in common.</summary>
+	static readonly Dictionary<string, List<GameObject>> users = new Dictionary<string, List<GameObject>>();
 	static GameObject root;
+	/// <summary>The menus, panels and scenes, listed by Show when active.</summary>
+	static readonly HashSet<string> screens = new HashSet<string>();
 
 	/// <summary>Builds the scene inactive, wires every field, then activates it, so scripts wake as Unity wakes a loaded scene.</summary>
 	public static GameObject Build()
 	{
 		objects.Clear();
+		scripts.Clear();
+		users.Clear();
+		screens.Clear();
 		root = new GameObject("Scene", typeof(RectTransform));
 		root.SetActive(false);
-		var scripts = new List<MonoBehaviour>();
 		foreach (var h in hosts)
 		{
 			GameObject host = Get(h.host, h.parent == null ? root : Get(h.parent, root));
-			scripts.Add((MonoBehaviour)host.AddComponent(h.script));
+			if (host.GetComponent(h.script) == null) scripts.Add((MonoBehaviour)host.AddComponent(h.script));
+			screens.Add(h.host);
 		}
 		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || k == "introScene1" || k == "chatScene" || k == "scene1"))
 			objects[scene].SetActive(false);
-		for (int i = 0; i < scripts.Count; i++) Wire(scripts[i], scripts);
+		foreach (MonoBehaviour script in scripts)
+			foreach (FieldInfo f in Fields(script))
+				if (!users.TryGetValue(ObjectName(script, f), out List<GameObject> list)) users[ObjectName(script, f)] = new List<GameObject> { script.gameObject };
+				else list.Add(script.gameObject);
+		for (int i = 0; i < scripts.Count; i++) Wire(scripts[i]);
 		foreach (var c in children)
 			if (objects.TryGetValue(c.obj, out GameObject o))
 			{
@@ -144,6 +163,9 @@ public static class Scene
 			o = new GameObject(name, typeof(RectTransform));
 			o.transform.SetParent(parent.transform);
 			objects[name] = o;
+			if (carries.TryGetValue(name, out Type[] types))
+				foreach (Type t in types)
+					if (o.AddComponent(t) is MonoBehaviour mb) scripts.Add(mb);
 		}
 		return o;
 	}
@@ -158,30 +180,61 @@ public static class Scene
 		return o;
 	}
 
-	static void Wire(MonoBehaviour script, List<MonoBehaviour> scripts)
+	static IEnumerable<FieldInfo> Fields(MonoBehaviour script)
 	{
-		string scriptName = script.GetType().Name;
+		return script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.DeclaringType.Assembly == script.GetType().Assembly);
+	}
+
+	static string ObjectName(MonoBehaviour script, FieldInfo f)
+	{
+		if (sameObject.TryGetValue(script.GetType().Name + "." + f.Name, out string name)) return name;
+		if (!(script is StartGame) && sameObject.TryGetValue(f.Name, out name)) return name;
+		return f.FieldType == typeof(GameObject[]) ? f.Name + "[]" : f.Name;
+	}
+
+	/// <summary>The deepest object that holds every one of these.</summary>
+	static GameObject Common(List<GameObject> holders)
+	{
+		GameObject common = holders[0];
+		while (common != root && holders.Any(h => !Under(h, common))) common = common.transform.parent.gameObject;
+		return common;
+	}
+
+	static bool Under(GameObject o, GameObject ancestor)
+	{
+		for (Transform t = o.transform; t != null; t = t.parent) if (t.gameObject == ancestor) return true;
+		return false;
+	}
+
+	/// <summary>Under what its users have in common; the glass games hold only their cups (they destroy every child).</summary>
+	static GameObject Place(string name, MonoBehaviour script)
+	{
+		GameObject place = users.TryGetValue(name, out List<GameObject> holders) ? Common(holders) : script.gameObject;
+		return place.GetComponent<Cups>() != null || place.GetComponent<CupsBall>() != null ? place.transform.parent?.gameObject ?? root : place;
+	}
+
+	static void Wire(MonoBehaviour script)
+	{
 		bool panels = script is StartGame || script is startMissions;
-		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		foreach (FieldInfo f in Fields(script))
 		{
-			if (f.DeclaringType.Assembly != script.GetType().Assembly) continue;
 			object value = f.GetValue(script);
-			string name = f.Name;
-			if (!sameObject.TryGetValue(scriptName + "." + name, out name) && (script is StartGame || !sameObject.TryGetValue(f.Name, out name))) name = f.Name;
+			string name = ObjectName(script, f);
 			Type t = f.FieldType;
 			if (value != null && !(value is Array a && a.Length == 0)) continue;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				bool known = objects.ContainsKey(name);
-				GameObject o = Get(name, script.gameObject);
+				GameObject o = Get(name, Place(name, script));
 				if (!known && (panels || hidden.Contains(name))) o.SetActive(false);
+				if (panels || name.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || name.EndsWith("obj", StringComparison.OrdinalIgnoreCase)) screens.Add(name);
 				if (t == typeof(GameObject)) { f.SetValue(script, o); continue; }
 				Component c = o.GetComponent(t) ?? o.AddComponent(t);
 				if (c is MonoBehaviour mb && !scripts.Contains(mb)) scripts.Add(mb);
 				f.SetValue(script, c);
 			}
 			else if (t == typeof(GameObject[]))
-				f.SetValue(script, Array(name, script, scripts));
+				f.SetValue(script, Array(name, script));
 			else if (t == typeof(AudioClip[]))
 				f.SetValue(script, new AudioClip[0]);
 			else if (t == typeof(Sprite))
@@ -197,10 +250,11 @@ public static class Scene
 
 	/// <summary>Bubbles (three styles, text three levels down), expressions (named as the stories name them),
 	/// option templates (carrying options, text in child 0) and three of anything else.</summary>
-	static GameObject[] Array(string name, MonoBehaviour script, List<MonoBehaviour> scripts)
+	static GameObject[] Array(string name, MonoBehaviour script)
 	{
-		if (objects.TryGetValue(name + "[]", out GameObject shared)) return shared.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
-		GameObject holder = Get(name + "[]", script.gameObject);
+		if (objects.TryGetValue(name, out GameObject shared)) return shared.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
+		GameObject holder = Get(name, Place(name, script));
+		name = name.TrimEnd('[', ']');
 		bool expressions = name.EndsWith("Expressions") || name.EndsWith("Expression");
 		int count = expressions ? Expressions.Length : name == "OptionObj" ? 1 : 3;
 		var items = new GameObject[count];
@@ -220,7 +274,11 @@ public static class Scene
 				items[i].AddComponent<options>();
 				Child(items[i], new[] { 0 }).AddComponent<Text>();
 			}
-			else if (name == "arrow") items[i].SetActive(false);
+			else if (name == "arrow")
+			{
+				items[i].SetActive(false);
+				screens.Add(items[i].name);
+			}
 		}
 		return items;
 	}
@@ -246,20 +304,24 @@ public static class Scene
 		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 	}
 
-	/// <summary>The active objects (scenes and panels, two levels down), the texts on screen and the balance.</summary>
+	/// <summary>The active objects (scenes and panels, two levels down), what the GUI drew, the texts on screen,
+	/// the expressions shown and the balance.</summary>
 	public static string Show()
 	{
 		var lines = new List<string>();
-		foreach (Transform top in root.transform)
-		{
-			string shown = string.Join(", ", top.Cast<Transform>().Where(c => c.gameObject.activeSelf && !c.name.EndsWith("[]")).Select(c => c.name));
-			if (top.gameObject.activeInHierarchy && shown != "") lines.Add(top.name + ": " + shown);
-		}
+		Func<Transform, IEnumerable<Transform>> shown = t => t.Cast<Transform>().Where(c => c.gameObject.activeSelf)
+			.SelectMany(c => c.name.EndsWith("[]") ? c.Cast<Transform>().Where(e => e.gameObject.activeSelf && !c.name.Contains("Expression")) : new[] { c });
+		lines.Add("active: " + string.Join(", ", shown(root.transform).Where(t => screens.Contains(t.name)).Select(t => t.name)
+			.Concat(UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.gameObject != root).Select(t => t.name))));
+		foreach (Transform top in shown(root.transform))
+			if (screens.Contains(top.name) && shown(top).Any()) lines.Add("  " + top.name + ": " + string.Join(", ", shown(top).Select(c => c.name)));
+		foreach (var drawn in GUI.drawn)
+			if (drawn.what is string caption) lines.Add("  GUI: \"" + caption + "\" alpha " + drawn.color.a.ToString("F2"));
 		foreach (Text text in root.GetComponentsInChildren<Text>())
 			if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text)) lines.Add("  \"" + text.text + "\" (" + text.transform.parent.name + ")");
-		lines.Add("expressions: " + string.Join(", ", objects.Keys.Where(k => k.EndsWith("Expressions[]") || k.EndsWith("Expression[]"))
-			.Where(k => objects[k].activeInHierarchy)
-			.Select(k => k.Replace("Expressions[]", "").Replace("Expression[]", "") + "=" + string.Join("/", objects[k].transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)))));
+		lines.Add("expressions: " + string.Join(", ", objects.Where(o => o.Key.Contains("Expression") && o.Value.activeInHierarchy)
+			.Select(o => new { name = o.Key.Substring(0, o.Key.IndexOf("Expression")), on = o.Value.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList() })
+			.Where(e => e.on.Count < Expressions.Length).Select(e => e.name + "=" + string.Join("/", e.on.Select(t => t.name)))));
 		lines.Add("balance: " + StartGame.totalCurrency);
 		return string.Join(Environment.NewLine, lines);
 	}
