@@ -460,6 +460,7 @@ public class CoffeeShopHandler : MonoBehaviour
             {
                 clearChatObjects();
                 string[] SpotIdArray = ((Dialogue)nextShape).getSpotMappingId().Split(',');
+                waiterMappingText = "Waiter_Normal";
                 for (int i = 0; i < SpotIdArray.Length; i++)
                 {
                     if (SpotIdArray.Length == 1)
@@ -477,7 +478,6 @@ public class CoffeeShopHandler : MonoBehaviour
                             chikuMappingText = "Chiku_Normal";
                         }
                     }
-                    waiterMappingText = "Waiter_Normal";
 
                     if (i == mellerexIndex)
                     {
@@ -1128,6 +1128,7 @@ public class CoffeeShopHandler : MonoBehaviour
 			{
 				StartGame.totalCurrency-=650;
 			}else{
+				startMissions.giftbox2Clicked=false;
 				StartGame.instance.objMenuNotEnoughMoney.SetActive (true);
 				return;
 			}
@@ -1149,6 +1150,7 @@ public class CoffeeShopHandler : MonoBehaviour
 			{
 				StartGame.totalCurrency-=400;
 			}else{
+				startMissions.giftbox3Clicked=false;
 				StartGame.instance.objMenuNotEnoughMoney.SetActive (true);
 				return;
 			}

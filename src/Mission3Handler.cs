@@ -855,6 +855,7 @@ public class Mission3Handler : MonoBehaviour {
 			if (StartGame.totalCurrency >= 650) {
 				StartGame.totalCurrency = StartGame.totalCurrency - 650;
 			}else {
+				startMissions.giftbox2Clicked = false;
 				StartGame.instance.objMenuNotEnoughMoney.SetActive(true);
 				return;
 			}
@@ -869,6 +870,7 @@ public class Mission3Handler : MonoBehaviour {
 			if (StartGame.totalCurrency >= 400) {
 				StartGame.totalCurrency = StartGame.totalCurrency - 400;
 			}else {
+				startMissions.giftbox3Clicked = false;
 				StartGame.instance.objMenuNotEnoughMoney.SetActive(true);
 				return;
 			}

@@ -257,7 +257,7 @@ public class cupHandlerBall : MonoBehaviour {
 		if (!isClickonCup && timer > time) 
 		{
 			CupsBall.Instance.objSelectGlass.SetActive (false);
-			positionCup = transform.GetChild (0).gameObject.transform.localPosition;
+			positionCup = transform.GetChild (1).gameObject.transform.localPosition;
 			iscupClick = true;
 			// The sprite name decides the result, so the Image must have a sprite.
 			if (transform.GetComponent<Image> ().sprite.name.Equals("White_Ball")) {

@@ -377,7 +377,9 @@ public class startMissions : MonoBehaviour {
 			TrafficSignalHandler.Instance.clickedInappBack ();
 		}
 		if (StartGame.instance.ObjCinemaHall.activeSelf) {
-			CinemaHallHandler.Instance.clickedInappBack ();
+			if (CinemaHallHandler.Instance != null) {
+				CinemaHallHandler.Instance.clickedInappBack ();
+			}
 		}
 	}
 	public void clickedMinigameContinue () {

@@ -12,7 +12,8 @@ using UnityEngine.UI;
 
 public static class Scene
 {
-	/// <summary>Every script of the scene, the object it lives on and that object's parent, in the order Unity enables them.</summary>
+	/// <summary>Every script of the scene, the object it lives on and that object's parent, in the order Unity enables them
+	/// (no script: a scene object that holds one). The glass games hold only their cups, so they sit in a scene of their own.</summary>
 	static readonly (Type script, string host, string parent)[] hosts = {
 		(typeof(StartGame), "StartGame", null),
 		(typeof(PlayGameServices), "PlayGameServices", null),
@@ -26,7 +27,8 @@ public static class Scene
 		(typeof(playerSelection), "objplayerSelected", "StartGame"),
 		(typeof(ToggleSprite), "musicIcon", "ObjSettingMenu"),
 		(typeof(introhandler), "introScene1", null),
-		(typeof(Cups), "objMinigame", null),
+		(null, "objMinigame", null),
+		(typeof(Cups), "glasses", "objMinigame"),
 		(typeof(startMissions), "chatScene", null),
 		(typeof(ChatHandler), "Objrestaurent", "chatScene"),
 		(typeof(Overhandler), "ObjrestaurentOver", "chatScene"),
@@ -34,7 +36,8 @@ public static class Scene
 		(typeof(accelerometer), "roomBg", "ObjRoomBg"),
 		(typeof(accelerometerSofa), "sofa", "ObjRoomBg"),
 		(typeof(CoffeeShopHandler), "ObjCoffeeshop", "chatScene"),
-		(typeof(CupsBall), "objMinigameFindBall", "chatScene"),
+		(null, "objMinigameFindBall", "chatScene"),
+		(typeof(CupsBall), "balls", "objMinigameFindBall"),
 		(typeof(Mission3Handler), "ObjMissionThree", "chatScene"),
 		(typeof(PaperTossMiniGameHandler), "ObjPaperToss", "chatScene"),
 		(typeof(Floor), "floor", "ObjPaperToss"),
@@ -56,6 +59,8 @@ public static class Scene
 		{ "introhandler.startGAmeobj", "scene1" },
 		{ "ChikuLookAtMellerex.tadoMiniGameObj", "ObjTadoGame" },
 		{ "CupsBall.cup", "cup1" },
+		{ "CoffeeShopHandler.minigameObj", "objMinigameFindBall" },
+		{ "inappObj", "objInappPurchase" },
 		{ "pauseGameobj", "ObjPuaseMenu" },
 		{ "gameOverobj", "ObjGameOver" },
 		{ "gameWinobj", "ObjGamewin" },
@@ -100,18 +105,27 @@ public static class Scene
 		{ "cup1", new[] { typeof(Image), typeof(cupHandlerBall) } },
 	};
 
+	/// <summary>Props, named as the story files name them.</summary>
+	public static readonly string[] Props = { "Menu", "Cake" };
+
+	/// <summary>Objects that scripts find by tag, and the scene they sit in.</summary>
+	static readonly Dictionary<string, string> tagged = new Dictionary<string, string> {
+		{ "status", "objMinigameFindBall" },
+	};
+
 	/// <summary>Expression objects of every character, named as the scripts and the story files name them.</summary>
 	public static readonly string[] Expressions = { "Normal", "Smile", "Talk", "Angry", "Happy", "Sad",
 		"Mellerex_NormalGlance", "Chiku_Normal", "Chiku_kissed", "Waiter_Normal", "ThakurMall", "ChaukaBoring" };
 
 	/// <summary>Objects that start hidden besides the menus and scenes of StartGame and startMissions.</summary>
-	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "giftObj", "glass", "cup1", "giftBoxheader" };
+	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "giftObj", "glass", "cup1", "giftBoxheader", "continueObj", "retryObj", "loadingGameobj" };
 
 	static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
 	static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 	/// <summary>The objects whose scripts reference each named object; it is placed under what they have in common.</summary>
 	static readonly Dictionary<string, List<GameObject>> users = new Dictionary<string, List<GameObject>>();
 	static GameObject root;
+	static int places;
 	/// <summary>The menus, panels and scenes, listed by Show when active.</summary>
 	static readonly HashSet<string> screens = new HashSet<string>();
 
@@ -121,17 +135,19 @@ public static class Scene
 		objects.Clear();
 		scripts.Clear();
 		users.Clear();
+		places = 0;
 		screens.Clear();
 		root = new GameObject("Scene", typeof(RectTransform));
 		root.SetActive(false);
 		foreach (var h in hosts)
 		{
 			GameObject host = Get(h.host, h.parent == null ? root : Get(h.parent, root));
-			if (host.GetComponent(h.script) == null) scripts.Add((MonoBehaviour)host.AddComponent(h.script));
+			if (h.script != null && host.GetComponent(h.script) == null) scripts.Add((MonoBehaviour)host.AddComponent(h.script));
 			screens.Add(h.host);
 		}
 		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || k == "introScene1" || k == "chatScene" || k == "scene1"))
 			objects[scene].SetActive(false);
+		foreach (var t in tagged) users[t.Key] = new List<GameObject> { objects[t.Value] };
 		foreach (MonoBehaviour script in scripts)
 			foreach (FieldInfo f in Fields(script))
 				if (!users.TryGetValue(ObjectName(script, f), out List<GameObject> list)) users[ObjectName(script, f)] = new List<GameObject> { script.gameObject };
@@ -206,7 +222,7 @@ public static class Scene
 		return false;
 	}
 
-	/// <summary>Under what its users have in common; the glass games hold only their cups (they destroy every child).</summary>
+	/// <summary>Under what its users have in common; the glass games hold only their cups (they destroy every other child).</summary>
 	static GameObject Place(string name, MonoBehaviour script)
 	{
 		GameObject place = users.TryGetValue(name, out List<GameObject> holders) ? Common(holders) : script.gameObject;
@@ -227,9 +243,11 @@ public static class Scene
 				bool known = objects.ContainsKey(name);
 				GameObject o = Get(name, Place(name, script));
 				if (!known && (panels || hidden.Contains(name))) o.SetActive(false);
-				if (panels || name.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || name.EndsWith("obj", StringComparison.OrdinalIgnoreCase)) screens.Add(name);
+				if (panels || hidden.Contains(name) || name.StartsWith("obj", StringComparison.OrdinalIgnoreCase)) screens.Add(name);
 				if (t == typeof(GameObject)) { f.SetValue(script, o); continue; }
 				Component c = o.GetComponent(t) ?? o.AddComponent(t);
+				// Marks the scripts read as places (where characters walk to) stand apart, each 100 further right.
+				if (!known && t == typeof(Transform)) o.transform.localPosition = new Vector3(100 * ++places, 0, 0);
 				if (c is MonoBehaviour mb && !scripts.Contains(mb)) scripts.Add(mb);
 				f.SetValue(script, c);
 			}
@@ -256,11 +274,12 @@ public static class Scene
 		GameObject holder = Get(name, Place(name, script));
 		name = name.TrimEnd('[', ']');
 		bool expressions = name.EndsWith("Expressions") || name.EndsWith("Expression");
-		int count = expressions ? Expressions.Length : name == "OptionObj" ? 1 : 3;
+		string[] names = name.StartsWith("props") ? Props : Expressions;
+		int count = expressions ? names.Length : name == "OptionObj" ? 1 : 3;
 		var items = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{
-			items[i] = new GameObject(expressions ? Expressions[i] : name + i, typeof(RectTransform));
+			items[i] = new GameObject(expressions ? names[i] : name + i, typeof(RectTransform));
 			items[i].transform.SetParent(holder.transform);
 			if (name.EndsWith("Bubbles"))
 			{
