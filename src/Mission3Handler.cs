@@ -89,7 +89,7 @@ public class Mission3Handler : MonoBehaviour {
 				audioBg.volume = 0.3f;
 			}
 		}else if(audioBg.clip != null){
-			audio.volume = 0f;
+			audioBg.volume = 0f;
 		}
 
 		Instance = this;

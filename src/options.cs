@@ -111,6 +111,15 @@ public class options : MonoBehaviour
         CinemaHallHandler.Instance.send();
     }
 
+    public void selectOptionCarKiss()
+    {
+        Debug.Log("select option==" + index);
+        Debug.Log("select option==" + text);
+        CarKissHandler.Instance.setSelectedOption(index);
+        CarKissHandler.Instance.setSelectedText(text);
+        CarKissHandler.Instance.send();
+    }
+
     public void selectOptionRateUs()
     {
         Debug.Log("select option==" + index);

@@ -44,7 +44,6 @@ public static class Scene
 		(typeof(TrafficSignalHandler), "ObjTrafficSignal", "chatScene"),
 		(typeof(CinemaHallHandler), "ObjCinemaHall", "chatScene"),
 		(typeof(TadoGameHandler), "ObjTadoGame", "chatScene"),
-		(typeof(ChikuLookAtMellerex), "chiku", "ObjTadoGame"),
 		(typeof(CarKissHandler), "ObjCarKiss", "chatScene"),
 		(typeof(RateUsHandler), "ObjRateUs", "chatScene"),
 		(typeof(FaderHandler), "ObjFaderHandler", "chatScene"),
@@ -61,6 +60,11 @@ public static class Scene
 		{ "CupsBall.cup", "cup1" },
 		{ "CoffeeShopHandler.minigameObj", "objMinigameFindBall" },
 		{ "inappObj", "objInappPurchase" },
+		{ "trafficSignal", "ObjTrafficSignal" },
+		{ "cinemaHallObj", "ObjCinemaHall" },
+		{ "paperTossMiniGameObj", "ObjPaperToss" },
+		{ "tadoMiniGameObj", "ObjTadoGame" },
+		{ "tadoMiniGame", "ObjTadoGame" },
 		{ "pauseGameobj", "ObjPuaseMenu" },
 		{ "gameOverobj", "ObjGameOver" },
 		{ "gameWinobj", "ObjGamewin" },
@@ -103,6 +107,7 @@ public static class Scene
 		{ "musicIcon", new[] { typeof(Image) } },
 		{ "glass", new[] { typeof(Image), typeof(cupHandler) } },
 		{ "cup1", new[] { typeof(Image), typeof(cupHandlerBall) } },
+		{ "paperObj", new[] { typeof(Animation), typeof(PaperObjectHandler) } },
 	};
 
 	/// <summary>Props, named as the story files name them.</summary>
@@ -145,7 +150,7 @@ public static class Scene
 			if (h.script != null && host.GetComponent(h.script) == null) scripts.Add((MonoBehaviour)host.AddComponent(h.script));
 			screens.Add(h.host);
 		}
-		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) || k == "introScene1" || k == "chatScene" || k == "scene1"))
+		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) && k != "ObjFaderHandler" || k == "introScene1" || k == "chatScene" || k == "scene1"))
 			objects[scene].SetActive(false);
 		foreach (var t in tagged) users[t.Key] = new List<GameObject> { objects[t.Value] };
 		foreach (MonoBehaviour script in scripts)
@@ -237,7 +242,7 @@ public static class Scene
 			object value = f.GetValue(script);
 			string name = ObjectName(script, f);
 			Type t = f.FieldType;
-			if (value != null && !(value is Array a && a.Length == 0)) continue;
+			if (value != null && !(value is ICollection empty && empty.Count == 0)) continue;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				bool known = objects.ContainsKey(name);
@@ -253,8 +258,10 @@ public static class Scene
 			}
 			else if (t == typeof(GameObject[]))
 				f.SetValue(script, Array(name, script));
+			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				List(script, f.Name, (IList)value, t.GetGenericArguments()[0]);
 			else if (t == typeof(AudioClip[]))
-				f.SetValue(script, new AudioClip[0]);
+				f.SetValue(script, Enumerable.Range(0, 4).Select(i => AudioClip.Create(f.Name + i, 44100, 1, 44100, false)).ToArray());
 			else if (t == typeof(Sprite))
 				f.SetValue(script, new Sprite { name = name });
 			else if (t == typeof(Sprite[]))
@@ -266,7 +273,8 @@ public static class Scene
 		}
 	}
 
-	/// <summary>Bubbles (three styles, text three levels down), expressions (named as the stories name them),
+	/// <summary>Bubbles (three styles, text three levels down), expressions (named as the stories name them;
+	/// Chiku's carry whether he looks at Mellerex, as the tado game reads it),
 	/// option templates (carrying options, text in child 0) and three of anything else.</summary>
 	static GameObject[] Array(string name, MonoBehaviour script)
 	{
@@ -293,6 +301,12 @@ public static class Scene
 				items[i].AddComponent<options>();
 				Child(items[i], new[] { 0 }).AddComponent<Text>();
 			}
+			else if (name == "chikuExpressions")
+			{
+				var look = items[i].AddComponent<ChikuLookAtMellerex>();
+				look.isLookingAtMellerex = names[i] == "Smile" || names[i] == "Angry";
+				scripts.Add(look);
+			}
 			else if (name == "arrow")
 			{
 				items[i].SetActive(false);
@@ -300,6 +314,24 @@ public static class Scene
 			}
 		}
 		return items;
+	}
+
+	/// <summary>Six of each (doors and their places, a door's states), numbered from 1, under the script's own object.</summary>
+	static void List(MonoBehaviour script, string name, IList list, Type item)
+	{
+		GameObject holder = new GameObject(name + "[]", typeof(RectTransform));
+		holder.transform.SetParent(script.transform);
+		for (int i = 1; i <= 6; i++)
+		{
+			GameObject o = new GameObject(name + i, typeof(RectTransform));
+			o.transform.SetParent(holder.transform);
+			o.transform.localPosition = new Vector3(100 * i, 0, 0);
+			if (item == typeof(GameObject)) { list.Add(o); continue; }
+			Component c = o.GetComponent(item) ?? o.AddComponent(item);
+			if (c is DoorWindowHandler door) door.doorNum = i;
+			if (c is MonoBehaviour mb) scripts.Add(mb);
+			list.Add(c);
+		}
 	}
 
 	/// <summary>The live component of a script by name (the n-th one when several are live), as a button wired to it reaches it.</summary>
@@ -341,6 +373,10 @@ public static class Scene
 		lines.Add("expressions: " + string.Join(", ", objects.Where(o => o.Key.Contains("Expression") && o.Value.activeInHierarchy)
 			.Select(o => new { name = o.Key.Substring(0, o.Key.IndexOf("Expression")), on = o.Value.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList() })
 			.Where(e => e.on.Count < Expressions.Length).Select(e => e.name + "=" + string.Join("/", e.on.Select(t => t.name)))));
+		DoorWindowHandler[] doors = UnityEngine.Object.FindObjectsOfType<DoorWindowHandler>();
+		if (doors.Length > 0) lines.Add("doors: " + string.Join(", ", doors.Select(d => d.doorNum + "=" + (d.currentDoorObj != DoorObj.NONE ? d.currentDoorObj.ToString() : d.currentDoorState.ToString()))));
+		foreach (TadoGameHandler tado in UnityEngine.Object.FindObjectsOfType<TadoGameHandler>())
+			lines.Add("tado meter: " + tado.tadoMeter.sprite.name + ", Chiku looking: " + UnityEngine.Object.FindObjectsOfType<ChikuLookAtMellerex>().Any(c => c.isLookingAtMellerex));
 		lines.Add("balance: " + StartGame.totalCurrency);
 		return string.Join(Environment.NewLine, lines);
 	}

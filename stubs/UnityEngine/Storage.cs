@@ -61,12 +61,19 @@ namespace UnityEngine
 	{
 		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		/// <summary>.json/.txt as a TextAsset, .png as a Sprite or Texture2D named after the file; null when absent.</summary>
+		/// <summary>.json/.txt as a TextAsset, .png as a Sprite or Texture2D, .wav as an AudioClip, named after the file;
+		/// null when absent.</summary>
 		public static Object Load(string path, Type type)
 		{
 			string file = Path.Combine(Root, path);
 			if ((type == typeof(TextAsset) || type == typeof(Object)) && (File.Exists(file + ".json") || File.Exists(file + ".txt")))
 				return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(File.Exists(file + ".json") ? file + ".json" : file + ".txt") };
+			if ((type == typeof(AudioClip) || type == typeof(Object)) && File.Exists(file + ".wav"))
+			{
+				byte[] wav = File.ReadAllBytes(file + ".wav");
+				int channels = BitConverter.ToInt16(wav, 22), rate = BitConverter.ToInt32(wav, 24), bits = BitConverter.ToInt16(wav, 34);
+				return AudioClip.Create(Path.GetFileName(path), (wav.Length - 44) / (channels * bits / 8), channels, rate, false);
+			}
 			if (File.Exists(file + ".png"))
 			{
 				Texture2D texture = Texture2D.FromPng(File.ReadAllBytes(file + ".png"));
