@@ -464,6 +464,7 @@ public class CarKissHandler : MonoBehaviour {
                     {
                         job.ReadNextShape functionToBeCalledAfterThread1 = new job.ReadNextShape(readNextShapeFromJob1);
 						job j1New = new job(shape, node.GetOutConnector().GetTime(), functionToBeCalledAfterThread1, true,lenght, clipsDictionary);
+						StartGame.instance.jobsList.Add(j1New);
                         return;
                     }
                   
@@ -489,6 +490,7 @@ public class CarKissHandler : MonoBehaviour {
 		}
         job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
         job j1 = new job(shape,0, functionToBeCalledAfterThread, true,lenght,clipsDictionary);
+        StartGame.instance.jobsList.Add(j1);
 }
 
 	public void setnextShpeFromSceneChanger()
@@ -524,6 +526,7 @@ public class CarKissHandler : MonoBehaviour {
 			}
 			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
 			job j1 = new job(shape, shape.getCurrentShape().GetTime(), functionToBeCalledAfterThread, true,lenght,clipsDictionary);
+			StartGame.instance.jobsList.Add(j1);
 
 		}
 
@@ -855,10 +858,10 @@ public class CarKissHandler : MonoBehaviour {
 
 		
 
-		reset = true; 
 
 		nextShape = chat.getCurrentShape();
 		parentShape = chat.getParentShape();
+		reset = true; 
 
 
 

@@ -777,6 +777,7 @@ public class ChatHandler : MonoBehaviour
 		}else if (bgname.Equals ("mock_2")) {
 			job.ReadNextShape ats = new job.ReadNextShape(readNextShapeFromJob);
 			job j = new job (shape , shape.getCurrentShape().GetTime() , ats , true , lenght , clipsDictionary);
+			StartGame.instance.jobsList.Add(j);
 		}
 	}
 
@@ -936,9 +937,9 @@ public class ChatHandler : MonoBehaviour
 	public void readNextShapeFromJob(shapeHandler chat){
 		// Called from a job; only stores the shape and raises reset so Update applies it on the
 		// next frame.
-		reset = true;
 		nextShape = chat.getCurrentShape();
 		parentShape = chat.getParentShape();
+		reset = true;
 	}
 
 	// if while reading receives scenechanger it is called after fader

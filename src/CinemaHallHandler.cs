@@ -505,11 +505,11 @@ public class CinemaHallHandler : MonoBehaviour {
 					shape.setCurrentShape(nextShape);
 					shape.setParentShape (null);
 					// This branch always holds, because prevshape was set to the Decision just
-					// above, so a single-element scene returns here. The job built here is never
-					// added to jobsList.
+					// above, so a single-element scene returns here.
 					if(prevshape.GetType () == typeof(Decision)){
 						job.ReadNextShape read = new job.ReadNextShape (readNextShapeFromJob);
 						job j = new job (shape, decisonNode.GetOutConnector().GetTime (), read, true, lenght,clipsDictionary);
+						StartGame.instance.jobsList.Add(j);
 						return;
 					}
 				}else{
@@ -527,8 +527,9 @@ public class CinemaHallHandler : MonoBehaviour {
 			lenght = clipsDictionary [((Dialogue)shape.getCurrentShape ()).getVoiceOver()];
 		}
 		job.ReadNextShape read1 = new job.ReadNextShape (readNextShapeFromJob);
-		// This job is created with a delay of 0 and is not added to jobsList either.
+		// This job is created with a delay of 0.
 		job j1 = new job (shape, 0, read1, true, lenght,clipsDictionary);
+		StartGame.instance.jobsList.Add(j1);
 
 	}
 	public void setnextShpeFromSceneChanger(){
@@ -954,9 +955,9 @@ public class CinemaHallHandler : MonoBehaviour {
 	/// frame.
 	/// </summary>
 	public void readNextShapeFromJob(shapeHandler chat) {
-		reset = true;
 		nextShape = chat.getCurrentShape ();
 		parentShape = chat.getParentShape ();
+		reset = true;
 	}
 
 	public void clickOnReplayGameOver(){

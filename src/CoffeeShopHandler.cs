@@ -1335,16 +1335,15 @@ public class CoffeeShopHandler : MonoBehaviour
 	}
 	public void readNextShapeFromJob(shapeHandler chat)
 	{
-		reset = true;
-
-		if (startMissions.isPauseEnable)
-		{
-			reset = false;
-		}
 
 		
 		this.nextShape = chat.getCurrentShape ();
 		this.parentShape = chat.getParentShape ();
+		reset = true;
+		if (startMissions.isPauseEnable)
+		{
+			reset = false;
+		}
 
 	}
 

@@ -23,11 +23,16 @@ public class Fader : MonoBehaviour {
 	public faderCompleteListener getfadeCompleteListener() {
 		return afterFadecompleted;
 	}
+	private Texture2D tex;
+
 	/// <summary>
-	/// The listener comes from the first active scene in this order. If none is active, it stays
-	/// null.
+	/// The fade colour is drawn from one texture made here. The listener comes from the first
+	/// active scene in this order. If none is active, it stays null.
 	/// </summary>
 	void Start() {
+		tex = new Texture2D (1,1);
+		tex.SetPixel (0,0,fadeColor);
+		tex.Apply();
 		if (startMissions.instance.ObjRestaurent.activeSelf) {
 			setfadeCompleteListener (ChatHandler.Instance.readAfetrFader);
 		} else if (startMissions.instance.ObjCoffeeshop.activeSelf) {
@@ -43,10 +48,7 @@ public class Fader : MonoBehaviour {
 			return;
 		// Alpha goes into GUI.color, so it tints both the texture and the label drawn after it.
 		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, alpha);
-		var tex = new Texture2D (1,1);
-		tex.SetPixel (0,0,fadeColor);
-		tex.Apply();
-		GUI.DrawTexture (new Rect(0,0,Screen.width,Screen.height), aTexture);
+		GUI.DrawTexture (new Rect(0,0,Screen.width,Screen.height), tex);
 		Vector2 TextSize = GUI.skin.label.CalcSize (new GUIContent(str));
 		GUIStyle thisStyle = GUI.skin.GetStyle("Label");
 		thisStyle.alignment = TextAnchor.UpperCenter;

@@ -1021,12 +1021,12 @@ public class Mission3Handler : MonoBehaviour {
 	public void readNextShapeFromJob(shapeHandler chat)
 	{
 
+		nextShape = chat.getCurrentShape ();
+		parentShape = chat.getParentShape ();
 		reset = true;
 		if(startMissions.isPauseEnable==true){
 			reset = false;
 		}
-		nextShape = chat.getCurrentShape ();
-		parentShape = chat.getParentShape ();
 	}
 
 	public void readAfetrFader(shapeHandler chat)

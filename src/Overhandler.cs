@@ -525,6 +525,7 @@ public class Overhandler : MonoBehaviour
                     {
                         job.ReadNextShape rn = new job.ReadNextShape(readNextShapeFromJob);
                         job jb = new job(shape, decisionNode.GetOutConnector().GetTime(), rn, true, lenght, clipsDictionary);
+                        StartGame.instance.jobsList.Add(jb);
                         return;
                     }
                 }
@@ -648,6 +649,7 @@ public class Overhandler : MonoBehaviour
         {
             job.ReadNextShape rn = new job.ReadNextShape(readNextShapeFromJob);
             job jb = new job(shape, shape.getCurrentShape().GetTime(), rn, true, lenght, clipsDictionary);
+            StartGame.instance.jobsList.Add(jb);
         }
     }
 
@@ -834,9 +836,9 @@ public class Overhandler : MonoBehaviour
     /// </summary>
     public void readNextShapeFromJob(shapeHandler chat)
     {
-        this.reset = true;
         nextShape = chat.getCurrentShape();
         parentShape = chat.getParentShape();
+        this.reset = true;
 
 
     }

@@ -548,6 +548,7 @@ public class RateUsHandler : MonoBehaviour
                         job.ReadNextShape readNextShapeFromJob1 = new job.ReadNextShape(this.readNextShapeFromJob1);
 
                         job sceneJob = new job(shape, node.GetOutConnector().GetTime(), readNextShapeFromJob1, true, lenght, clipsDictionary);
+                        StartGame.instance.jobsList.Add(sceneJob);
                         return;
                     }
                 }
@@ -574,6 +575,7 @@ public class RateUsHandler : MonoBehaviour
         job.ReadNextShape readNextShapeFromJob = new job.ReadNextShape(this.readNextShapeFromJob1);
 
         job sceneOooJob = new job(shape, 0, readNextShapeFromJob, true, lenght, clipsDictionary);
+        StartGame.instance.jobsList.Add(sceneOooJob);
 
     }
     public void setnextShpeFromSceneChanger()
@@ -608,6 +610,7 @@ public class RateUsHandler : MonoBehaviour
             job.ReadNextShape readNextShapeFromJob = new job.ReadNextShape(this.readNextShapeFromJob1);
 
             job sceneOooJob = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
+            StartGame.instance.jobsList.Add(sceneOooJob);
 
 
         }
@@ -965,9 +968,9 @@ public class RateUsHandler : MonoBehaviour
     public void readNextShapeFromJob1(shapeHandler chat)
     {
         // Only flags the handover. Update acts on it in the next frame.
-        reset = true;
         nextShape = chat.getCurrentShape();
         parentShape = chat.getParentShape();
+        reset = true;
     }
 
     public void clickOnReplayGameOver()

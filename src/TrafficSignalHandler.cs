@@ -755,6 +755,7 @@ public void clearChatObjects()
 						job.ReadNextShape rnhs = new job.ReadNextShape (readNextShapeFromJob);
 						job checkjob = new job (shape, dn.GetOutConnector ().GetTime (), rnhs, true, lenght
 						                        , clipsDictionary);
+						StartGame.instance.jobsList.Add(checkjob);
 						return;
 					}
 				}
@@ -775,8 +776,8 @@ public void clearChatObjects()
 			lenght = clipsDictionary [(shape.getCurrentShape () as Dialogue).getVoiceOver()];
 		}
 		job.ReadNextShape rhsf = new job.ReadNextShape(readNextShapeFromJob);
-		// The job is not added to jobsList, so the dispose loops in OnDisable never reach it.
 		job Jbn = new job(shape,0,rhsf,true,lenght,clipsDictionary);
+		StartGame.instance.jobsList.Add(Jbn);
 	}
 	public void setnextShpeFromSceneChanger()
 	{
@@ -807,6 +808,7 @@ public void clearChatObjects()
 			}
 			job.ReadNextShape rhsf = new job.ReadNextShape(readNextShapeFromJob);
 			job Jbn = new job(shape,shape.getCurrentShape().GetTime(),rhsf,true,lenght,clipsDictionary);
+			StartGame.instance.jobsList.Add(Jbn);
 		}else if(nextShape.GetType () == typeof(RectConditionalChooser)){
 			Debug.Log("in side RectConditionalChooser");
 			receiveConditional();
@@ -1197,16 +1199,15 @@ public void clearChatObjects()
 	}
 	public void readNextShapeFromJob(shapeHandler chat)
 	{
+		
+		nextShape = chat.getCurrentShape();
+		parentShape = chat.getParentShape();
 		reset = true;
-
 		// While paused, the shape is stored but reset stays false, so it is not processed until
 		// reset is raised again.
 		if(startMissions.isPauseEnable){
 			reset = false;
 		}
-		
-		nextShape = chat.getCurrentShape();
-		parentShape = chat.getParentShape();
 	}
 
 

@@ -353,6 +353,7 @@ public class handlerRoom : MonoBehaviour
 					{
 						job.ReadNextShape k1s = readNextShapeFromJob1;
 						job fj1s = new job(shape, dn1s.GetOutConnector().GetTime(), k1s, true, lenght, clipsDictionary);
+						StartGame.instance.jobsList.Add(fj1s);
 						return;
 					}
 				}
@@ -377,6 +378,7 @@ public class handlerRoom : MonoBehaviour
 		}
 		job.ReadNextShape k = readNextShapeFromJob1;
 		job fj = new job(shape, 0, k, true, lenght, clipsDictionary);
+		StartGame.instance.jobsList.Add(fj);
 	}
 
 	public void setnextShpeFromSceneChanger()
@@ -405,6 +407,7 @@ public class handlerRoom : MonoBehaviour
 
 			job.ReadNextShape k = readNextShapeFromJob1;
 			job fj = new job(shape, shape.getCurrentShape().GetTime(), k, true, lenght, clipsDictionary);
+			StartGame.instance.jobsList.Add(fj);
 		}
 	}
 
@@ -649,9 +652,9 @@ public class handlerRoom : MonoBehaviour
 
 	public void readNextShapeFromJob1(shapeHandler chat)
 	{
-		reset = true;
 		nextShape = chat.getCurrentShape();
 		parentShape = chat.getParentShape();
+		reset = true;
 	}
 
 	public void clickOnReplayGameOver()

@@ -814,11 +814,11 @@ public class introhandler : MonoBehaviour
 
     public void readNextShapeFromJob(shapeHandler chat)
     {
-        reset = true;
         // This is called from jobs. It only records the shape and sets reset, and Update does the
         // actual handling.
         nextShape = chat.getCurrentShape();
         parentShape = chat.getParentShape();
+        reset = true;
     }
     public void readAfetrFader(shapeHandler chat)
     {

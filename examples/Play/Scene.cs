@@ -24,6 +24,9 @@ public static class Scene
 		(typeof(Image2Grayscale), "Image2Grayscale", null),
 		(typeof(PKPCheat), "PKPCheat", "StartGame"),
 		(typeof(menuBgHandler), "menuBg", "scene1"),
+		(typeof(accelerometer), "menuBack", "scene1"),
+		(typeof(accelerometerSofa), "menuFront", "scene1"),
+		(typeof(Floor), "floor", null),
 		(typeof(playerSelection), "objplayerSelected", "StartGame"),
 		(typeof(ToggleSprite), "musicIcon", "ObjSettingMenu"),
 		(typeof(introhandler), "introScene1", null),
@@ -33,14 +36,11 @@ public static class Scene
 		(typeof(ChatHandler), "Objrestaurent", "chatScene"),
 		(typeof(Overhandler), "ObjrestaurentOver", "chatScene"),
 		(typeof(handlerRoom), "ObjRoomBg", "chatScene"),
-		(typeof(accelerometer), "roomBg", "ObjRoomBg"),
-		(typeof(accelerometerSofa), "sofa", "ObjRoomBg"),
 		(typeof(CoffeeShopHandler), "ObjCoffeeshop", "chatScene"),
 		(null, "objMinigameFindBall", "chatScene"),
 		(typeof(CupsBall), "balls", "objMinigameFindBall"),
 		(typeof(Mission3Handler), "ObjMissionThree", "chatScene"),
 		(typeof(PaperTossMiniGameHandler), "ObjPaperToss", "chatScene"),
-		(typeof(Floor), "floor", "ObjPaperToss"),
 		(typeof(TrafficSignalHandler), "ObjTrafficSignal", "chatScene"),
 		(typeof(CinemaHallHandler), "ObjCinemaHall", "chatScene"),
 		(typeof(TadoGameHandler), "ObjTadoGame", "chatScene"),
@@ -242,6 +242,7 @@ public static class Scene
 			object value = f.GetValue(script);
 			string name = ObjectName(script, f);
 			Type t = f.FieldType;
+			if (t == typeof(Color) && ((Color)value).a == 0) f.SetValue(script, Color.black);
 			if (value != null && !(value is ICollection empty && empty.Count == 0)) continue;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
@@ -268,8 +269,6 @@ public static class Scene
 				f.SetValue(script, Enumerable.Range(0, 5).Select(i => new Sprite { name = name + i }).ToArray());
 			else if (typeof(Texture).IsAssignableFrom(t))
 				f.SetValue(script, new Texture2D(4, 4) { name = name });
-			else if (t == typeof(Color) && ((Color)value).a == 0)
-				f.SetValue(script, Color.black);
 		}
 	}
 

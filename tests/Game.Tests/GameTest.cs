@@ -34,6 +34,8 @@ public abstract class GameTest : IDisposable
 				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
 		foreach (var f in initial) f.Key.SetValue(null, f.Value);
+		foreach (FieldInfo f in typeof(Heyzap.HeyzapAds).GetFields(BindingFlags.Static | BindingFlags.Public))
+			if (f.GetValue(null) is System.Collections.IList records) records.Clear();
 	}
 
 	/// <summary>Closes the game and launches it again with the scene of the start: prefs kept, statics new.</summary>
