@@ -113,9 +113,9 @@ public static class Scene
 	/// <summary>Props, named as the story files name them.</summary>
 	public static readonly string[] Props = { "Menu", "Cake" };
 
-	/// <summary>Objects that scripts find by tag, and the scene they sit in.</summary>
-	static readonly Dictionary<string, string> tagged = new Dictionary<string, string> {
-		{ "status", "objMinigameFindBall" },
+	/// <summary>Objects that scripts find by tag, and the scene they sit in when their users do not say.</summary>
+	static readonly (string tag, string obj, string scene)[] tagged = {
+		("chance", "chancesObj", null), ("status", "status", "objMinigameFindBall"), ("continue", "continueObj", null),
 	};
 
 	/// <summary>Expression objects of every character, named as the scripts and the story files name them.</summary>
@@ -152,7 +152,7 @@ public static class Scene
 		}
 		foreach (string scene in objects.Keys.Where(k => k.StartsWith("obj", StringComparison.OrdinalIgnoreCase) && k != "ObjFaderHandler" || k == "introScene1" || k == "chatScene" || k == "scene1"))
 			objects[scene].SetActive(false);
-		foreach (var t in tagged) users[t.Key] = new List<GameObject> { objects[t.Value] };
+		foreach (var t in tagged.Where(t => t.scene != null)) users[t.obj] = new List<GameObject> { objects[t.scene] };
 		foreach (MonoBehaviour script in scripts)
 			foreach (FieldInfo f in Fields(script))
 				if (!users.TryGetValue(ObjectName(script, f), out List<GameObject> list)) users[ObjectName(script, f)] = new List<GameObject> { script.gameObject };
@@ -165,8 +165,7 @@ public static class Scene
 				if (c.component != null && leaf.GetComponent(c.component) == null) leaf.AddComponent(c.component);
 			}
 		foreach (Text label in objects["settingGameobj"].GetComponentsInChildren<Text>()) label.text = "ON";
-		foreach (string tag in new[] { "chance", "status", "continue" })
-			if (objects.TryGetValue(tag == "chance" ? "chancesObj" : tag == "continue" ? "continueObj" : tag, out GameObject tagged)) tagged.tag = tag;
+		foreach (var t in tagged) objects[t.obj].tag = t.tag;
 		root.SetActive(true);
 		return root;
 	}
