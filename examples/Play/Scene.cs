@@ -56,7 +56,6 @@ public static class Scene
 		{ "startMissions.ObjMinigameBall", "objMinigameFindBall" },
 		{ "startMissions.ObjrateUs", "ObjRateUs" },
 		{ "introhandler.startGAmeobj", "scene1" },
-		{ "ChikuLookAtMellerex.tadoMiniGameObj", "ObjTadoGame" },
 		{ "CupsBall.cup", "cup1" },
 		{ "CoffeeShopHandler.minigameObj", "objMinigameFindBall" },
 		{ "inappObj", "objInappPurchase" },
@@ -245,10 +244,10 @@ public static class Scene
 			if (value != null && !(value is ICollection empty && empty.Count == 0)) continue;
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				bool known = objects.ContainsKey(name);
+				bool known = objects.ContainsKey(name), startsHidden = panels || hidden.Contains(name);
 				GameObject o = Get(name, Place(name, script));
-				if (!known && (panels || hidden.Contains(name))) o.SetActive(false);
-				if (panels || hidden.Contains(name) || name.StartsWith("obj", StringComparison.OrdinalIgnoreCase)) screens.Add(name);
+				if (!known && startsHidden) o.SetActive(false);
+				if (startsHidden || name.StartsWith("obj", StringComparison.OrdinalIgnoreCase)) screens.Add(name);
 				if (t == typeof(GameObject)) { f.SetValue(script, o); continue; }
 				Component c = o.GetComponent(t) ?? o.AddComponent(t);
 				// Marks the scripts read as places (where characters walk to) stand apart, each 100 further right.

@@ -44,20 +44,15 @@ namespace UnityEngine
 		}
 		public static void DontDestroyOnLoad(Object target) { }
 
-		public static Object FindObjectOfType(Type type)
+		/// <summary>The components of active objects, enabled ones only where they can be disabled, as the Find calls see them.</summary>
+		static IEnumerable<Component> Findable()
 		{
-			foreach (GameObject go in StandIn.objects.ToList())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) return c;
-			return null;
+			return StandIn.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+				.Where(c => !(c is Behaviour b) || b.enabled);
 		}
+		public static Object FindObjectOfType(Type type) { return Findable().FirstOrDefault(type.IsInstanceOfType); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return StandIn.objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>())
-				.Where(c => !(c is Behaviour b) || b.enabled).ToArray();
-		}
+		public static T[] FindObjectsOfType<T>() where T : Object { return Findable().OfType<T>().ToArray(); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object

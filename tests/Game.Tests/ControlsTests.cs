@@ -12,9 +12,7 @@ public class ControlsTests : GameTest
 {
 	static void OpenRestaurant()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		StartGame.story = StartGame.storyPefect;
 		Scene.Click("StartGame.clickMingameContinue");
 		Assert.True(RunUntil(() => Label("mellerexBubbles[]", 0, 0, 0, 0) == "This table is perfect.", 5));
@@ -54,10 +52,8 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void RestartPlaysTheStoryFromItsStartWithNoStepOfTheOldRun()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
 		PlayerPrefs.SetInt("thirdMissionUnlocked", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		Scene.Click("StartGame.selectMission3");
 		PlayerPrefs.SetInt("m3home", 1);
 		Scene.Click("startMissions.HandleMissionThreeSubMission");
@@ -98,8 +94,7 @@ public class ControlsTests : GameTest
 	public void TheFadeCoversTheScreenInItsColourThenTheStoryMovesOnThenItFadesOutAndEnds()
 	{
 		OpenRestaurant();
-		Assert.True(RunUntil(() => Object.FindObjectsOfType<options>().Any(), 5));
-		Object.FindObjectsOfType<options>().First().selectOption();
+		Option("Pasta for two", 5).selectOption();
 		Assert.True(RunUntil(() => GameObject.Find("Fader"), 5));
 		float alphaAtStep = -1, alpha = 0, peak = 0;
 		for (int i = 0; i < 600 && GameObject.Find("Fader"); i++)
@@ -145,9 +140,7 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void SmallComponentsShowTheBalanceMusicIconAndBackgroundAndFollowTheTilt()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		Assert.Equal("2000", Scene.Named("currencyText").GetComponent<Text>().text);
 		PKPCheat cheat = Object.FindObjectOfType<PKPCheat>();
 		cheat.CostCal(-2500);

@@ -46,6 +46,28 @@ public abstract class GameTest : IDisposable
 		Scene.Build();
 	}
 
+	/// <summary>Launches the game after the intro was seen and runs its splashes, so the menu is open.</summary>
+	protected static void LaunchToMenu()
+	{
+		PlayerPrefs.SetInt("rmsIntro", 1);
+		Launch();
+		StandIn.RunFrames(200);
+	}
+
+	/// <summary>Runs frames (game time only) until the condition holds, at most the given count.</summary>
+	protected static bool RunFramesUntil(Func<bool> condition, int frames)
+	{
+		for (int i = 0; i < frames && !condition(); i++) StandIn.RunFrames(1);
+		return condition();
+	}
+
+	/// <summary>Waits, at most the given seconds, for the decision option of that text and returns its button.</summary>
+	protected static options Option(string text, float seconds)
+	{
+		RunUntil(() => UnityEngine.Object.FindObjectsOfType<options>().Any(o => o.getText() == text), seconds);
+		return UnityEngine.Object.FindObjectsOfType<options>().Single(o => o.getText() == text);
+	}
+
 	/// <summary>Runs the game in real time until the condition holds, at most the given seconds.</summary>
 	protected static bool RunUntil(Func<bool> condition, float seconds)
 	{

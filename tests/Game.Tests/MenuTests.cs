@@ -47,17 +47,10 @@ public class MenuTests : GameTest
 		Assert.Empty(StandIn.Errors);
 	}
 
-	static void ToMenu()
-	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
-		Launch();
-		StandIn.RunFrames(200);
-	}
-
 	[Fact]
 	public void MenuButtonsOpenAndCloseTheirScreens()
 	{
-		ToMenu();
+		LaunchToMenu();
 		Scene.Click("StartGame.clickStart");
 		Assert.True(Active("objplayerSelected"));
 		Scene.Click("StartGame.selectCharacterMellerex");
@@ -97,7 +90,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void EscapeStepsBackAndTogglesTheExitDialog()
 	{
-		ToMenu();
+		LaunchToMenu();
 		Scene.Click("StartGame.clickStart");
 		Scene.Click("StartGame.selectCharacterMellerex");
 		StandIn.PressKey(KeyCode.Escape);
@@ -125,7 +118,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LabelsShowTheBalanceAndTheDailyRewardAddsFiveHundredAfterADay()
 	{
-		ToMenu();
+		LaunchToMenu();
 		Assert.Equal("2000", Label("objMellerexMission", 2, 3, 2));
 		Assert.Equal("2000", Label("objStore", 5, 2));
 		Assert.Equal("2000", Label("objInappPurchase", 5, 2));
@@ -134,13 +127,13 @@ public class MenuTests : GameTest
 		Assert.False(Active("objMenuReward"));
 
 		PlayerPrefs.SetString("rmstime", DateTime.Now.AddHours(-25).ToString());
-		ToMenu();
+		LaunchToMenu();
 		Scene.Click("StartGame.clickStart");
 		Assert.True(Active("objMenuReward"));
 		Scene.Click("StartGame.clickGetReward");
 		Assert.False(Active("objMenuReward"));
 
-		ToMenu();
+		LaunchToMenu();
 		Assert.Equal("2500", Label("objMellerexMission", 2, 3, 2));
 		Scene.Click("StartGame.clickStart");
 		Assert.False(Active("objMenuReward"));
@@ -149,13 +142,13 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MissionsTwoAndThreeOpenOnlyWhenUnlocked()
 	{
-		ToMenu();
+		LaunchToMenu();
 		Scene.Click("StartGame.selectMission2");
 		Scene.Click("StartGame.selectMission3");
 		Assert.False(Active("chatScene"));
 
 		PlayerPrefs.SetInt("secondMissionUnlocked", 1);
-		ToMenu();
+		LaunchToMenu();
 		Assert.Equal(1, PlayerPrefs.GetInt("thirdMissionUnlocked"));
 		Scene.Click("StartGame.clickStart");
 		Assert.Equal("secondMissionSprite", Scene.Named("objMissions").transform.GetChild(1).GetComponent<UnityEngine.UI.Image>().sprite.name);

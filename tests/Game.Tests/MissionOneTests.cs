@@ -7,16 +7,13 @@ public class MissionOneTests : GameTest
 {
 	static void OpenGlassGame()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		Scene.Click("StartGame.selectMission1");
 		StandIn.RunFrames(1);
 		Assert.True(Active("objMinigame"));
 		Assert.True(Active("objRules"));
 		Scene.Click("Cups.clickOkForObjective");
-		for (int i = 0; i < 1000 && !Active("objSelectGlass"); i++) StandIn.RunFrames(1);
-		Assert.True(Active("objSelectGlass"));
+		Assert.True(RunFramesUntil(() => Active("objSelectGlass"), 1000));
 	}
 
 	static void Pick(string glass)
@@ -56,14 +53,14 @@ public class MissionOneTests : GameTest
 
 		Scene.Click("Cups.retryClick");
 		StandIn.RunFrames(1);
-		for (int i = 0; i < 1000 && !Active("objSelectGlass"); i++) StandIn.RunFrames(1);
+		Assert.True(RunFramesUntil(() => Active("objSelectGlass"), 1000));
 		Pick("glass_1");
 		Assert.True(Scene.Named("arrow[]").transform.GetChild(1).gameObject.activeSelf);
 		Assert.DoesNotContain(PlayGameServices.instance.bada_hai_to_behtar_hai, Achievements());
 
 		Scene.Click("Cups.retryClick");
 		StandIn.RunFrames(1);
-		for (int i = 0; i < 1000 && !Active("objSelectGlass"); i++) StandIn.RunFrames(1);
+		Assert.True(RunFramesUntil(() => Active("objSelectGlass"), 1000));
 		Pick("glass_2");
 		Assert.True(Scene.Named("arrow[]").transform.GetChild(2).gameObject.activeSelf);
 		Assert.True(Active("continueObj"));
@@ -87,13 +84,6 @@ public class MissionOneTests : GameTest
 		Assert.False(Active("ObjrestaurentOver"));
 	}
 
-	static void Choose(string method, string text)
-	{
-		Assert.True(RunUntil(() => Object.FindObjectsOfType<options>().Any(o => o.getText() == text), 15));
-		Object.FindObjectsOfType<options>().Single(o => o.getText() == text).GetType().GetMethod(method)
-			.Invoke(Object.FindObjectsOfType<options>().Single(o => o.getText() == text), null);
-	}
-
 	[Fact]
 	public void PerfectRestaurantPlaysThroughTheFadeToTheRoomWhoseWinUnlocksMissionTwo()
 	{
@@ -104,12 +94,12 @@ public class MissionOneTests : GameTest
 		Assert.True(RunUntil(() => Label("chikuBubbles[]", 1, 0, 0, 0) == "I will have whatever you choose.", 5));
 		Assert.True(Scene.Named("chikuExpressions[]").transform.Find("Happy").gameObject.activeSelf);
 
-		Choose("selectOption", "Pasta for two");
+		Option("Pasta for two", 15).selectOption();
 		Assert.True(RunUntil(() => GUI.drawn.Any(d => "Later that night".Equals(d.what)), 5));
 		Assert.True(RunUntil(() => Active("ObjRoomBg"), 20));
 		Assert.True(RunUntil(() => !GameObject.Find("Fader"), 10));
 
-		Choose("selectOptionRoom", "Call again");
+		Option("Call again", 15).selectOptionRoom();
 		Assert.True(RunUntil(() => Active("ObjGamewin"), 5));
 		Assert.Equal(1, PlayerPrefs.GetInt("secondMissionUnlocked"));
 		Assert.Contains(PlayGameServices.instance.mr_einstein, Achievements());
@@ -124,11 +114,11 @@ public class MissionOneTests : GameTest
 		Launch();
 		StartGame.story = StartGame.storyOver;
 		Scene.Click("StartGame.clickMingameContinue");
-		Choose("selectOptionOver", "Just coffee");
+		Option("Just coffee", 15).selectOptionOver();
 		Assert.True(RunUntil(() => Label("chikuBubbles[]", 0, 0, 0, 0) == "Only coffee? Fine.", 5));
 		Assert.True(RunUntil(() => Active("ObjRoomBg"), 20));
 
-		Choose("selectOptionRoom", "Go to sleep");
+		Option("Go to sleep", 15).selectOptionRoom();
 		Assert.True(RunUntil(() => Active("ObjGameOver"), 5));
 		Assert.Equal(1, PlayerPrefs.GetInt("m1failcount"));
 		Assert.Equal(0, PlayerPrefs.GetInt("secondMissionUnlocked"));

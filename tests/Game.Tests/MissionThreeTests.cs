@@ -7,10 +7,8 @@ public class MissionThreeTests : GameTest
 {
 	static void OpenMissionThree()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
 		PlayerPrefs.SetInt("thirdMissionUnlocked", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		Scene.Click("StartGame.selectMission3");
 		Assert.True(Active("ObjMissionThree"));
 	}
@@ -38,7 +36,7 @@ public class MissionThreeTests : GameTest
 	static void Toss(bool broWatching)
 	{
 		PaperTossMiniGameHandler game = PaperTossMiniGameHandler.Instance;
-		for (int i = 0; i < 3000 && !(game.isGirlWatching && game.isBroWatching == broWatching); i++) StandIn.RunFrames(1);
+		RunFramesUntil(() => game.isGirlWatching && game.isBroWatching == broWatching, 3000);
 		DoorWindowHandler girl = game.GetSpecificDoors(DoorStates.OPEN, DoorObj.GIRL)[0];
 		game.ClickedOnDoor(girl.doorNum);
 		Scene.Click("PaperObjectHandler.OnAnimationComplete");
@@ -145,7 +143,7 @@ public class MissionThreeTests : GameTest
 	{
 		OpenTado();
 		TadoGameHandler tado = TadoGameHandler.Instance;
-		for (int i = 0; i < 3000 && !ChikuLooks(); i++) StandIn.RunFrames(1);
+		RunFramesUntil(ChikuLooks, 3000);
 		tado.IsTadoPressed(true);
 		StandIn.RunFrames(1);
 		Assert.True(tado.gameEnd);
@@ -165,8 +163,7 @@ public class MissionThreeTests : GameTest
 		NextPart("ObjCinemaHall");
 		PlayerPrefs.SetInt("m3movie", 1);
 		NextPart("ObjCarKiss");
-		Assert.True(RunUntil(() => Object.FindObjectsOfType<options>().Any(o => o.getText() == "Kiss her"), 10));
-		Object.FindObjectsOfType<options>().Single(o => o.getText() == "Kiss her").selectOptionCarKiss();
+		Option("Kiss her", 10).selectOptionCarKiss();
 		Assert.True(RunUntil(() => Active("mellerexChikuKissObject"), 5));
 		Assert.True(RunUntil(() => Active("ObjGamewin"), 5));
 
@@ -185,10 +182,8 @@ public class MissionThreeTests : GameTest
 	[Fact]
 	public void WithMusicOffMissionThreeIsSilentButItsVoicesPlay()
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
 		PlayerPrefs.SetInt("thirdMissionUnlocked", 1);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		Scene.Click("StartGame.ClickSettingIcon");
 		Scene.Click("StartGame.ClickMusic");
 		Scene.Click("StartGame.selectMission3");

@@ -8,11 +8,9 @@ public class MissionTwoTests : GameTest
 {
 	static void OpenCoffeeShop(int balance)
 	{
-		PlayerPrefs.SetInt("rmsIntro", 1);
 		PlayerPrefs.SetInt("secondMissionUnlocked", 1);
 		PlayerPrefs.SetInt("rmsAmount", balance);
-		Launch();
-		StandIn.RunFrames(200);
+		LaunchToMenu();
 		PlayerPrefs.DeleteKey("thirdMissionUnlocked");
 		Scene.Click("StartGame.selectMission2");
 		Assert.True(Active("ObjCoffeeshop"));
@@ -51,8 +49,7 @@ public class MissionTwoTests : GameTest
 		Assert.False(Active("objMinigameFindBall"));
 		Scene.Click("startMissions.giftboxClick1");
 		Assert.False(Active("giftObj"));
-		Assert.True(RunUntil(() => Object.FindObjectsOfType<options>().Any(o => o.getText() == "Stay quiet"), 5));
-		Object.FindObjectsOfType<options>().Single(o => o.getText() == "Stay quiet").selectOptionCoffeShop();
+		Option("Stay quiet", 5).selectOptionCoffeShop();
 		Assert.True(RunUntil(() => Active("ObjGameOver"), 5));
 		Assert.Equal(1, PlayerPrefs.GetInt("m2failcount"));
 		Assert.Equal(0, PlayerPrefs.GetInt("thirdMissionUnlocked"));
@@ -106,8 +103,7 @@ public class MissionTwoTests : GameTest
 	static cupHandlerBall[] Shuffle()
 	{
 		Scene.Click("CupsBall.clickOkForObjective");
-		for (int i = 0; i < 1000 && !Active("objSelectGlass"); i++) StandIn.RunFrames(1);
-		Assert.True(Active("objSelectGlass"));
+		Assert.True(RunFramesUntil(() => Active("objSelectGlass"), 1000));
 		return Object.FindObjectsOfType<cupHandlerBall>();
 	}
 
