@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public static class Scene
 {
 	/// <summary>Every script of the scene, the object it lives on and that object's parent, in the order Unity enables them
-	/// (no script: a scene object that holds one). The glass games hold only their cups, so they sit in a scene of their own.</summary>
+	/// (no script: a scene object that holds one, or a panel of the missions). The glass games hold only their cups, so they sit in a scene of their own.</summary>
 	static readonly (Type script, string host, string parent)[] hosts = {
 		(typeof(StartGame), "StartGame", null),
 		(typeof(PlayGameServices), "PlayGameServices", null),
@@ -28,6 +28,7 @@ public static class Scene
 		(typeof(accelerometerSofa), "menuFront", "scene1"),
 		(typeof(Floor), "floor", null),
 		(typeof(playerSelection), "objplayerSelected", "StartGame"),
+		(null, "ObjSettingMenu", "chatScene"),
 		(typeof(ToggleSprite), "musicIcon", "ObjSettingMenu"),
 		(typeof(introhandler), "introScene1", null),
 		(null, "objMinigame", null),
@@ -47,9 +48,13 @@ public static class Scene
 		(typeof(CarKissHandler), "ObjCarKiss", "chatScene"),
 		(typeof(RateUsHandler), "ObjRateUs", "chatScene"),
 		(typeof(FaderHandler), "ObjFaderHandler", "chatScene"),
+		(null, "ObjPuaseMenu", "chatScene"),
+		(null, "ObjGameOver", "chatScene"),
+		(null, "ObjGamewin", "chatScene"),
 	};
 
-	/// <summary>Objects that two fields of different names point at in the game's scene ("Script.field" or "field" for all scripts but StartGame).</summary>
+	/// <summary>Objects that a field points at in the game's scene when its name does not tell ("Script.field" or "field" for all scripts but StartGame):
+	/// one object under two names, or two objects under one (the intro's options, each glass game's buttons).</summary>
 	static readonly Dictionary<string, string> sameObject = new Dictionary<string, string> {
 		{ "startMissions.ObjRestaurent", "Objrestaurent" },
 		{ "startMissions.ObjPlayerSelction", "objplayerSelected" },
@@ -57,6 +62,10 @@ public static class Scene
 		{ "startMissions.ObjrateUs", "ObjRateUs" },
 		{ "introhandler.startGAmeobj", "scene1" },
 		{ "CupsBall.cup", "cup1" },
+		{ "CupsBall.continueObj", "ballContinueObj" },
+		{ "CupsBall.retryObj", "ballRetryObj" },
+		{ "introhandler.optionRect", "introOptionRect" },
+		{ "introhandler.optionContainer", "introOptionContainer" },
 		{ "CoffeeShopHandler.minigameObj", "objMinigameFindBall" },
 		{ "inappObj", "objInappPurchase" },
 		{ "trafficSignal", "ObjTrafficSignal" },
@@ -114,7 +123,7 @@ public static class Scene
 
 	/// <summary>Objects that scripts find by tag, and the scene they sit in when their users do not say.</summary>
 	static readonly (string tag, string obj, string scene)[] tagged = {
-		("chance", "chancesObj", null), ("status", "status", "objMinigameFindBall"), ("continue", "continueObj", null),
+		("chance", "chancesObj", null), ("status", "status", "objMinigameFindBall"), ("continue", "continueObj", null), ("continue", "ballContinueObj", null),
 	};
 
 	/// <summary>Expression objects of every character, named as the scripts and the story files name them.</summary>
@@ -122,7 +131,8 @@ public static class Scene
 		"Mellerex_NormalGlance", "Chiku_Normal", "Chiku_kissed", "Waiter_Normal", "ThakurMall", "ChaukaBoring" };
 
 	/// <summary>Objects that start hidden besides the menus and scenes of StartGame and startMissions.</summary>
-	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "giftObj", "glass", "cup1", "giftBoxheader", "continueObj", "retryObj", "loadingGameobj" };
+	static readonly HashSet<string> hidden = new HashSet<string> { "optionRect", "introOptionRect", "giftObj", "glass", "cup1", "giftBoxheader", "continueObj", "retryObj",
+		"ballContinueObj", "ballRetryObj", "loadingGameobj" };
 
 	static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
 	static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();

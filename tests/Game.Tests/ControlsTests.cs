@@ -70,24 +70,31 @@ public class ControlsTests : GameTest
 	public void HomeAndTheEndScreensGoWhereStartMissionsSendsThem()
 	{
 		OpenRestaurant();
+		StandIn.PressKey(KeyCode.Escape);
+		StandIn.RunFrames(1);
+		Assert.True(Active("ObjPuaseMenu"));
 		Scene.Click("startMissions.clickHome");
 		Assert.True(Active("scene1"));
 		Assert.False(Active("chatScene"));
 		Assert.False(Active("Objrestaurent"));
+		Assert.False(Active("ObjPuaseMenu"));
 
 		OpenRestaurant();
 		Scene.Named("ObjGameOver").SetActive(true);
 		Scene.Click("startMissions.gameOverClickhome");
 		Assert.True(Active("objplayerSelected"));
 		Assert.False(Active("chatScene"));
+		Assert.False(Active("ObjGameOver"));
 
 		OpenRestaurant();
 		Scene.Click("startMissions.gameOverClickRetry");
 		Assert.True(Active("Objrestaurent"));
 		Assert.True(RunUntil(() => Label("mellerexBubbles[]", 0, 0, 0, 0) == "This table is perfect.", 5));
+		Scene.Named("ObjGamewin").SetActive(true);
 		Scene.Click("startMissions.gameWinClick");
 		Assert.True(Active("objMellerexMission"));
 		Assert.False(Active("Objrestaurent"));
+		Assert.False(Active("ObjGamewin"));
 	}
 
 	[Fact]
@@ -148,14 +155,6 @@ public class ControlsTests : GameTest
 		StandIn.RunFrames(1);
 		Assert.Equal("-500", Scene.Named("currencyText").GetComponent<Text>().text);
 
-		StartGame.music = StartGame.musicOff;
-		Scene.Named("ObjSettingMenu").SetActive(true);
-		Image icon = Scene.Named("musicIcon").GetComponent<Image>();
-		Assert.Equal("offSprite", icon.sprite.name);
-		StartGame.music = StartGame.musicOn;
-		Scene.Click("ToggleSprite.MusicToggleIcon");
-		Assert.Equal("onSprite", icon.sprite.name);
-
 		Image bg = Scene.Named("menuBg").GetComponent<Image>();
 		Assert.Equal("landscape", bg.sprite.name);
 		StandIn.SetScreen(720, 1280);
@@ -169,6 +168,15 @@ public class ControlsTests : GameTest
 		Assert.InRange(back, -16.1f, -16f);
 		Assert.InRange(front, 10f, 10.1f);
 		StandIn.SetScreen(1280, 720);
+
+		OpenRestaurant();
+		StartGame.music = StartGame.musicOff;
+		Scene.Click("ChatHandler.ClickSettingIcon");
+		Image icon = Scene.Named("musicIcon").GetComponent<Image>();
+		Assert.Equal("offSprite", icon.sprite.name);
+		StartGame.music = StartGame.musicOn;
+		Scene.Click("ToggleSprite.MusicToggleIcon");
+		Assert.Equal("onSprite", icon.sprite.name);
 	}
 
 	[Fact]

@@ -38,6 +38,9 @@ public class MissionOneTests : GameTest
 		Assert.False(Active("retryObj"));
 		Assert.Equal(StartGame.storyPefect, StartGame.story);
 		Assert.Contains(PlayGameServices.instance.bada_hai_to_behtar_hai, Achievements());
+		Scene.Click("StartGame.clickMingameContinue");
+		Assert.True(Active("Objrestaurent"));
+		Assert.False(Active("continueObj"));
 		Assert.Empty(StandIn.Errors);
 	}
 

@@ -121,8 +121,8 @@ public class MissionTwoTests : GameTest
 		Pick(false);
 		Assert.Equal(850, StartGame.totalCurrency);
 		Assert.Equal("inCorrect", Label("status", 1));
-		Assert.True(Active("retryObj"));
-		Assert.True(Active("continueObj"));
+		Assert.True(Active("ballRetryObj"));
+		Assert.True(Active("ballContinueObj"));
 
 		for (int win = 1; win <= 3; win++)
 		{
