@@ -28,14 +28,13 @@ public class Image2Grayscale : MonoBehaviour {
 			Color32 color = pixels[i+j*graph.width];
 
 				int divisor=256;
-				// Channels are packed as r, b, g, which means val1 is g and val3 is r. Blue
-				// therefore gets the green weight 0.7152 and green gets 0.0722. The 65536 offset
-				// lands above the three low bytes and does not change them.
+				// Channels are packed as r, g, b, which means val1 is b, val2 is g and val3 is r.
+				// The 65536 offset lands above the three low bytes and does not change them.
 				int color3 = 65536 + color.r;
 				color3 *= 256;
-				color3 += color.b;
-				color3 *= 256;
 				color3 += color.g;
+				color3 *= 256;
+				color3 += color.b;
 				int val1 = color3 % divisor;
 				color3 = Mathf.FloorToInt(color3 / 256);
 				int val2 = color3 % divisor;

@@ -313,8 +313,8 @@ public class startMissions : MonoBehaviour {
 	}
 	/// <summary>
 	/// rmsMoneyHelp is shared with giftboxClick3, so the help shows once across both boxes. On that
-	/// first click the gift is not applied here; clickHelpOk applies it. GetInt returns 0 when the
-	/// key is missing.
+	/// first click the box is chosen but not applied here; clickHelpOk applies it. GetInt returns 0
+	/// when the key is missing.
 	/// </summary>
 	public void giftboxClick2 () {
 		flurryAdapter.Instance.eventFlurry("Gift purchased : chocolates");
@@ -322,23 +322,22 @@ public class startMissions : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("rmsMoneyHelp") != 0) {
 			countMsg = PlayerPrefs.GetInt ("rmsMoneyHelp");
 		}
+		giftbox2Clicked = true;
 		if (countMsg == 0) {
 			StartGame.instance.objMenuCurrencyHelp.SetActive (true);
 			PlayerPrefs.SetInt ("rmsMoneyHelp", countMsg + 1);
 		}
 		if (countMsg != 0) {
-			giftbox2Clicked = true;
 			if (CoffeeShopHandler.Instance != null) {
 				CoffeeShopHandler.Instance.clickedGiftBox ();
 			}
 		}
 	}
 	/// <summary>
-	/// Closing the help always sets the chocolates flag and notifies the coffee shop.
+	/// Closing the help applies the box that opened it, chosen by its click, in the coffee shop.
 	/// </summary>
 	public void clickHelpOk () {
 		StartGame.instance.objMenuCurrencyHelp.SetActive (false);
-		giftbox2Clicked = true;
 		if (CoffeeShopHandler.Instance != null) {
 			CoffeeShopHandler.Instance.clickedGiftBox ();
 		}	
@@ -349,12 +348,12 @@ public class startMissions : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("rmsMoneyHelp") != 0) {
 			countMsg = PlayerPrefs.GetInt ("rmsMoneyHelp");
 		}
+		giftbox3Clicked = true;
 		if (countMsg == 0) {
 			StartGame.instance.objMenuCurrencyHelp.SetActive (true);
 			PlayerPrefs.SetInt ("rmsMoneyHelp", countMsg + 1);
 		}
 		if (countMsg != 0) {
-			giftbox3Clicked = true;
 			if (CoffeeShopHandler.Instance != null) {
 				CoffeeShopHandler.Instance.clickedGiftBox ();
 			}

@@ -185,11 +185,15 @@ public class ControlsTests : GameTest
 		Launch();
 		Image2Grayscale grey = Object.FindObjectOfType<Image2Grayscale>();
 		grey.graph.SetPixel(1, 2, new Color(1, 0, 0, 1));
+		grey.graph.SetPixel(2, 2, new Color(0, 1, 0, 1));
+		grey.graph.SetPixel(3, 2, new Color(0, 0, 1, 1));
 		string file = Application.dataPath + grey.graph.ToString();
 		File.Delete(file);
 		StandIn.RunFrames(1);
 		Color32 pixel = grey.graph.GetPixels32()[1 + 2 * grey.graph.width];
 		Assert.True(pixel.r == pixel.g && pixel.g == pixel.b && pixel.r > 0);
+		Assert.InRange(grey.graph.GetPixel(2, 2).r, 0.71f, 0.72f);
+		Assert.InRange(grey.graph.GetPixel(3, 2).r, 0.07f, 0.075f);
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(file).Take(4));
 
 		Application.LoadLevel("sceneRoom");

@@ -60,7 +60,7 @@ public class MissionTwoTests : GameTest
 	}
 
 	[Fact]
-	public void ChocolatesShowTheHelpFirstThenCostSixHundredFiftyAndTheWinUnlocksMissionThree()
+	public void TheHelpShownFirstBuysTheBoxThatOpenedItAndTheChocolatesWinUnlocksMissionThree()
 	{
 		OpenCoffeeShop(2000);
 		OpenGifts();
@@ -75,6 +75,15 @@ public class MissionTwoTests : GameTest
 		Assert.Equal(1250, PlayerPrefs.GetInt("rmsAmount"));
 		Assert.Contains(PlayGameServices.instance.love_chocolates, Achievements());
 		Assert.Contains(PlayGameServices.instance.its_done_in_first_attempt, Achievements());
+
+		PlayerPrefs.DeleteAll();
+		OpenCoffeeShop(2000);
+		OpenGifts();
+		Scene.Click("startMissions.giftboxClick3");
+		Assert.True(Active("objMenuCurrencyHelp"));
+		Scene.Click("startMissions.clickHelpOk");
+		Assert.Equal(1500, StartGame.totalCurrency);
+		Assert.True(RunUntil(() => Label("chikuBubbles[]", 0, 0, 0, 0) == "Flowers, how lovely.", 5));
 		Assert.Empty(StandIn.Errors);
 	}
 
