@@ -54,7 +54,7 @@ public static class Scene
 	};
 
 	/// <summary>Objects that a field points at in the game's scene when its name does not tell ("Script.field" or "field" for all scripts but StartGame):
-	/// one object under two names, or two objects under one (the intro's options, each glass game's buttons).</summary>
+	/// one object under two names, or two objects under one (the intro's options, bubbles and expressions, each glass game's buttons).</summary>
 	static readonly Dictionary<string, string> sameObject = new Dictionary<string, string> {
 		{ "startMissions.ObjRestaurent", "Objrestaurent" },
 		{ "startMissions.ObjPlayerSelction", "objplayerSelected" },
@@ -66,6 +66,9 @@ public static class Scene
 		{ "CupsBall.retryObj", "ballRetryObj" },
 		{ "introhandler.optionRect", "introOptionRect" },
 		{ "introhandler.optionContainer", "introOptionContainer" },
+		{ "introhandler.mellerexBubbles", "introMellerexBubbles[]" }, { "introhandler.thakurBubbles", "introThakurBubbles[]" }, { "introhandler.chaukaBubbles", "introChaukaBubbles[]" },
+		{ "introhandler.mellerexExpressions", "introMellerexExpressions[]" }, { "introhandler.chikuExpressions", "introChikuExpressions[]" },
+		{ "introhandler.chaukaExpressions", "introChaukaExpressions[]" }, { "introhandler.thakurExpressions", "introThakurExpressions[]" },
 		{ "CoffeeShopHandler.minigameObj", "objMinigameFindBall" },
 		{ "inappObj", "objInappPurchase" },
 		{ "trafficSignal", "ObjTrafficSignal" },

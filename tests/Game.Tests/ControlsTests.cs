@@ -78,6 +78,8 @@ public class ControlsTests : GameTest
 		Assert.False(Active("chatScene"));
 		Assert.False(Active("Objrestaurent"));
 		Assert.False(Active("ObjPuaseMenu"));
+		Assert.DoesNotContain("This table is perfect.", Scene.Show());
+		Assert.Contains("expressions: " + System.Environment.NewLine, Scene.Show());
 
 		OpenRestaurant();
 		Scene.Named("ObjGameOver").SetActive(true);

@@ -35,14 +35,16 @@ public class MenuTests : GameTest
 	{
 		Launch();
 		StandIn.RunFrames(200);
-		Assert.True(RunUntil(() => Scene.Named("thakurBubbles[]").transform.GetChild(0).gameObject.activeSelf, 5));
-		Assert.Equal("Quiet? Not for long, boy.", Label("thakurBubbles[]", 0, 0, 0, 0));
-		Assert.True(Scene.Named("thakurExpressions[]").transform.Find("Angry").gameObject.activeSelf);
-		Assert.False(Scene.Named("mellerexBubbles[]").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(RunUntil(() => Scene.Named("introThakurBubbles[]").transform.GetChild(0).gameObject.activeSelf, 5));
+		Assert.Equal("Quiet? Not for long, boy.", Label("introThakurBubbles[]", 0, 0, 0, 0));
+		Assert.True(Scene.Named("introThakurExpressions[]").transform.Find("Angry").gameObject.activeSelf);
+		Assert.False(Scene.Named("introMellerexBubbles[]").transform.GetChild(0).gameObject.activeSelf);
 
 		Scene.Click("introhandler.clickSkip");
 		Assert.True(Active("scene1"));
 		Assert.False(Active("introScene1"));
+		Assert.DoesNotContain("Quiet? Not for long, boy.", Scene.Show());
+		Assert.Contains("expressions: " + Environment.NewLine, Scene.Show());
 		Assert.Equal(1, PlayerPrefs.GetInt("rmsIntro"));
 		Assert.Empty(StandIn.Errors);
 	}
