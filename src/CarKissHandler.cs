@@ -569,7 +569,7 @@ public class CarKissHandler : MonoBehaviour {
 	{
 		clearChatObjects ();
         HeyzapController.instance.ShowIntertialAds();
-        flurryAdapter.Instance.eventFlurry("Level 1 loss");
+        flurryAdapter.Instance.eventFlurry("Level 3 loss");
         gameOverobj.SetActive (true);
 
 	}
@@ -692,10 +692,8 @@ public class CarKissHandler : MonoBehaviour {
 				mellerex.transform.localPosition = remg;
 			}
 			if (remg.x < -540) {
+				// Only hidden, so changeExpressions can show the same object again.
 				mellerex.SetActive (false);
-				// Destroyed right away, so the mellerex field becomes a destroyed reference and
-				// later uses of it in changeExpressions fail.
-				DestroyImmediate (mellerex);
 			}
 		}
 

@@ -265,7 +265,7 @@ public class CinemaHallHandler : MonoBehaviour {
 
 		shape = StoryPicker.getInstance ().ReadStory ("m3movie", 0, 0, "native");
 		Debug.Log ("current shape===" + shape.getCurrentShape() );
-
+		lenght = 0f;
 		if (shape.getCurrentShape ().GetType () == typeof(Dialogue)) {
 			lenght = clipsDictionary [((Dialogue)shape.getCurrentShape ()).getVoiceOver()];
 		}
@@ -965,13 +965,13 @@ public class CinemaHallHandler : MonoBehaviour {
 	}
 
 	public void pauseGame(){
-		// Pausing is blocked during scene changes, background commands and end screens, because
-		// those steps are not driven by the paused flag.
-		if (nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin)) {
+		// Pausing is blocked before the first shape, during scene changes, background commands and
+		// end screens, because those steps are not driven by the paused flag.
+		if (nextShape != null && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin)) {
 			if (pauseGameobj.activeSelf) {
 				startMissions.instance.isPauseClicked = false;
 				startMissions.isPauseEnable = false;
-				audio.Play ();
+				audio.UnPause ();
 				audioBg.Play ();
 				pauseGameobj.SetActive (false);
 			} else {
@@ -993,7 +993,7 @@ public class CinemaHallHandler : MonoBehaviour {
 	public void ClickSettingIcon() {
 		// Settings are blocked while paused and during scene or background commands; opening
 		// settings also halts story dispatch.
-		if (!startMissions.instance.isPauseClicked && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector)) {
+		if (!startMissions.instance.isPauseClicked && nextShape != null && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector)) {
 			if (settingGameobj.activeSelf) {
 				startMissions.instance.isSettingClicked = false;
 				startMissions.isPauseEnable = false;

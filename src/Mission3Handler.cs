@@ -743,7 +743,7 @@ public class Mission3Handler : MonoBehaviour {
 			isMissionThreeComplete = false;
 			if(paperTossMiniGameObj.activeSelf)
 			{
-				paperTossMiniGameObj.SetActive(true);
+				paperTossMiniGameObj.SetActive(false);
 			}
 			job.ReadNextShape readjb = new job.ReadNextShape(readNextShapeFromJob);
 			job jb = new job(shape, shape.getCurrentShape().GetTime(), readjb,true, lenght, clipsDictionary);
@@ -1051,11 +1051,11 @@ public class Mission3Handler : MonoBehaviour {
 	int numOfRetry;
 	public void pauseGame()
 	{
-		if (nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin) ) {
+		if (nextShape != null && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin) ) {
 			if (pauseGameobj.activeSelf) {
 				startMissions.instance.isPauseClicked = false;
 				startMissions.isPauseEnable = false;
-				audio.Play ();
+				audio.UnPause ();
 				audioBg.Play ();
 				pauseGameobj.SetActive (false);
 			} else {

@@ -246,8 +246,8 @@ public class PaperTossMiniGameHandler : MonoBehaviour
     public void ClickedOnDoor(int clickedObjIndex)
     {
         // Door numbers are 1-based while the list is 0-based; a throw starts only at a door
-        // currently showing the girl, and only while the paper is idle.
-        if (isReadyToMove && allWindowsAndDoors[clickedObjIndex - 1].GetComponent<DoorWindowHandler>().currentDoorObj.Equals(DoorObj.GIRL))
+        // currently showing the girl, only while the paper is idle and the round has no result.
+        if (isReadyToMove && !gameEnd && allWindowsAndDoors[clickedObjIndex - 1].GetComponent<DoorWindowHandler>().currentDoorObj.Equals(DoorObj.GIRL))
         {
             paperObj.GetComponent<PaperObjectHandler>().SetClipAndPlay(clickedObjIndex);
             isReadyToMove = false;

@@ -1011,7 +1011,7 @@ public class RateUsHandler : MonoBehaviour
     {
         // Settings cannot open while the pause panel is up, and pauseGame checks the reverse, so
         // only one panel is ever open.
-        if (!startMissions.instance.isPauseClicked &&
+        if (!startMissions.instance.isPauseClicked && nextShape != null &&
                 nextShape.GetType() != typeof(RectSceneChanger) &&
                 nextShape.GetType() != typeof(BgSelector))
         {

@@ -1221,13 +1221,13 @@ public void clearChatObjects()
 	public void pauseGame()
 	{
 
-		// Pause is ignored during scene changes, background changes and end screens. Resuming
-		// calls Play, which restarts the current voice-over clip.
-		if (nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin)) {
+		// Pause is ignored before the first shape, during scene changes, background changes and
+		// end screens. Resuming continues a paused voice-over clip and does not replay an ended one.
+		if (nextShape != null && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector) && nextShape.GetType () != typeof(GameOver) && nextShape.GetType () != typeof(GameWin)) {
 			if (pauseGameobj.activeSelf) {
 				startMissions.instance.isPauseClicked = false;
 				startMissions.isPauseEnable = false;
-				audio.Play ();
+				audio.UnPause ();
 				audioBg.Play ();
 				pauseGameobj.SetActive (false);
 
@@ -1254,7 +1254,7 @@ public void clearChatObjects()
 	{
 		// Settings cannot open while paused, and opening them raises the same pause flag that
 		// Update checks.
-		if (!startMissions.instance.isPauseClicked && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector)) {
+		if (!startMissions.instance.isPauseClicked && nextShape != null && nextShape.GetType () != typeof(RectSceneChanger) && nextShape.GetType () != typeof(BgSelector)) {
 			if (settingGameobj.activeSelf) {
 				startMissions.instance.isSettingClicked = false;
 				startMissions.isPauseEnable = false;

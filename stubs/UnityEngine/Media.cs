@@ -22,9 +22,11 @@ namespace UnityEngine
 		public bool loop, mute, playOnAwake;
 		public float volume = 1, pitch = 1;
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		bool paused;
+		public void Play() { isPlaying = clip != null; paused = false; }
+		public void Stop() { isPlaying = paused = false; }
+		public void Pause() { paused = isPlaying; isPlaying = false; }
+		public void UnPause() { isPlaying = paused; paused = false; }
 		public void PlayOneShot(AudioClip c) { }
 	}
 

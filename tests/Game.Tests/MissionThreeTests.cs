@@ -67,6 +67,9 @@ public class MissionThreeTests : GameTest
 		OpenPaperToss();
 		Toss(true);
 		Assert.True(Active("loseObj"));
+		PaperTossMiniGameHandler game = PaperTossMiniGameHandler.Instance;
+		game.ClickedOnDoor(game.GetSpecificDoors(DoorStates.OPEN, DoorObj.GIRL)[0].doorNum);
+		Assert.Equal("ResetPosition", game.paperObj.GetComponent<Animation>().playing);
 		StandIn.RunFrames(130);
 		Assert.True(Active("ObjGameOver"));
 		Assert.Equal(20, Mission3Handler.Instance.paperTossDifficulty);
@@ -76,6 +79,8 @@ public class MissionThreeTests : GameTest
 		Assert.False(Active("ObjGameOver"));
 		Assert.True(Active("ObjPaperToss"));
 		Assert.False(Active("loseObj"));
+		Mission3Handler.Instance.receiveBgSelector("home", "", false);
+		Assert.False(Active("ObjPaperToss"));
 		Assert.Empty(StandIn.Errors);
 	}
 
@@ -85,6 +90,8 @@ public class MissionThreeTests : GameTest
 		OpenMissionThree();
 		PlayerPrefs.SetInt("m3home", 1);
 		NextPart("ObjTrafficSignal");
+		Scene.Click("TrafficSignalHandler.pauseGame");
+		Scene.Click("TrafficSignalHandler.ClickSettingIcon");
 		Assert.Equal(3400, StartGame.totalCurrency);
 		Assert.True(RunUntil(() => StartGame.totalCurrency == 2900, 10));
 		Assert.Contains(PlayGameServices.instance.traffic_police_love_sumdi, Achievements());
@@ -163,6 +170,10 @@ public class MissionThreeTests : GameTest
 		NextPart("ObjCinemaHall");
 		PlayerPrefs.SetInt("m3movie", 1);
 		NextPart("ObjCarKiss");
+		CarKissHandler carKiss = CarKissHandler.Instance;
+		carKiss.recieveclearSpot("spot1");
+		carKiss.changeExpressions("Smile");
+		Assert.True(carKiss.mellerex && carKiss.mellerex.activeSelf);
 		Option("Kiss her", 10).selectOptionCarKiss();
 		Assert.True(RunUntil(() => Active("mellerexChikuKissObject"), 5));
 		Assert.True(RunUntil(() => Active("ObjGamewin"), 5));
