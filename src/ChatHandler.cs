@@ -977,9 +977,9 @@ public class ChatHandler : MonoBehaviour
 
 	// this called when setting clicked
 	public void ClickSettingIcon() {
-		// Settings and pause exclude each other: each toggle checks the other's flag. Unlike
-		// pauseGame, nextShape is not null-checked here.
-		if (!startMissions.instance.isPauseClicked && typeof(RectSceneChanger) != nextShape.GetType () && typeof(BgSelector) != nextShape.GetType()) {
+		// Settings and pause exclude each other: each toggle checks the other's flag. As in
+		// pauseGame, nothing happens before the first shape.
+		if (!startMissions.instance.isPauseClicked && nextShape != null && typeof(RectSceneChanger) != nextShape.GetType () && typeof(BgSelector) != nextShape.GetType()) {
 			if (settingGameobj.activeSelf) {
 				startMissions.instance.isSettingClicked = false;
 				startMissions.isPauseEnable = false;

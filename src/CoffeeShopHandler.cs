@@ -1367,7 +1367,7 @@ public class CoffeeShopHandler : MonoBehaviour
 	public void pauseGame()
 	{
 		if (startMissions.instance.isSettingClicked == false) {
-			if (nextShape.GetType () != typeof(RectSceneChanger)) {
+			if (nextShape != null && nextShape.GetType () != typeof(RectSceneChanger)) {
 				if (nextShape.GetType () != typeof(BgSelector)) {
 					if (nextShape.GetType () != typeof(GameOver)) {
 						if (nextShape.GetType () != typeof(GameWin)) {

@@ -155,6 +155,7 @@ public class Overhandler : MonoBehaviour
         fromReadAfterFader = false;
         isPause = false;
         reset = false;
+        istrue = false;
         introhandler.isSkip = false;
 
         audioBg.clip = Resources.Load<AudioClip>("sounds/sam.2");
@@ -541,7 +542,9 @@ public class Overhandler : MonoBehaviour
                 shape.setParentShape(null);
             }
         }
-        // lenght keeps its previous value when the new shape is not a dialogue.
+        // Reset to 0 so a non-dialogue shape after the decision does not inherit the last
+        // voice-over length.
+        lenght = 0;
         if (shape.getCurrentShape().GetType() == typeof(Dialogue))
         {
             lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
@@ -713,8 +716,7 @@ public class Overhandler : MonoBehaviour
 
     public void receiveScenChanger(string text)
     {
-        // istrue is never cleared in this class, so only the first scene changer starts a fade
-        // while this component exists.
+        // istrue is cleared on enable, so each play of the episode starts one fade.
         if (!istrue)
         {
             istrue = true;

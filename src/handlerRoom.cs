@@ -78,6 +78,7 @@ public class handlerRoom : MonoBehaviour
         gameWinobj.SetActive(false);
         Instance = this;
         fromReadAfterFader = false;
+        istrue = false;
         reset = false;
 		clipsDictionary = new Dictionary<string, float>();
 		clipsDictionary.Clear();
@@ -521,7 +522,7 @@ public class handlerRoom : MonoBehaviour
 
 	public void receiveScenChanger(string text)
 	{
-		// istrue lets only the first scene change start a fade; nothing shown here resets it.
+		// istrue lets only the first scene change start a fade; OnEnable clears it for the next visit.
 		if (!istrue){
 			istrue=true;
 		Initiate.Fade(scene, myColor, 0.5f, atexture, text);
@@ -689,9 +690,8 @@ public class handlerRoom : MonoBehaviour
 	}
 	public void ClickSettingIcon()
 	{
-		// nextShape is not checked for null here, unlike in pauseGame, so this throws before the
-		// first shape arrives.
-		if (!startMissions.instance.isPauseClicked && nextShape.GetType()!=typeof(RectSceneChanger) && nextShape.GetType()!=typeof(BgSelector))
+		// Before the first shape has arrived there is nothing to set, as in pauseGame.
+		if (!startMissions.instance.isPauseClicked && nextShape != null && nextShape.GetType()!=typeof(RectSceneChanger) && nextShape.GetType()!=typeof(BgSelector))
 		{
 			if (settingGameobj.activeSelf)
 			{

@@ -216,9 +216,11 @@ public class introhandler : MonoBehaviour
 
         if (shape.getCurrentShape().GetType() == typeof(Dialogue))
         {
-            // The voice-over clip length is passed to the job as the time to wait. A voice-over
-            // name with no matching clip in clips throws KeyNotFoundException.
-            lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
+            // The voice-over clip length is passed to the job as the time to wait. Clips are named
+            // without the voice-over's four-character extension, as job and the receive methods
+            // look them up; a name with no matching clip throws KeyNotFoundException.
+            string voiceover = ((Dialogue)shape.getCurrentShape()).getVoiceOver();
+            lenght = clipsDictionary[voiceover.Substring(0, voiceover.Length - 4)];
         }
 
         job job = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
@@ -775,36 +777,45 @@ public class introhandler : MonoBehaviour
         Debug.Log("chiku express ===" + chikuEx);
         Debug.Log("thakur express ===" + thakurEx);
 
-        anshulex = anshulex.ToLower();
-        chikuEx = chikuEx.ToLower();
-        thakurEx = thakurEx.ToLower();
+        // A name the spot mapping left out is null and leaves that character's expression as it is.
+        anshulex = anshulex?.ToLower();
+        chikuEx = chikuEx?.ToLower();
+        thakurEx = thakurEx?.ToLower();
 
 
 
-        for (int i=0; i< mellerexExpressions.Length; i++)
+        if (anshulex != null)
         {
-            mellerexExpressions[i].SetActive(false);
+            for (int i=0; i< mellerexExpressions.Length; i++)
+            {
+                mellerexExpressions[i].SetActive(false);
+            }
+            // A name not found among the expression objects throws KeyNotFoundException, and by then
+            // the other expressions in the set are already hidden.
+            mellerexExp[anshulex].SetActive(true);
         }
-        // A name not found among the expression objects throws KeyNotFoundException, and by then
-        // the other expressions in the set are already hidden.
-        mellerexExp[anshulex].SetActive(true);
-       
         
 
 
-        for (int i = 0; i < chaukaExpressions.Length; i++)
+        if (chikuEx != null)
         {
-            chaukaExpressions[i].SetActive(false);
+            for (int i = 0; i < chaukaExpressions.Length; i++)
+            {
+                chaukaExpressions[i].SetActive(false);
+            }
+            chaukaExp[chikuEx].SetActive(true);
         }
-        chaukaExp[chikuEx].SetActive(true);
         
 
 
-        for (int i=0; i< thakurExpressions.Length; i++)
+        if (thakurEx != null)
         {
-            thakurExpressions[i].SetActive(false);
+            for (int i=0; i< thakurExpressions.Length; i++)
+            {
+                thakurExpressions[i].SetActive(false);
+            }
+            thakurExp[thakurEx].SetActive(true);
         }
-        thakurExp[thakurEx].SetActive(true);
     }
 
     void SetScrollRect()

@@ -125,6 +125,12 @@ public class MissionOneTests : GameTest
 		Assert.True(RunUntil(() => Active("ObjGameOver"), 5));
 		Assert.Equal(1, PlayerPrefs.GetInt("m1failcount"));
 		Assert.Equal(0, PlayerPrefs.GetInt("secondMissionUnlocked"));
+
+		Scene.Click("startMissions.gameOverClickRetry");
+		Assert.True(Active("objMinigame"));
+		Scene.Click("StartGame.clickMingameContinue");
+		Option("Just coffee", 15).selectOptionOver();
+		Assert.True(RunUntil(() => Active("ObjRoomBg"), 20));
 		Assert.Empty(StandIn.Errors);
 	}
 }

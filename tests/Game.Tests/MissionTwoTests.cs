@@ -91,6 +91,7 @@ public class MissionTwoTests : GameTest
 	public void WithTooFewCoinsAGiftIsRefusedAndTheOtherBoxChargesItsOwnPrice()
 	{
 		OpenCoffeeShop(600);
+		Scene.Click("CoffeeShopHandler.pauseGame");
 		ToMinigame();
 		Scene.Click("startMissions.clickedMinigameContinue");
 		Assert.True(RunUntil(() => Active("objInappPurchase"), 5));
