@@ -46,14 +46,26 @@ public class Dialogue : AddableClasses
         return base.isComplete();
     }
 
+    /// <summary>
+    /// Writes the dialogue's own fields under the keys the story files use.
+    /// </summary>
     public override JSONClass GetJson()
     {
-        return base.GetJson();
+        JSONClass json = base.GetJson() ?? new JSONClass();
+        json.Add("typeOfDialog", new JSONData(typeOfDialog));
+        json.Add("spotId", new JSONData(spotId));
+        json.Add("spotMapping", new JSONData(spotMapping));
+        json.Add("voiceover", new JSONData(voiceOver));
+        return json;
     }
 
     public override void SetJson(JSONClass json)
     {
         base.SetJson(json);
+        typeOfDialog = json["typeOfDialog"].AsInt;
+        spotId = (string) json["spotId"];
+        spotMapping = (string) json["spotMapping"];
+        voiceOver = (string) json["voiceover"];
     }
 
     public string getSpotId()

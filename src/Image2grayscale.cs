@@ -51,9 +51,8 @@ public class Image2Grayscale : MonoBehaviour {
 		graph.Apply (true);
 
 		byte [] info = graph.EncodeToPNG();
-		// There is no separator after dataPath, and the file name comes from the texture's
-		// ToString text.
-		File.WriteAllBytes(Application.dataPath + graph.ToString(),info);
+		// The grey copy is written into the data folder as fileName.png.
+		File.WriteAllBytes(Path.Combine(Application.dataPath, fileName + ".png"),info);
 	}
 
 }

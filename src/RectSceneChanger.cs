@@ -25,8 +25,9 @@ public class RectSceneChanger :MultiOuputDirectAddableShape
         : base(id, linkId, text, time, extraparam, typ)
     {
         this.inConnector = inConnector;
-        // Only this single output is kept; array is never assigned.
+        // The single output is also the whole of getAllOutConnections.
         this.outConnector = outconnector;
+        array = new OutConnector[] { outconnector };
         this.animation = anim;
         this.sceneText = scenetext;
         this.imageName = image;
@@ -90,7 +91,6 @@ public class RectSceneChanger :MultiOuputDirectAddableShape
 
     public override OutConnector[] getAllOutConnections()
     {
-        // Returns null, because array is never filled.
         return array;
     }
 

@@ -271,12 +271,13 @@ public class StartGame : MonoBehaviour
         objInappPurchase.transform.GetChild(5).GetChild(2).GetComponent<Text>().text = totalCurrency + string.Empty;
         objStore.transform.GetChild(5).GetChild(2).GetComponent<Text>().text = totalCurrency + string.Empty;
 
-        // The checks below are not exclusive and run top to bottom in one key press. Closing
-        // player select turns scene1 on, so the scene1 check further down also toggles the exit
-        // dialog in the same press. Closing the mission screen reopens player select only after
-        // its own check has already passed.
+        // The checks below are not exclusive and run top to bottom in one key press. The exit
+        // dialog check reads whether the title screen was showing before the press, so closing
+        // player select does not also open the dialog. Closing the mission screen reopens player
+        // select only after its own check has already passed.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            bool onTitleScreen = scene1.activeSelf;
             if (objplayerSelected.activeSelf)
             {
                 objplayerSelected.SetActive(false);
@@ -305,7 +306,7 @@ public class StartGame : MonoBehaviour
             }
             // On the title screen Escape toggles the exit dialog, so a second press closes it
             // again.
-            if (scene1.activeSelf)
+            if (onTitleScreen)
             {
                 if (objMenuExit.activeSelf)
                 {

@@ -12,7 +12,7 @@ public class StoryPicker{
 
 	public static StoryPicker getInstance(){
 		if(Instance == null){
-			return new StoryPicker();
+			Instance = new StoryPicker();
 		}
 		
 		return Instance;
@@ -86,9 +86,11 @@ public class StoryPicker{
 				 for(int s=0;s<subStoryObjects.Count;++s){
 				 	string type = (string)subStoryObjects[s]["type"];
 				 	// The "type" string picks the element class. A type ParseShapeElement does not
-				 	// know yields null, and that null is still added to the scene list.
+				 	// know yields null, which is left out of the scene list.
 				 	APShapeElement shape = ParseShapeElement(type,subStoryObjects[s].AsObject);
-				 	objectList.Add(shape);
+				 	if(shape != null){
+				 		objectList.Add(shape);
+				 	}
 				 }
 				 targetSubStory.SetScenes(objectList);
 				 subStoryList.Add(targetSubStory);
@@ -150,8 +152,8 @@ public class StoryPicker{
 
 
 	/// <summary>
-	/// These lists are fields and are never cleared here, so entries collected by an earlier call
-	/// are still present on the next call.
+	/// These lists are fields, cleared at the start of findEntryShape, so each story is judged on
+	/// its own scenes.
 	/// </summary>
 	public System.Collections.ArrayList connectedShapeList = new System.Collections.ArrayList();
 	public System.Collections.ArrayList nonConnectedShapeList = new System.Collections.ArrayList();
@@ -162,7 +164,8 @@ public class StoryPicker{
 	/// nonConnectedShapeList.
 	/// </summary>
 	public void findEntryShape(System.Collections.ArrayList scene){
-		
+		connectedShapeList.Clear();
+		nonConnectedShapeList.Clear();
 
 		for(int i=0;i<scene.Count;++i){
 			APShapeElement element = (APShapeElement) scene[i];

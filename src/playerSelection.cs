@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 public class playerSelection : MonoBehaviour
 {
     /// <summary>
-    /// One static value is shared by both unlock checks. It is reset between them so the second
-    /// mission's value does not leak into the third.
+    /// One static value is shared by both unlock checks. It is reset before each of them so
+    /// neither mission's value leaks into the other check, on this enable or the next.
     /// </summary>
     public static int i = 0;
     public GameObject objMissions;
@@ -40,6 +40,7 @@ public class playerSelection : MonoBehaviour
             PlayerPrefs.SetString("rmstime", currTime);
             StartGame.instance.objMenuReward.SetActive(true);
         }
+        i = 0;
         // Only the value 1 restyles the mission slot.
         if (PlayerPrefs.GetInt("secondMissionUnlocked") != 0)
         {

@@ -189,7 +189,7 @@ public class ControlsTests : GameTest
 		grey.graph.SetPixel(1, 2, new Color(1, 0, 0, 1));
 		grey.graph.SetPixel(2, 2, new Color(0, 1, 0, 1));
 		grey.graph.SetPixel(3, 2, new Color(0, 0, 1, 1));
-		string file = Application.dataPath + grey.graph.ToString();
+		string file = Path.Combine(Application.dataPath, "bg_bar.png");
 		File.Delete(file);
 		StandIn.RunFrames(1);
 		Color32 pixel = grey.graph.GetPixels32()[1 + 2 * grey.graph.width];

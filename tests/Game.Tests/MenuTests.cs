@@ -39,6 +39,8 @@ public class MenuTests : GameTest
 		Assert.Equal("Quiet? Not for long, boy.", Label("introThakurBubbles[]", 0, 0, 0, 0));
 		Assert.True(Scene.Named("introThakurExpressions[]").transform.Find("Angry").gameObject.activeSelf);
 		Assert.False(Scene.Named("introMellerexBubbles[]").transform.GetChild(0).gameObject.activeSelf);
+		UnityEngine.Object.FindObjectOfType<introhandler>().changeExpressions("Smile", null, null);
+		Assert.True(Scene.Named("introThakurExpressions[]").transform.Find("Angry").gameObject.activeSelf);
 
 		Scene.Click("introhandler.clickSkip");
 		Assert.True(Active("scene1"));
@@ -103,6 +105,10 @@ public class MenuTests : GameTest
 		StandIn.PressKey(KeyCode.Escape);
 		StandIn.RunFrames(1);
 		Assert.True(Active("scene1"));
+		Assert.False(Active("objMenuExit"));
+
+		StandIn.PressKey(KeyCode.Escape);
+		StandIn.RunFrames(1);
 		Assert.True(Active("objMenuExit"));
 
 		StandIn.PressKey(KeyCode.Escape);

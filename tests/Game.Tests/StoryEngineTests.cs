@@ -56,6 +56,8 @@ public class StoryEngineTests : GameTest
 
 		Assert.Null(Read(Story(Scene(1, 2), Scene(2, 1))).getCurrentShape());
 		Assert.Contains("Root scene not found : All scenes have input", StandIn.Errors);
+
+		Assert.Equal(1, Read(Story(Scene(1, 2), Scene(2, -1), "{\"type\":\"unknown\"}")).getCurrentShape().GetId());
 	}
 
 	[Fact]
