@@ -22,7 +22,7 @@ public class DoorWindowHandler : MonoBehaviour
         currentDoorState = state;
         // allStates is indexed by the enum's integer value, so its order must match DoorStates and
         // hold an entry for every value.
-        allStates[((int)state)].SetActive(true);   
+        allStates[(int)state].SetActive(true);   
 
         switch (state)
         {

@@ -480,15 +480,14 @@ public class Mission3Handler : MonoBehaviour {
 	}
 
 	public void recievePropsChanger(string propsName,bool isreset){
-		string array;
-		string[] array1;
-		string array2;
-		string names = propsName;
-		string[] namestring = names.Split (",".ToCharArray ());
-		for (int i = 0; i < namestring.Length; i++) {
-			array = namestring [i];
-			array1 = array.Split (":".ToCharArray ());
-			array2 = array1 [1];
+		string entry;
+		string[] parts;
+		string propName;
+		string[] entries = propsName.Split (",".ToCharArray ());
+		for (int i = 0; i < entries.Length; i++) {
+			entry = entries [i];
+			parts = entry.Split (":".ToCharArray ());
+			propName = parts [1];
 		}
 	}
 
@@ -611,9 +610,9 @@ public class Mission3Handler : MonoBehaviour {
 	public void setnextShpeFromDecieson()
 	{
 		Decision dec = (Decision)nextShape;
-		ArrayList decisinList = dec.GetDecisionNodes ();
-		DecisionNode decnnn = (DecisionNode)decisinList [selectedIndex];
-		int connectionid = decnnn.GetOutConnector ().GetConnectedInConnectorID ();
+		ArrayList decisionNodes = dec.GetDecisionNodes ();
+		DecisionNode decisionNode = (DecisionNode)decisionNodes [selectedIndex];
+		int connectionid = decisionNode.GetOutConnector ().GetConnectedInConnectorID ();
 		prevshape = nextShape;
 		nextShape = findShape (connectionid);
 		if (nextShape != null) {
@@ -623,7 +622,7 @@ public class Mission3Handler : MonoBehaviour {
 					shape.setParentShape (null);
 					if (prevshape.GetType () == typeof(Decision)) {
 						job.ReadNextShape readjb1 = new job.ReadNextShape (readNextShapeFromJob);
-						job jb1 = new job (shape, (decnnn.GetOutConnector ().GetTime ()), readjb1, true, 0, clipsDictionary);
+						job jb1 = new job (shape, (decisionNode.GetOutConnector ().GetTime ()), readjb1, true, 0, clipsDictionary);
 						StartGame.instance.jobsList.Add (jb1);	
 						return;
 					}
@@ -685,9 +684,9 @@ public class Mission3Handler : MonoBehaviour {
 		
 		
 		SubStory subs = shape.getSubstories ();
-		ArrayList scnes = subs.GetScenes ();
-		for (int i = 0; i < scnes.Count; i++) {
-			APShapeElement element = (APShapeElement) scnes [i];
+		ArrayList scenes = subs.GetScenes ();
+		for (int i = 0; i < scenes.Count; i++) {
+			APShapeElement element = (APShapeElement) scenes [i];
 			if(element.GetId () == id){
 				return element;
 			}
@@ -909,13 +908,13 @@ public class Mission3Handler : MonoBehaviour {
 
 	public void receiveDecieson(APShapeElement nexshape){
 		Decision dec = (Decision)nexshape;
-		ArrayList decisinList = dec.GetDecisionNodes ();
+		ArrayList decisionNodes = dec.GetDecisionNodes ();
 
-		Decisonsss = new GameObject[decisinList.Count*2];
+		Decisonsss = new GameObject[decisionNodes.Count*2];
 		optionRect.SetActive (true);
 		int index = 0; 
-		foreach (DecisionNode decnnn in decisinList) {
-			string decisonText = decnnn.GetText ();
+		foreach (DecisionNode decisionNode in decisionNodes) {
+			string decisonText = decisionNode.GetText ();
 
 			GameObject button = Instantiate(OptionObj[0]);
 			button.SetActive(true);

@@ -79,18 +79,14 @@ public class PaperTossMiniGameHandler : MonoBehaviour
             return;
         }
 
-        List<int> tempList = new List<int>();
-            int value;
-                // One pick from indices 0 to 2 and one from 3 to 5, so exactly two of the first
-                // six entries open each cycle; the list needs at least six entries.
-                value =  Random.Range(0, 3);
-            tempList.Add(value);
-            int value1;
-                value1 = Random.Range(3, 6);
-            tempList.Add(value1);
-        for (int i = 0; i < tempList.Count; i++)
+        List<int> openIndices = new List<int>();
+        // One pick from indices 0 to 2 and one from 3 to 5, so exactly two of the first
+        // six entries open each cycle; the list needs at least six entries.
+        openIndices.Add(Random.Range(0, 3));
+        openIndices.Add(Random.Range(3, 6));
+        for (int i = 0; i < openIndices.Count; i++)
         {
-            allWindowsAndDoors[tempList[i]].SetDoorState(DoorStates.OPEN);
+            allWindowsAndDoors[openIndices[i]].SetDoorState(DoorStates.OPEN);
         }
 		audio.PlayOneShot (clips [0]);
         ShowCharacters();
@@ -109,15 +105,15 @@ public class PaperTossMiniGameHandler : MonoBehaviour
             list = GetSpecificDoors(DoorStates.OPEN, DoorObj.NONE);
             // Assumes at least one open, empty door; with none, Range returns 0 and indexing the
             // empty list throws.
-            int val = Random.Range(0, list.Count);
-			list [val].SetDoorObj (DoorObj.GIRL);
+            int index = Random.Range(0, list.Count);
+			list [index].SetDoorObj (DoorObj.GIRL);
         }
         else
         {
             // If the girl's door was already closed, this list is empty and the index fails.
             list = GetSpecificDoors(DoorStates.OPEN, DoorObj.GIRL);
-            int val1 = Random.Range(0, list.Count);
-            list[val1].SetDoorState(DoorStates.CLOSE);
+            int index = Random.Range(0, list.Count);
+            list[index].SetDoorState(DoorStates.CLOSE);
         }
         // The flag follows the request even when no door changes, and CheckWinOrLose reads it.
         isGirlWatching = show;
@@ -134,14 +130,14 @@ public class PaperTossMiniGameHandler : MonoBehaviour
         if (show)
         {
             list = GetSpecificDoors(DoorStates.OPEN, DoorObj.NONE);
-            int val = Random.Range(0, list.Count);
-            list[val].SetDoorObj(DoorObj.BRO);
+            int index = Random.Range(0, list.Count);
+            list[index].SetDoorObj(DoorObj.BRO);
         }
         else
         {
             list = GetSpecificDoors(DoorStates.OPEN, DoorObj.BRO);
-            int val1 = Random.Range(0, list.Count);
-            list[val1].SetDoorState(DoorStates.CLOSE);
+            int index = Random.Range(0, list.Count);
+            list[index].SetDoorState(DoorStates.CLOSE);
         }
         isBroWatching = show;
     }
@@ -179,16 +175,16 @@ public class PaperTossMiniGameHandler : MonoBehaviour
         // With difficulty d, rolls of 70 to 99 use the standard timing, d to d+19 bring the
         // brother in after 1.3 s, below d after 1.8 s, and the rest after 1 s; d=30 gives 30%,
         // 20%, 30%, 20%.
-        int val = Random.Range(0,100);
-        if (val >= 70)
+        int roll = Random.Range(0,100);
+        if (roll >= 70)
         {
             StartCoroutine(ShowCharacterWithDelay(.7f, 3f, .5f, 1f));
         }
-        else if (val < Mission3Handler.Instance.paperTossDifficulty + 20 && val >= Mission3Handler.Instance.paperTossDifficulty)
+        else if (roll < Mission3Handler.Instance.paperTossDifficulty + 20 && roll >= Mission3Handler.Instance.paperTossDifficulty)
         {
             StartCoroutine(ShowCharacterWithDelay(.6f, 3f, 1.3f, 1f));
         }
-		else if (val < Mission3Handler.Instance.paperTossDifficulty)
+		else if (roll < Mission3Handler.Instance.paperTossDifficulty)
         {
             StartCoroutine(ShowCharacterWithDelay(.4f, 3f,1.8f, 1f));
         }
@@ -229,10 +225,10 @@ public class PaperTossMiniGameHandler : MonoBehaviour
         {
             // The step is 20 divided by the child's distance from the origin; at a distance of 40
             // the scale moves half the way to 0.5 each frame, and at 20 or less it snaps there.
-            journeyLength = Vector3.Distance(resultObj.transform.GetChild(0).transform.localPosition, Vector3.zero);
+            journeyLength = Vector3.Distance(resultObj.transform.GetChild(0).localPosition, Vector3.zero);
             float currDistCovered = 20f;
             float fracJourney = currDistCovered / journeyLength;
-            resultObj.transform.GetChild(0).transform.localScale = Vector3.Lerp(resultObj.transform.GetChild(0).transform.localScale, Vector3.one/2, fracJourney);
+            resultObj.transform.GetChild(0).localScale = Vector3.Lerp(resultObj.transform.GetChild(0).localScale, Vector3.one/2, fracJourney);
         }
     }
 
@@ -247,7 +243,7 @@ public class PaperTossMiniGameHandler : MonoBehaviour
     {
         // Door numbers are 1-based while the list is 0-based; a throw starts only at a door
         // currently showing the girl, only while the paper is idle and the round has no result.
-        if (isReadyToMove && !gameEnd && allWindowsAndDoors[clickedObjIndex - 1].GetComponent<DoorWindowHandler>().currentDoorObj.Equals(DoorObj.GIRL))
+        if (isReadyToMove && !gameEnd && allWindowsAndDoors[clickedObjIndex - 1].currentDoorObj.Equals(DoorObj.GIRL))
         {
             paperObj.GetComponent<PaperObjectHandler>().SetClipAndPlay(clickedObjIndex);
             isReadyToMove = false;
