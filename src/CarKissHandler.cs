@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drives the car scene: a job reads the story graph, hands each shape back through
-/// readNextShapeFromJob1, and Update acts on it once per frame while not paused.
+/// readNextShapeFromJob, and Update acts on it once per frame while not paused.
 /// </summary>
 public class CarKissHandler : MonoBehaviour {
 
@@ -175,8 +175,8 @@ public class CarKissHandler : MonoBehaviour {
 			// dialogue needs a matching clip.
 			lenght = clipsDictionary [((Dialogue)shape.getCurrentShape()).getVoiceOver ()];
 		}
-       job j1 = new job(shape, shape.getCurrentShape().GetTime(), new job.ReadNextShape(readNextShapeFromJob1), true,lenght, clipsDictionary);
-       j1.setReadNextShape(new job.ReadNextShape(readNextShapeFromJob1));
+       job j1 = new job(shape, shape.getCurrentShape().GetTime(), new job.ReadNextShape(readNextShapeFromJob), true,lenght, clipsDictionary);
+       j1.setReadNextShape(new job.ReadNextShape(readNextShapeFromJob));
        StartGame.instance.jobsList.Add(j1);
     }
 	public void configureChat(string chatId, shapeHandler chat)
@@ -218,33 +218,31 @@ public class CarKissHandler : MonoBehaviour {
                 clearChatObjects();
                 // Spot mapping looks like "s4:Name,s6:Name"; s4 sets Mellerex's expression and s6
                 // sets Chiku's.
-                string[] arr=((Dialogue)nextShape).getSpotMappingId().Split(',');
-				string exp = null;
-				string ppp = null;
-				string con = null;
+                string[] mappings=((Dialogue)nextShape).getSpotMappingId().Split(',');
+				string mapping = null;
 				string mellerexExpression = null;
-				string[] spt = null;
+				string[] parts = null;
 				string ChikuExpression = null;
 
 
 
-				for (int i = 0; i < arr.Length; i++) {
+				for (int i = 0; i < mappings.Length; i++) {
 					
 
 					// A single entry defaults Mellerex to a normal glance, and an s4 entry later in
 					// the loop still overrides it.
-					if (arr.Length == 1) {
+					if (mappings.Length == 1) {
 						mellerexExpression="Mellerex_NormalGlance";
 					}
 
-					ppp = arr [i];
-					spt = ppp.Split (':');
-					switch (spt [0]) {
+					mapping = mappings [i];
+					parts = mapping.Split (':');
+					switch (parts [0]) {
 					case "s4":
-						mellerexExpression = spt [1];
+						mellerexExpression = parts [1];
 						break;
 					case "s6":
-						ChikuExpression = spt [1];
+						ChikuExpression = parts [1];
 						break;
 					
 
@@ -276,7 +274,7 @@ public class CarKissHandler : MonoBehaviour {
 
 				// Runs even for unknown spot ids so both characters stay shown and the kiss pose
 				// is hidden.
-				changeExpressions(mellerexExpression,ChikuExpression,exp,con);
+				changeExpressions(mellerexExpression,ChikuExpression,null,null);
 
 
 			
@@ -440,8 +438,8 @@ public class CarKissHandler : MonoBehaviour {
 
 	public void setnextShpeFromDecieson()
 	{
-		Decision temp = (Decision)nextShape;
-		ArrayList nodes = temp.GetDecisionNodes();
+		Decision decision = (Decision)nextShape;
+		ArrayList nodes = decision.GetDecisionNodes();
 		// Throws while selectedIndex is still -1, that is, if no option was chosen first.
 		DecisionNode node = (DecisionNode) nodes[selectedIndex];
 		int targetId = node.GetOutConnector().GetConnectedInConnectorID();
@@ -462,7 +460,7 @@ public class CarKissHandler : MonoBehaviour {
                     
                     if(prevshape.GetType()== typeof(Decision))
                     {
-                        job.ReadNextShape functionToBeCalledAfterThread1 = new job.ReadNextShape(readNextShapeFromJob1);
+                        job.ReadNextShape functionToBeCalledAfterThread1 = new job.ReadNextShape(readNextShapeFromJob);
 						job j1New = new job(shape, node.GetOutConnector().GetTime(), functionToBeCalledAfterThread1, true,lenght, clipsDictionary);
 						StartGame.instance.jobsList.Add(j1New);
                         return;
@@ -488,7 +486,7 @@ public class CarKissHandler : MonoBehaviour {
 		{
 			lenght = clipsDictionary [((Dialogue)shape.getCurrentShape()).getVoiceOver ()];
 		}
-        job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
+        job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob);
         job j1 = new job(shape,0, functionToBeCalledAfterThread, true,lenght,clipsDictionary);
         StartGame.instance.jobsList.Add(j1);
 }
@@ -507,10 +505,10 @@ public class CarKissHandler : MonoBehaviour {
 
 		if(nextShape.GetType()==typeof(RectSceneChanger))
 		{
-			RectSceneChanger temp = (RectSceneChanger)nextShape;
+			RectSceneChanger changer = (RectSceneChanger)nextShape;
 
 
-			int targetId = temp.getOutConnector().GetConnectedInConnectorID();
+			int targetId = changer.getOutConnector().GetConnectedInConnectorID();
 
 			nextShape=findShape(targetId);
 			if(nextShape != null)
@@ -524,7 +522,7 @@ public class CarKissHandler : MonoBehaviour {
 			{
 				lenght = clipsDictionary [((Dialogue)shape.getCurrentShape()).getVoiceOver ()];
 			}
-			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
+			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob);
 			job j1 = new job(shape, shape.getCurrentShape().GetTime(), functionToBeCalledAfterThread, true,lenght,clipsDictionary);
 			StartGame.instance.jobsList.Add(j1);
 
@@ -549,16 +547,16 @@ public class CarKissHandler : MonoBehaviour {
 	/// </summary>
 	public APShapeElement findShape(int id)
 	{
-		SubStory temp = shape.getSubstories();
-		ArrayList nodes = temp.GetScenes();
-		for(int i = 0 ;i<nodes.Count;i++)
+		SubStory subStory = shape.getSubstories();
+		ArrayList scenes = subStory.GetScenes();
+		for(int i = 0 ;i<scenes.Count;i++)
 		{
-			APShapeElement obj = (APShapeElement)nodes[i];
+			APShapeElement element = (APShapeElement)scenes[i];
 			
-			if(obj.GetId() == id)
+			if(element.GetId() == id)
 			{
 				
-				return obj;
+				return element;
 			}
 			
 		}
@@ -597,7 +595,7 @@ public class CarKissHandler : MonoBehaviour {
 	public void receiveBgSelector(string bgname,string spot,bool isreset)
 	{
 		if (bgname.Equals ("carkiss")) {
-			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
+			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob);
 			job j1 = new job(shape, 0, functionToBeCalledAfterThread, true,0f,clipsDictionary);
 			StartGame.instance.jobsList.Add (j1);
 		} else if (bgname.Equals ("kiss")) {
@@ -607,7 +605,7 @@ public class CarKissHandler : MonoBehaviour {
 			mellerexChikuKissObject.SetActive (true);
 			// The last clip in the array is played as the kiss sound, so it must stay last.
 			audio.PlayOneShot (clips[clips.Length -1]);
-			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
+			job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob);
 			job j1 = new job(shape, 0, functionToBeCalledAfterThread, true,0f,clipsDictionary);
 			StartGame.instance.jobsList.Add (j1);
 		}
@@ -619,27 +617,27 @@ public class CarKissHandler : MonoBehaviour {
 	/// </summary>
 	public void receiveConditional()
 	{
-		string stoptimer = ((RectConditionalChooser)nextShape).getPrize();
-		conditionlValue = int.Parse(stoptimer);
+		string prize = ((RectConditionalChooser)nextShape).getPrize();
+		conditionlValue = int.Parse(prize);
 		Debug.Log ("conditionlValue =="+ conditionlValue);
 		StartGame.instance.objInappPurchase.transform.GetChild (1).GetChild (1).GetComponent<Text> ().text = conditionlValue + string.Empty;
-		int myUnit = int.Parse(stoptimer);
+		int value = int.Parse(prize);
 
-		OutConnector[] outConnstors = ((RectConditionalChooser)nextShape).getAllOutConnections();
+		OutConnector[] outConnectors = ((RectConditionalChooser)nextShape).getAllOutConnections();
 		
 
 
 
-			if(StartGame.totalCurrency < myUnit)
+			if(StartGame.totalCurrency < value)
 			{
 				// -1 marks an unconnected output; the current shape is then left as it is before
 				// the job is queued.
-				if(outConnstors[0].GetConnectedInConnectorID() != -1)
+				if(outConnectors[0].GetConnectedInConnectorID() != -1)
 				{
-					 APShapeElement newNetxShape = findShape(outConnstors[0].GetConnectedInConnectorID());
-					 if(newNetxShape != null)
+					 APShapeElement newNextShape = findShape(outConnectors[0].GetConnectedInConnectorID());
+					 if(newNextShape != null)
 					 {
-							shape.setCurrentShape(newNetxShape);
+							shape.setCurrentShape(newNextShape);
 							shape.setParentShape(null);
 					}
 				}
@@ -648,12 +646,12 @@ public class CarKissHandler : MonoBehaviour {
 			}
 			else
 			{
-				if(outConnstors[1].GetConnectedInConnectorID() != -1)
+				if(outConnectors[1].GetConnectedInConnectorID() != -1)
 				{
-					 APShapeElement newNetxShape = findShape(outConnstors[1].GetConnectedInConnectorID());
-					 if(newNetxShape != null)
+					 APShapeElement newNextShape = findShape(outConnectors[1].GetConnectedInConnectorID());
+					 if(newNextShape != null)
 					 {
-							shape.setCurrentShape(newNetxShape);
+							shape.setCurrentShape(newNextShape);
 							shape.setParentShape(null);
 					}
 				}
@@ -662,7 +660,7 @@ public class CarKissHandler : MonoBehaviour {
 
 		
 
-		job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob1);
+		job.ReadNextShape functionToBeCalledAfterThread = new job.ReadNextShape(readNextShapeFromJob);
 		job j1 = new job(shape,0, functionToBeCalledAfterThread, true,0f,clipsDictionary);
 		StartGame.instance.jobsList.Add(j1);
 	}
@@ -683,15 +681,15 @@ public class CarKissHandler : MonoBehaviour {
 	public void recieveclearSpot(string spotID)
 	{
 		if (spotID.Equals ("spot1")) {
-			Vector3 remg = (mellerex.transform.localPosition);
+			Vector3 pos = mellerex.transform.localPosition;
 
 			// Moves in 0.1 steps inside one frame, so the slide is not visible; it ends a hair
 			// past -540, which satisfies the check below.
-			while (remg.x > -540) {
-				remg.x -= 0.1f;
-				mellerex.transform.localPosition = remg;
+			while (pos.x > -540) {
+				pos.x -= 0.1f;
+				mellerex.transform.localPosition = pos;
 			}
-			if (remg.x < -540) {
+			if (pos.x < -540) {
 				// Only hidden, so changeExpressions can show the same object again.
 				mellerex.SetActive (false);
 			}
@@ -729,17 +727,17 @@ public class CarKissHandler : MonoBehaviour {
 
 		
 
-		Decision temp = (Decision)nexshape;
-		ArrayList nodes = temp.GetDecisionNodes();
+		Decision decision = (Decision)nexshape;
+		ArrayList nodes = decision.GetDecisionNodes();
 		// The array is allocated at twice the node count but nothing is stored in it here.
 		Decisonsss = new GameObject[ nodes.Count * 2];
 		optionRect.SetActive (true);
-		int count1=0;
+		int index=0;
 
 		foreach (DecisionNode node in nodes)
 		{
 			string name = node.GetText();
-			GameObject opObject = Instantiate(OptionObj[0]) as GameObject;
+			GameObject opObject = Instantiate(OptionObj[0]);
 			opObject.SetActive (true);
 			// Setting parent keeps the world transform, so localScale is reset to one afterward.
 			opObject.transform.parent = optionContainer.transform;
@@ -747,7 +745,7 @@ public class CarKissHandler : MonoBehaviour {
 			opObject.transform.GetChild (0).GetComponent<Text> ().text = name;
 			opObject.transform.GetComponent<options> ().setText (name);
 			// Each button gets its node position, which later becomes selectedIndex.
-			opObject.transform.GetComponent<options> ().setIndex (count1++);
+			opObject.transform.GetComponent<options> ().setIndex (index++);
 		}
 
 	}
@@ -852,7 +850,7 @@ public class CarKissHandler : MonoBehaviour {
 	/// Invoked by a job; this only stores the shape and raises reset so Update does the actual
 	/// work.
 	/// </summary>
-	public void  readNextShapeFromJob1 (shapeHandler chat) {
+	public void  readNextShapeFromJob (shapeHandler chat) {
 
 		
 
