@@ -397,9 +397,9 @@ public class CinemaHallHandler : MonoBehaviour {
 			// once the distance drops below 6 the factor passes 1 and Lerp clamps it, landing
 			// exactly on the target.
 			journeyLength = Vector3.Distance (hotGirlStandObj.transform.localPosition, destTranssform2_HotGirl.localPosition);
-			float frac = 6;
-			float f = frac / journeyLength;
-			hotGirlStandObj.transform.localPosition = Vector3.Lerp (hotGirlStandObj.transform.localPosition,  destTranssform2_HotGirl.localPosition, f);
+			float distCovered = 6;
+			float fracJourney = distCovered / journeyLength;
+			hotGirlStandObj.transform.localPosition = Vector3.Lerp (hotGirlStandObj.transform.localPosition,  destTranssform2_HotGirl.localPosition, fracJourney);
 			// The snap and the sprite swap happen only after the frame in which the distance was
 			// measured under 0.2, so the standing sprite is swapped for the seated one on the
 			// following frame.
@@ -412,12 +412,12 @@ public class CinemaHallHandler : MonoBehaviour {
 		}
 		if (isReceiveCharacterTransitionMellerex) {
 			journeyLength = Vector3.Distance (activeMellerex.transform.localPosition,  endPoint);
-			float frac = 10;
+			float distCovered = 10;
 			// Same movement rule as the hot girl with a step of 10, for example 10 / 100 moves a
 			// tenth of the way. activeMellerex must have been set by receiveCharacterTransition
 			// before this flag goes true, or this line throws.
-			float f = frac / journeyLength;
-			activeMellerex.transform.localPosition = Vector3.Lerp (activeMellerex.transform.localPosition, endPoint, f);
+			float fracJourney = distCovered / journeyLength;
+			activeMellerex.transform.localPosition = Vector3.Lerp (activeMellerex.transform.localPosition, endPoint, fracJourney);
 			if (journeyLength < 0.2f) {
 				activeMellerex.transform.localPosition = endPoint;
 				isReceiveCharacterTransitionMellerex = false;
@@ -493,10 +493,10 @@ public class CinemaHallHandler : MonoBehaviour {
 	/// </summary>
 	public void setnextShpeFromDecieson(){
 		
-		Decision decison = (Decision)nextShape;
-		ArrayList nodes = decison.GetDecisionNodes();
-		DecisionNode decisonNode = (DecisionNode)nodes [selectedIndex];
-		int id = decisonNode.GetOutConnector().GetConnectedInConnectorID();
+		Decision decision = (Decision)nextShape;
+		ArrayList nodes = decision.GetDecisionNodes();
+		DecisionNode decisionNode = (DecisionNode)nodes [selectedIndex];
+		int id = decisionNode.GetOutConnector().GetConnectedInConnectorID();
 		prevshape = nextShape;
 		nextShape = findShape(id);
 		if(nextShape!=null){
@@ -508,7 +508,7 @@ public class CinemaHallHandler : MonoBehaviour {
 					// above, so a single-element scene returns here.
 					if(prevshape.GetType () == typeof(Decision)){
 						job.ReadNextShape read = new job.ReadNextShape (readNextShapeFromJob);
-						job j = new job (shape, decisonNode.GetOutConnector().GetTime (), read, true, lenght,clipsDictionary);
+						job j = new job (shape, decisionNode.GetOutConnector().GetTime (), read, true, lenght,clipsDictionary);
 						StartGame.instance.jobsList.Add(j);
 						return;
 					}
@@ -541,8 +541,8 @@ public class CinemaHallHandler : MonoBehaviour {
 		// Only these two shape types are handled; any other shape makes this call do nothing.
 		if(nextShape.GetType() == typeof(RectSceneChanger)){
 			Debug.Log ("in side scenechangerLoading");
-			RectSceneChanger decison = (RectSceneChanger)nextShape;
-			int id = decison.getOutConnector().GetConnectedInConnectorID();
+			RectSceneChanger changer = (RectSceneChanger)nextShape;
+			int id = changer.getOutConnector().GetConnectedInConnectorID();
 			nextShape = findShape(id);
 			if(nextShape!=null){
 				shape.setCurrentShape(nextShape);
@@ -579,9 +579,9 @@ public class CinemaHallHandler : MonoBehaviour {
 		SubStory subStory = shape.getSubstories ();
 		ArrayList scenes = subStory.GetScenes ();
 		for (int i = 0; i < scenes.Count; i++) {
-			APShapeElement shapeElelment = (APShapeElement)scenes [i];
-			if (shapeElelment.GetId () == id) {
-				return shapeElelment;
+			APShapeElement element = (APShapeElement)scenes [i];
+			if (element.GetId () == id) {
+				return element;
 			}
 		}
 		return null;
@@ -591,10 +591,10 @@ public class CinemaHallHandler : MonoBehaviour {
 		// The prize string must parse as an int, otherwise this throws. The balance is not clamped
 		// and can go below zero. The new balance is written to PlayerPrefs without a Save call
 		// here.
-		int pr = int.Parse (prize);
-		StartGame.totalCurrency -= pr;
+		int receivePrize = int.Parse (prize);
+		StartGame.totalCurrency -= receivePrize;
 		PlayerPrefs.SetInt ("rmsAmount",StartGame.totalCurrency);
-		Debug.Log("StartGame.totalCurrency ==="+ pr);
+		Debug.Log("StartGame.totalCurrency ==="+ receivePrize);
 		Debug.Log("StartGame.totalCurrency ==="+ StartGame.totalCurrency);
 	}
 
@@ -693,20 +693,20 @@ public class CinemaHallHandler : MonoBehaviour {
 		// balance is below it and output 1 otherwise. For example, a value of 50 with a balance of
 		// 30 takes output 0. The chooser must have at least two outputs.
 		if (str.Equals ("success")) {
-			OutConnector[] opptions = ((RectConditionalChooser)nextShape).getAllOutConnections ();
+			OutConnector[] outConnectors = ((RectConditionalChooser)nextShape).getAllOutConnections ();
 			if (!miniGameResult) {
 				// An output id of -1 means the output is not connected, and the current shape is
 				// then left unchanged.
-				if (opptions [0].GetConnectedInConnectorID () != -1) {
-					APShapeElement elem = findShape (opptions [0].GetConnectedInConnectorID ());
+				if (outConnectors [0].GetConnectedInConnectorID () != -1) {
+					APShapeElement elem = findShape (outConnectors [0].GetConnectedInConnectorID ());
 					if (elem != null) {
 						shape.setCurrentShape (elem);
 						shape.setParentShape (null);
 					}
 				}
 			} else {
-				if (opptions [1].GetConnectedInConnectorID () != -1) {
-					APShapeElement elem = findShape (opptions [1].GetConnectedInConnectorID ());
+				if (outConnectors [1].GetConnectedInConnectorID () != -1) {
+					APShapeElement elem = findShape (outConnectors [1].GetConnectedInConnectorID ());
 					if (elem != null) {
 						shape.setCurrentShape (elem);
 						shape.setParentShape (null);
@@ -721,18 +721,18 @@ public class CinemaHallHandler : MonoBehaviour {
 			StartGame.instance.objInappPurchase.transform.GetChild (1).GetChild (1).GetComponent<Text> ().text = conditionlValue + "";
 
 			int prize = int.Parse (str);
-			OutConnector[] opptions = ((RectConditionalChooser)nextShape).getAllOutConnections ();
+			OutConnector[] outConnectors = ((RectConditionalChooser)nextShape).getAllOutConnections ();
 			if (StartGame.totalCurrency < prize) {
-				if (opptions [0].GetConnectedInConnectorID () != -1) {
-					APShapeElement elem = findShape (opptions [0].GetConnectedInConnectorID ());
+				if (outConnectors [0].GetConnectedInConnectorID () != -1) {
+					APShapeElement elem = findShape (outConnectors [0].GetConnectedInConnectorID ());
 					if (elem != null) {
 						shape.setCurrentShape (elem);
 						shape.setParentShape (null);
 					}
 				}
 			} else {
-				if (opptions [1].GetConnectedInConnectorID () != -1) {
-					APShapeElement elem = findShape (opptions [1].GetConnectedInConnectorID ());
+				if (outConnectors [1].GetConnectedInConnectorID () != -1) {
+					APShapeElement elem = findShape (outConnectors [1].GetConnectedInConnectorID ());
 					if (elem != null) {
 						shape.setCurrentShape (elem);
 						shape.setParentShape (null);
@@ -803,14 +803,14 @@ public class CinemaHallHandler : MonoBehaviour {
 	}
 	public void recieveclearSpot(string spotID){
 		if (spotID.Equals ("spot1")) {
-			Vector3 a = mellerex.transform.localPosition;
+			Vector3 pos = mellerex.transform.localPosition;
 			// This loop finishes within a single call, so no sliding is seen, and the object is
 			// then destroyed. After that, later uses of mellerex throw.
-			while (a.x > -540) {
-				a.x -= 0.1f;
-				mellerex.transform.localPosition = a;
+			while (pos.x > -540) {
+				pos.x -= 0.1f;
+				mellerex.transform.localPosition = pos;
 			}
-			if (a.x < -540) {
+			if (pos.x < -540) {
 				mellerex.SetActive (false);
 				DestroyImmediate (mellerex);
 			}
@@ -828,12 +828,12 @@ public class CinemaHallHandler : MonoBehaviour {
 		// icons, prizes and texts are read in parallel, so the icon and prize arrays must be at
 		// least as long as the texts array.
 		for (int i = 0; i < texts.Length; i++) {
-			GameObject gifts = Instantiate (giftBoxheader) as GameObject;
+			GameObject gifts = Instantiate (giftBoxheader);
 			gifts.SetActive (true);
 			gifts.transform.GetChild (1).GetComponent<Text> ().text = texts [i];
 			gifts.transform.GetChild (2).GetComponent<Text> ().text = prizes [i];
-			Sprite spriet = Resources.Load<Sprite>("Images/"+icons[i]);
-			gifts.transform.GetChild (0).GetComponent<Image> ().sprite = spriet;
+			Sprite sprite = Resources.Load<Sprite>("Images/"+icons[i]);
+			gifts.transform.GetChild (0).GetComponent<Image> ().sprite = sprite;
 			gifts.transform.parent = giftBox.transform;
 			gifts.transform.localScale = Vector3.one;
 		}
@@ -854,8 +854,8 @@ public class CinemaHallHandler : MonoBehaviour {
 
 
 	public void receiveDecieson(APShapeElement nexshape){
-		Decision decison = (Decision)nexshape;
-		ArrayList nodes = decison.GetDecisionNodes();
+		Decision decision = (Decision)nexshape;
+		ArrayList nodes = decision.GetDecisionNodes();
 		// Option objects come from the first template. Each option's index matches its position in
 		// the node list, and that index is what setSelectedOption must receive.
 		Decisonsss = new GameObject[nodes.Count * 2];
@@ -863,13 +863,13 @@ public class CinemaHallHandler : MonoBehaviour {
 		int i =0;
 		foreach (DecisionNode node in nodes) {
 			string text =  node.GetText ();
-			GameObject options = Instantiate (OptionObj[0]) as GameObject;
-			options.SetActive (true);
-			options.transform.parent = optionContainer.transform;
-			options.transform.localScale = Vector3.one;
-			options.transform.GetChild (0).GetComponent<Text> ().text =text;
-			options.transform.GetComponent<options> ().setText (text);
-			options.transform.GetComponent<options> ().setIndex (i++);
+			GameObject option = Instantiate (OptionObj[0]);
+			option.SetActive (true);
+			option.transform.parent = optionContainer.transform;
+			option.transform.localScale = Vector3.one;
+			option.transform.GetChild (0).GetComponent<Text> ().text =text;
+			option.transform.GetComponent<options> ().setText (text);
+			option.transform.GetComponent<options> ().setIndex (i++);
 		}
 
 	}
