@@ -628,7 +628,7 @@ public class TrafficSignalHandler : MonoBehaviour
 	if (isReceiveCharacterTransitionPolice) {
 		
 		journeyLength = Vector3.Distance (carNCharBG.transform.localPosition , destTranssform2_Panel.localPosition);
-		float distCovered = (10) * 0.8f;
+		float distCovered = 10 * 0.8f;
 		float fracJourney = distCovered / journeyLength;
 
 		carNCharBG.transform.localPosition = Vector3.Lerp (carNCharBG.transform.localPosition , destTranssform2_Panel.localPosition, fracJourney);
@@ -636,7 +636,7 @@ public class TrafficSignalHandler : MonoBehaviour
 	if (isReceiveCharacterTransitionChakka) {
 		
 		journeyLength = Vector3.Distance (carNCharBG.transform.localPosition , destTranssform2_Panel.localPosition);
-		float distCovered = (4) * 0.8f;
+		float distCovered = 4 * 0.8f;
 		float fracJourney = distCovered / journeyLength;
 
 		carNCharBG.transform.localPosition = Vector3.Lerp (carNCharBG.transform.localPosition , destTranssform2_Panel.localPosition, fracJourney);
@@ -645,7 +645,7 @@ public class TrafficSignalHandler : MonoBehaviour
 	if (isReceiveCharacterTransitionChiku) {
 		
 		journeyLength = Vector3.Distance (carNCharBG.transform.localPosition , destTranssform1_Panel.localPosition);
-		float distCovered = (4) * 0.8f;
+		float distCovered = 4 * 0.8f;
 		float fracJourney = distCovered / journeyLength;
 		carNCharBG.transform.localPosition = Vector3.Lerp (carNCharBG.transform.localPosition , destTranssform1_Panel.localPosition, fracJourney);
 	}
@@ -658,7 +658,6 @@ public class TrafficSignalHandler : MonoBehaviour
 		panIn();
 	}
 }
-//------------------------------------------NewCode-----------------------------
 public void panOut(){
 	if (Bg.anchoredPosition.y > 250) {
 		isDecisionReceive = false;
@@ -676,7 +675,6 @@ public void panIn(){
 		Bg.offsetMax = Vector2.Lerp (Bg.offsetMax,Bg.offsetMax + new Vector2 (0, -10), 10);
 	}
 }
-//------------------------------------------NewCode-----------------------------
 public void clearChatObjects()
 {
 	// Indexes the dictionaries by array position, so OnEnable must have filled them from these
@@ -728,11 +726,11 @@ public void clearChatObjects()
 
 		Decision decision = nextShape as Decision;
 
-		System.Collections.ArrayList temp = decision.GetDecisionNodes(); 
+		System.Collections.ArrayList nodes = decision.GetDecisionNodes(); 
 
 		// selectedIndex is the position in the decision's node list, matching the index given to
 		// each option in receiveDecieson.
-		DecisionNode dn = (DecisionNode)temp[selectedIndex];
+		DecisionNode dn = (DecisionNode)nodes[selectedIndex];
 
 		int inid = dn.GetOutConnector().GetConnectedInConnectorID();
 
@@ -752,10 +750,10 @@ public void clearChatObjects()
 					// the connector and the method returns early, so the zero-time job below is
 					// not created.
 					if (prevshape.GetType () == typeof(Decision)) {
-						job.ReadNextShape rnhs = new job.ReadNextShape (readNextShapeFromJob);
-						job checkjob = new job (shape, dn.GetOutConnector ().GetTime (), rnhs, true, lenght
+						job.ReadNextShape sceneReadNext = new job.ReadNextShape (readNextShapeFromJob);
+						job sceneJob = new job (shape, dn.GetOutConnector ().GetTime (), sceneReadNext, true, lenght
 						                        , clipsDictionary);
-						StartGame.instance.jobsList.Add(checkjob);
+						StartGame.instance.jobsList.Add(sceneJob);
 						return;
 					}
 				}
@@ -775,9 +773,9 @@ public void clearChatObjects()
 		{
 			lenght = clipsDictionary [(shape.getCurrentShape () as Dialogue).getVoiceOver()];
 		}
-		job.ReadNextShape rhsf = new job.ReadNextShape(readNextShapeFromJob);
-		job Jbn = new job(shape,0,rhsf,true,lenght,clipsDictionary);
-		StartGame.instance.jobsList.Add(Jbn);
+		job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+		job nextJob = new job(shape,0,readNext,true,lenght,clipsDictionary);
+		StartGame.instance.jobsList.Add(nextJob);
 	}
 	public void setnextShpeFromSceneChanger()
 	{
@@ -806,9 +804,9 @@ public void clearChatObjects()
 			{
 				lenght = clipsDictionary [(shape.getCurrentShape () as Dialogue).getVoiceOver()];
 			}
-			job.ReadNextShape rhsf = new job.ReadNextShape(readNextShapeFromJob);
-			job Jbn = new job(shape,shape.getCurrentShape().GetTime(),rhsf,true,lenght,clipsDictionary);
-			StartGame.instance.jobsList.Add(Jbn);
+			job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+			job nextJob = new job(shape,shape.getCurrentShape().GetTime(),readNext,true,lenght,clipsDictionary);
+			StartGame.instance.jobsList.Add(nextJob);
 		}else if(nextShape.GetType () == typeof(RectConditionalChooser)){
 			Debug.Log("in side RectConditionalChooser");
 			receiveConditional();
@@ -827,13 +825,13 @@ public void clearChatObjects()
 		
 		// The search is linear over every scene element; it returns null when no id matches, and
 		// callers then keep the current shape.
-		System.Collections.ArrayList ar = shape.getSubstories().GetScenes();
-		for(int i=0;i<ar.Count;i++)
+		System.Collections.ArrayList scenes = shape.getSubstories().GetScenes();
+		for(int i=0;i<scenes.Count;i++)
 		{
-			APShapeElement temp = ar[i] as APShapeElement;
-			if(temp.GetId() == id)
+			APShapeElement element = scenes[i] as APShapeElement;
+			if(element.GetId() == id)
 			{
-				return temp;
+				return element;
 			}
 		}
 		return null;
@@ -846,32 +844,32 @@ public void clearChatObjects()
 		Debug.Log("StartGame.totalCurrency ==="+StartGame.totalCurrency);
 		// The prize must be a whole number string; anything else makes int.Parse throw before any
 		// currency changes.
-		int prizeDd = int.Parse(prize);
+		int receivePrize = int.Parse(prize);
 
 		// Each arrival flag is read by the next fine only and then cleared. A fine of exactly 500
 		// after the police arrive, or 100 after Chakka, unlocks its achievement.
 		if (policeTransition) {
-			if(prizeDd.Equals(500)){
+			if(receivePrize.Equals(500)){
 				PlayGameServices.instance.UnlockAchievement(PlayGameServices.instance.traffic_police_love_sumdi);
 			}
 			policeTransition = false;
 		}
 		if (chakkaTransition) {
-			if(prizeDd.Equals(100)){
+			if(receivePrize.Equals(100)){
 				PlayGameServices.instance.UnlockAchievement(PlayGameServices.instance.take_blessings);
 			}
 			chakkaTransition = false;
 		}
 
 
-		StartGame.totalCurrency -= prizeDd;
-		totalPrizeMoney -= prizeDd;
+		StartGame.totalCurrency -= receivePrize;
+		totalPrizeMoney -= receivePrize;
 		// The balance is persisted after each fine, so a later GameOver deduction changes
 		// totalCurrency without saving it here.
 		PlayerPrefs.SetInt ("rmsAmount", StartGame.totalCurrency);
 
 
-		Debug.Log("StartGame.totalCurrency ==="+prizeDd);
+		Debug.Log("StartGame.totalCurrency ==="+receivePrize);
 		Debug.Log("StartGame.totalCurrency ==="+StartGame.totalCurrency);
 	}
 	public void GameOver()
@@ -913,14 +911,14 @@ public void clearChatObjects()
 
 		StartGame.instance.objInappPurchase.transform.GetChild (1).GetChild (1).GetComponent<Text> ().text = conditionlValue+"" ;
 		int value = int.Parse (prize);
-		OutConnector[] temp = ((RectConditionalChooser)nextShape).getAllOutConnections();
+		OutConnector[] outConnectors = ((RectConditionalChooser)nextShape).getAllOutConnections();
 
 
 		// Connector 0 is the branch taken when the balance is below the required amount, connector
 		// 1 when it is enough. A connector id of -1 keeps the current shape.
 		if (StartGame.totalCurrency < value) {
-			if (temp[0].GetConnectedInConnectorID () != -1) {
-				APShapeElement tempShape = findShape(temp[0].GetConnectedInConnectorID ());
+			if (outConnectors[0].GetConnectedInConnectorID () != -1) {
+				APShapeElement tempShape = findShape(outConnectors[0].GetConnectedInConnectorID ());
 				if(tempShape != null)
 				{
 					shape.setCurrentShape(tempShape);
@@ -928,8 +926,8 @@ public void clearChatObjects()
 				}
 			}
 		} else {
-			if (temp[1].GetConnectedInConnectorID () != -1) {
-				APShapeElement tempShape = findShape(temp[1].GetConnectedInConnectorID ());
+			if (outConnectors[1].GetConnectedInConnectorID () != -1) {
+				APShapeElement tempShape = findShape(outConnectors[1].GetConnectedInConnectorID ());
 				if(tempShape != null)
 				{
 					shape.setCurrentShape(tempShape);
@@ -938,10 +936,10 @@ public void clearChatObjects()
 			}
 		}
 
-		job.ReadNextShape rhsf = new job.ReadNextShape(readNextShapeFromJob);
+		job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
 		// A zero-time job, so the chosen branch is read on the next job tick with no voice-over
 		// wait.
-		job compeleteSceneJob = new job(shape,0,rhsf,true,0,clipsDictionary);
+		job compeleteSceneJob = new job(shape,0,readNext,true,0,clipsDictionary);
 		StartGame.instance.jobsList.Add(compeleteSceneJob);
 
 	}
@@ -1053,14 +1051,14 @@ public void clearChatObjects()
 	}
 	public void receiveDecieson(APShapeElement nexshape){
 		
-		Decision d1 = nexshape as Decision;
-		System.Collections.ArrayList ar = d1.GetDecisionNodes ();
+		Decision decision = nexshape as Decision;
+		System.Collections.ArrayList nodes = decision.GetDecisionNodes ();
 
 		// The array is sized but never filled; the options themselves live under optionContainer.
-		Decisonsss = new GameObject[ar.Count * 2];
+		Decisonsss = new GameObject[nodes.Count * 2];
 		optionRect.SetActive (true);
 		int i = 0;
-		foreach (DecisionNode dn  in ar) {
+		foreach (DecisionNode dn  in nodes) {
 			
 			string text =  dn.GetText()  ;
 			GameObject gobj = Instantiate (OptionObj [0]);
