@@ -5,7 +5,7 @@ using System;
 using UnityEngine.UI;
 /// <summary>
 /// Drives the rate-us scene. A story graph is read into shapes, each shape is dispatched once in
-/// Update, and job objects call readNextShapeFromJob1 to hand over the next one.
+/// Update, and job objects call readNextShapeFromJob to hand over the next one.
 /// </summary>
 public class RateUsHandler : MonoBehaviour
 {
@@ -218,8 +218,8 @@ public class RateUsHandler : MonoBehaviour
             lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
         }
 
-        job j = new job(shape, shape.getCurrentShape().GetTime(), new job.ReadNextShape(readNextShapeFromJob1), true, lenght, clipsDictionary);
-        j.setReadNextShape(new job.ReadNextShape(readNextShapeFromJob1));
+        job j = new job(shape, shape.getCurrentShape().GetTime(), new job.ReadNextShape(readNextShapeFromJob), true, lenght, clipsDictionary);
+        j.setReadNextShape(new job.ReadNextShape(readNextShapeFromJob));
         StartGame.instance.jobsList.Add(j);
     }
 
@@ -523,8 +523,8 @@ public class RateUsHandler : MonoBehaviour
     public void setnextShpeFromDecieson()
     {
        
-        Decision s = (Decision)nextShape;
-        System.Collections.ArrayList decisiondNodes = s.GetDecisionNodes();
+        Decision decision = (Decision)nextShape;
+        System.Collections.ArrayList decisiondNodes = decision.GetDecisionNodes();
         // selectedIndex comes from options.setIndex, which follows the order in receiveDecieson.
         // If nothing was selected it is still -1, and this indexing throws.
         DecisionNode node = (DecisionNode)decisiondNodes[selectedIndex];
@@ -545,9 +545,9 @@ public class RateUsHandler : MonoBehaviour
                     shape.setParentShape(null);
                     if (prevshape.GetType() == typeof(Decision))
                     {
-                        job.ReadNextShape readNextShapeFromJob1 = new job.ReadNextShape(this.readNextShapeFromJob1);
+                        job.ReadNextShape sceneReadNext = new job.ReadNextShape(readNextShapeFromJob);
 
-                        job sceneJob = new job(shape, node.GetOutConnector().GetTime(), readNextShapeFromJob1, true, lenght, clipsDictionary);
+                        job sceneJob = new job(shape, node.GetOutConnector().GetTime(), sceneReadNext, true, lenght, clipsDictionary);
                         StartGame.instance.jobsList.Add(sceneJob);
                         return;
                     }
@@ -572,10 +572,10 @@ public class RateUsHandler : MonoBehaviour
             lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
         }
 
-        job.ReadNextShape readNextShapeFromJob = new job.ReadNextShape(this.readNextShapeFromJob1);
+        job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
 
-        job sceneOooJob = new job(shape, 0, readNextShapeFromJob, true, lenght, clipsDictionary);
-        StartGame.instance.jobsList.Add(sceneOooJob);
+        job nextJob = new job(shape, 0, readNext, true, lenght, clipsDictionary);
+        StartGame.instance.jobsList.Add(nextJob);
 
     }
     public void setnextShpeFromSceneChanger()
@@ -588,8 +588,8 @@ public class RateUsHandler : MonoBehaviour
     {
         if (nextShape.GetType() == typeof(RectSceneChanger))
         {
-            RectSceneChanger s = (RectSceneChanger)nextShape;
-            int connectorID = s.getOutConnector().GetConnectedInConnectorID();
+            RectSceneChanger changer = (RectSceneChanger)nextShape;
+            int connectorID = changer.getOutConnector().GetConnectedInConnectorID();
 
             nextShape = findShape(connectorID);
 
@@ -607,10 +607,10 @@ public class RateUsHandler : MonoBehaviour
                 lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
             }
 
-            job.ReadNextShape readNextShapeFromJob = new job.ReadNextShape(this.readNextShapeFromJob1);
+            job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
 
-            job sceneOooJob = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
-            StartGame.instance.jobsList.Add(sceneOooJob);
+            job nextJob = new job(shape, shape.getCurrentShape().GetTime(), readNext, true, lenght, clipsDictionary);
+            StartGame.instance.jobsList.Add(nextJob);
 
 
         }
@@ -634,10 +634,10 @@ public class RateUsHandler : MonoBehaviour
     public APShapeElement findShape(int id)
     {
         SubStory subStory = shape.getSubstories();
-        System.Collections.ArrayList shapeElement = subStory.GetScenes();
-        for (int i = 0; i < shapeElement.Count; i++)
+        System.Collections.ArrayList scenes = subStory.GetScenes();
+        for (int i = 0; i < scenes.Count; i++)
         {
-            APShapeElement element = (APShapeElement)shapeElement[i];
+            APShapeElement element = (APShapeElement)scenes[i];
             if (element.GetId() == id)
             {
                 return element;
@@ -676,9 +676,9 @@ public class RateUsHandler : MonoBehaviour
         if (bgname.Equals("Rate"))
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.storygame&hl=en");
-            job.ReadNextShape readNextShapeFromJob1 = new job.ReadNextShape(this.readNextShapeFromJob1);
+            job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
 
-            job readURLJob = new job(shape, 0, readNextShapeFromJob1, true, 0f, clipsDictionary);
+            job readURLJob = new job(shape, 0, readNext, true, 0f, clipsDictionary);
             StartGame.instance.jobsList.Add(readURLJob);
         }
     }
@@ -724,9 +724,9 @@ public class RateUsHandler : MonoBehaviour
                 }
             }
         }
-        job.ReadNextShape readNextShapeFromJob1 = new job.ReadNextShape(this.readNextShapeFromJob1);
+        job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
 
-        job conditionalJob = new job(shape, 0, readNextShapeFromJob1, true, 0f, clipsDictionary);
+        job conditionalJob = new job(shape, 0, readNext, true, 0f, clipsDictionary);
 
         StartGame.instance.jobsList.Add(conditionalJob);
     }
@@ -791,8 +791,8 @@ public class RateUsHandler : MonoBehaviour
     }
     public void receiveDecieson(APShapeElement nexshape)
     {
-        Decision Decis = (Decision)nexshape;
-        System.Collections.ArrayList decisiondNodes = Decis.GetDecisionNodes();
+        Decision decision = (Decision)nexshape;
+        System.Collections.ArrayList decisiondNodes = decision.GetDecisionNodes();
         Decisonsss = new GameObject[decisiondNodes.Count * 2];
         optionRect.SetActive(true);
         int j = 0;
@@ -802,7 +802,7 @@ public class RateUsHandler : MonoBehaviour
 
             // Every option is cloned from the first template. j gives each one its position in the
             // decision node list.
-            GameObject option = Instantiate(OptionObj[0]) as GameObject;
+            GameObject option = Instantiate(OptionObj[0]);
             option.SetActive(true);
             // Setting parent keeps the world transform, so scale is reset to fit the container
             // layout.
@@ -965,7 +965,7 @@ public class RateUsHandler : MonoBehaviour
 
     }
 
-    public void readNextShapeFromJob1(shapeHandler chat)
+    public void readNextShapeFromJob(shapeHandler chat)
     {
         // Only flags the handover. Update acts on it in the next frame.
         nextShape = chat.getCurrentShape();
