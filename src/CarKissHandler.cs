@@ -95,7 +95,7 @@ public class CarKissHandler : MonoBehaviour {
 	/// </summary>
 	public static int conditionlValue = 0;
 	public bool istrue = false;
-	GameObject[] Decisonsss;
+	GameObject[] decisionObjects;
 	static Dictionary<string,int> kz;
 
 	// Use this for initialization
@@ -730,7 +730,7 @@ public class CarKissHandler : MonoBehaviour {
 		Decision decision = (Decision)nexshape;
 		ArrayList nodes = decision.GetDecisionNodes();
 		// The array is allocated at twice the node count but nothing is stored in it here.
-		Decisonsss = new GameObject[ nodes.Count * 2];
+		decisionObjects = new GameObject[ nodes.Count * 2];
 		optionRect.SetActive (true);
 		int index=0;
 

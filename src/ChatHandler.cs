@@ -193,7 +193,7 @@ public class ChatHandler : MonoBehaviour
 	public bool istrue = false;
 
 	// decision option objects
-	private GameObject[] Decisonsss;
+	private GameObject[] decisionObjects;
 
 	void Start()
 	{
@@ -850,7 +850,7 @@ public class ChatHandler : MonoBehaviour
 		ArrayList Options = decision.GetDecisionNodes ();
 		// Each decision option is instantiated from the first OptionObj entry and gets its
 		// position in the list as the index later passed back through setSelectedOption.
-		Decisonsss = new GameObject[Options.Count * 2];
+		decisionObjects = new GameObject[Options.Count * 2];
 
 		optionRect.SetActive (true);
 

@@ -61,7 +61,7 @@ public class CinemaHallHandler : MonoBehaviour {
 	GameObject activeMellerex;
 
 	public bool istrue;
-	GameObject[] Decisonsss;
+	GameObject[] decisionObjects;
 
 	void Start () {
 		
@@ -858,7 +858,7 @@ public class CinemaHallHandler : MonoBehaviour {
 		ArrayList nodes = decision.GetDecisionNodes();
 		// Option objects come from the first template. Each option's index matches its position in
 		// the node list, and that index is what setSelectedOption must receive.
-		Decisonsss = new GameObject[nodes.Count * 2];
+		decisionObjects = new GameObject[nodes.Count * 2];
 		optionRect.SetActive (true);
 		int i =0;
 		foreach (DecisionNode node in nodes) {

@@ -112,7 +112,7 @@ public class CoffeeShopHandler : MonoBehaviour
 		APShapeElement prevshape; 
 		public bool isfader=false;
 		public bool istrue;
-		GameObject[] Decisonsss;
+		GameObject[] decisionObjects;
 		private static Dictionary<string,int> kx;
 	void Start()
 	{
@@ -1202,7 +1202,7 @@ public class CoffeeShopHandler : MonoBehaviour
 	{
 		Decision d = (Decision)nexshape;
 		ArrayList array=d.GetDecisionNodes();
-		Decisonsss=new GameObject[array.Count*2];
+		decisionObjects=new GameObject[array.Count*2];
 		optionRect.SetActive(true);
 		int count=0;
 		foreach(DecisionNode dn in array)

@@ -356,7 +356,7 @@ public class Mission3Handler : MonoBehaviour {
 	APShapeElement prevshape;
 	public bool isfader;
 	public bool istrue = false;
-	GameObject[] Decisonsss;
+	GameObject[] decisionObjects;
 
 		void Update() {
 
@@ -910,7 +910,7 @@ public class Mission3Handler : MonoBehaviour {
 		Decision dec = (Decision)nexshape;
 		ArrayList decisionNodes = dec.GetDecisionNodes ();
 
-		Decisonsss = new GameObject[decisionNodes.Count*2];
+		decisionObjects = new GameObject[decisionNodes.Count*2];
 		optionRect.SetActive (true);
 		int index = 0; 
 		foreach (DecisionNode decisionNode in decisionNodes) {

@@ -103,7 +103,7 @@ public class Overhandler : MonoBehaviour
     APShapeElement prevshape;
     public bool isfader, istrue;
 
-    GameObject[] Decisonsss;
+    GameObject[] decisionObjects;
 
     // Use this for initialization
     void Start()
@@ -729,7 +729,7 @@ public class Overhandler : MonoBehaviour
 
         Decision decision = (Decision)nexshape;
         ArrayList decisionNodesList = decision.GetDecisionNodes();
-        Decisonsss = new GameObject[decisionNodesList.Count * 2];
+        decisionObjects = new GameObject[decisionNodesList.Count * 2];
 
         //accept decision.
         optionRect.SetActive(true);

@@ -83,7 +83,7 @@ public class RateUsHandler : MonoBehaviour
     public static int conditionlValue;
     public static bool isPause = false;
     public bool istrue;
-    GameObject[] Decisonsss;
+    GameObject[] decisionObjects;
     static Dictionary<string, int> lg;
 
     /// <summary>
@@ -793,7 +793,7 @@ public class RateUsHandler : MonoBehaviour
     {
         Decision decision = (Decision)nexshape;
         System.Collections.ArrayList decisiondNodes = decision.GetDecisionNodes();
-        Decisonsss = new GameObject[decisiondNodes.Count * 2];
+        decisionObjects = new GameObject[decisiondNodes.Count * 2];
         optionRect.SetActive(true);
         int j = 0;
         foreach (DecisionNode node in decisiondNodes)

@@ -131,7 +131,7 @@ public class TrafficSignalHandler : MonoBehaviour
 	bool policeTransition;
 	bool chakkaTransition;
 
-	GameObject[] Decisonsss;
+	GameObject[] decisionObjects;
 	public static bool isPause=false; 
 	void Start () {
 
@@ -1055,7 +1055,7 @@ public void clearChatObjects()
 		System.Collections.ArrayList nodes = decision.GetDecisionNodes ();
 
 		// The array is sized but never filled; the options themselves live under optionContainer.
-		Decisonsss = new GameObject[nodes.Count * 2];
+		decisionObjects = new GameObject[nodes.Count * 2];
 		optionRect.SetActive (true);
 		int i = 0;
 		foreach (DecisionNode dn  in nodes) {

@@ -51,7 +51,7 @@ public class handlerRoom : MonoBehaviour
 	int selectedIndex = -1;
 	APShapeElement prevshape;
     public bool isfader, istrue;
-	GameObject[] Decisonsss;
+	GameObject[] decisionObjects;
 
 	void Start()
 	{
@@ -533,7 +533,7 @@ public class handlerRoom : MonoBehaviour
 	{
 		Decision desn = (Decision)nexshape;
 		System.Collections.ArrayList dlist = desn.GetDecisionNodes();
-		Decisonsss=new GameObject[dlist.Count*2];
+		decisionObjects=new GameObject[dlist.Count*2];
 		optionRect.SetActive(true);
 		int z = 0;
 		foreach (DecisionNode dn in dlist)

@@ -119,7 +119,7 @@ public class introhandler : MonoBehaviour
 
     public bool isfader,istrue;
 
-    GameObject[] Decisonsss;
+    GameObject[] decisionObjects;
 
     // Use this for initialization
     void Start()
