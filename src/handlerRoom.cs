@@ -113,11 +113,11 @@ public class handlerRoom : MonoBehaviour
 				lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
 			}
 
-			// The job calls readNextShapeFromJob1 when the current shape's time has passed, which
+			// The job calls readNextShapeFromJob when the current shape's time has passed, which
 			// sets reset so Update dispatches the next shape.
-			job fj = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob1, true, lenght, clipsDictionary);
-			fj.setReadNextShape(readNextShapeFromJob1);
-			StartGame.instance.jobsList.Add(fj);
+			job firstJob = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
+			firstJob.setReadNextShape(readNextShapeFromJob);
+			StartGame.instance.jobsList.Add(firstJob);
 		}
 	}
 
@@ -157,26 +157,26 @@ public class handlerRoom : MonoBehaviour
 				string mellerexMapping = null;
 				string charackterMapping = null;
 				string[] anMapping = null;
-				string chackerMapping = null;
+				string mellerexExpression = null;
 				string[] chMapping = null;
-				string characName = null;
+				string chikuExpression = null;
 				for (int i = 0; i < mapping.Length; i++)
 				{
 					if (mapping.Length == 1)
 					{
-						characName = "Chiku_Normal";
+						chikuExpression = "Chiku_Normal";
 					}
 					switch (i)
 					{
 						case 0:
 							mellerexMapping = mapping[i];
 							anMapping = mellerexMapping.Split(':');
-							chackerMapping = anMapping[1];
+							mellerexExpression = anMapping[1];
 							break;
 						case 1:
 							charackterMapping = mapping[i];
 							chMapping = charackterMapping.Split(':');
-							characName = chMapping[1];
+							chikuExpression = chMapping[1];
 							break;
 					}
 				}
@@ -186,21 +186,21 @@ public class handlerRoom : MonoBehaviour
 				{
 					if (spotId.Equals("s4_msg"))
 					{
-						recieveMellerex(((Dialogue)nextShape).GetText(), chackerMapping, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
+						recieveMellerex(((Dialogue)nextShape).GetText(), mellerexExpression, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
 					}
 					else if (spotId.Equals("s5_msg"))
 					{
-						recieveChiku(nextShape.GetText(), characName, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
+						recieveChiku(nextShape.GetText(), chikuExpression, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
 					}
 					else if (spotId.Equals("s8_msg"))
 					{
-						recievePhoneMsg(nextShape.GetText(), characName, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
+						recievePhoneMsg(nextShape.GetText(), chikuExpression, spotId, ((Dialogue)nextShape).getTypeOfDialog(), ((Dialogue)nextShape).getVoiceOver());
 					}
 				}
-				// chackerMapping must name an entry of mellerexExpressions (matched lower-case), or
+				// mellerexExpression must name an entry of mellerexExpressions (matched lower-case), or
 				// the lookup in changeExpressions throws; an empty mapping string leaves it null
 				// and ToLower throws.
-				changeExpressions(chackerMapping, characName);
+				changeExpressions(mellerexExpression, chikuExpression);
 			}
 			else if (nextShape.GetType() == typeof(Timer))
 			{
@@ -276,12 +276,12 @@ public class handlerRoom : MonoBehaviour
 		}
 		// With t of 10 Lerp clamps to 1, so each line just adds the full offset; the three layers
 		// move 10, 12 and 20 units to give a depth effect.
-		Bg.offsetMin = Vector2.Lerp(Bg.offsetMin, Bg.offsetMin + new Vector2(0, 10), 10f * 1f);
-		Bg.offsetMax = Vector2.Lerp(Bg.offsetMax, Bg.offsetMax + new Vector2(0, 10), 10f * 1f);
-		tables.offsetMin = Vector2.Lerp(tables.offsetMin, tables.offsetMin + new Vector2(0, 12), 10f * 1f);
-		tables.offsetMax = Vector2.Lerp(tables.offsetMax, tables.offsetMax + new Vector2(0, 12), 10f * 1f);
-		tableBar.offsetMin = Vector2.Lerp(tableBar.offsetMin, tableBar.offsetMin + new Vector2(0, 20), 20f * 1f);
-		tableBar.offsetMax = Vector2.Lerp(tableBar.offsetMax, tableBar.offsetMax + new Vector2(0, 20), 20f * 1f);
+		Bg.offsetMin = Vector2.Lerp(Bg.offsetMin, Bg.offsetMin + new Vector2(0, 10), 10f);
+		Bg.offsetMax = Vector2.Lerp(Bg.offsetMax, Bg.offsetMax + new Vector2(0, 10), 10f);
+		tables.offsetMin = Vector2.Lerp(tables.offsetMin, tables.offsetMin + new Vector2(0, 12), 10f);
+		tables.offsetMax = Vector2.Lerp(tables.offsetMax, tables.offsetMax + new Vector2(0, 12), 10f);
+		tableBar.offsetMin = Vector2.Lerp(tableBar.offsetMin, tableBar.offsetMin + new Vector2(0, 20), 20f);
+		tableBar.offsetMax = Vector2.Lerp(tableBar.offsetMax, tableBar.offsetMax + new Vector2(0, 20), 20f);
 	}
 	public void panIn()
 	{
@@ -293,12 +293,12 @@ public class handlerRoom : MonoBehaviour
 			isDecisionSelected = false;
 			return;
 		}
-		Bg.offsetMin = Vector2.Lerp(Bg.offsetMin, Bg.offsetMin + new Vector2(0, -10), 10f * 1f);
-		Bg.offsetMax = Vector2.Lerp(Bg.offsetMax, Bg.offsetMax + new Vector2(0, -10), 10f * 1f);
-		tables.offsetMin = Vector2.Lerp(tables.offsetMin, tables.offsetMin + new Vector2(0, -12), 10f * 1f);
-		tables.offsetMax = Vector2.Lerp(tables.offsetMax, tables.offsetMax + new Vector2(0, -12), 10f * 1f);
-		tableBar.offsetMin = Vector2.Lerp(tableBar.offsetMin, tableBar.offsetMin + new Vector2(0, -20), 20f * 1f);
-		tableBar.offsetMax = Vector2.Lerp(tableBar.offsetMax, tableBar.offsetMax + new Vector2(0, -20), 20f * 1f);
+		Bg.offsetMin = Vector2.Lerp(Bg.offsetMin, Bg.offsetMin + new Vector2(0, -10), 10f);
+		Bg.offsetMax = Vector2.Lerp(Bg.offsetMax, Bg.offsetMax + new Vector2(0, -10), 10f);
+		tables.offsetMin = Vector2.Lerp(tables.offsetMin, tables.offsetMin + new Vector2(0, -12), 10f);
+		tables.offsetMax = Vector2.Lerp(tables.offsetMax, tables.offsetMax + new Vector2(0, -12), 10f);
+		tableBar.offsetMin = Vector2.Lerp(tableBar.offsetMin, tableBar.offsetMin + new Vector2(0, -20), 20f);
+		tableBar.offsetMax = Vector2.Lerp(tableBar.offsetMax, tableBar.offsetMax + new Vector2(0, -20), 20f);
 	}
 
 	public void clearChatObjects()
@@ -331,14 +331,14 @@ public class handlerRoom : MonoBehaviour
 
 	public void setnextShpeFromDecieson()
 	{
-		Decision dq1s = (Decision)nextShape;
-		System.Collections.ArrayList dl1s = dq1s.GetDecisionNodes();
+		Decision decision = (Decision)nextShape;
+		System.Collections.ArrayList nodes = decision.GetDecisionNodes();
 		// selectedIndex must have been set by an option's setSelectedOption; the default of -1
 		// throws here.
-		DecisionNode dn1s = (DecisionNode)dl1s[selectedIndex];
-		int nextid1s = dn1s.GetOutConnector().GetConnectedInConnectorID();
+		DecisionNode node = (DecisionNode)nodes[selectedIndex];
+		int nextId = node.GetOutConnector().GetConnectedInConnectorID();
 		prevshape = nextShape;
-		nextShape = findShape(nextid1s);
+		nextShape = findShape(nextId);
 		if (nextShape != null)
 		{
 			if (nextShape.GetType() == typeof(RectSceneShape))
@@ -352,9 +352,9 @@ public class handlerRoom : MonoBehaviour
 
 					if (prevshape.GetType() == typeof(Decision))
 					{
-						job.ReadNextShape k1s = readNextShapeFromJob1;
-						job fj1s = new job(shape, dn1s.GetOutConnector().GetTime(), k1s, true, lenght, clipsDictionary);
-						StartGame.instance.jobsList.Add(fj1s);
+						job.ReadNextShape sceneReadNext = readNextShapeFromJob;
+						job sceneJob = new job(shape, node.GetOutConnector().GetTime(), sceneReadNext, true, lenght, clipsDictionary);
+						StartGame.instance.jobsList.Add(sceneJob);
 						return;
 					}
 				}
@@ -377,9 +377,9 @@ public class handlerRoom : MonoBehaviour
 			lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
 
 		}
-		job.ReadNextShape k = readNextShapeFromJob1;
-		job fj = new job(shape, 0, k, true, lenght, clipsDictionary);
-		StartGame.instance.jobsList.Add(fj);
+		job.ReadNextShape readNext = readNextShapeFromJob;
+		job nextJob = new job(shape, 0, readNext, true, lenght, clipsDictionary);
+		StartGame.instance.jobsList.Add(nextJob);
 	}
 
 	public void setnextShpeFromSceneChanger()
@@ -393,9 +393,9 @@ public class handlerRoom : MonoBehaviour
 	{
 		if (nextShape.GetType() == typeof(RectSceneChanger))
 		{
-			RectSceneChanger dq2s = (RectSceneChanger)nextShape;
-			int nextid2s = dq2s.getOutConnector().GetConnectedInConnectorID();
-			nextShape = findShape(nextid2s);
+			RectSceneChanger changer = (RectSceneChanger)nextShape;
+			int nextId = changer.getOutConnector().GetConnectedInConnectorID();
+			nextShape = findShape(nextId);
 			if (nextShape != null)
 			{
 				shape.setCurrentShape(nextShape);
@@ -406,9 +406,9 @@ public class handlerRoom : MonoBehaviour
 				lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
 			}
 
-			job.ReadNextShape k = readNextShapeFromJob1;
-			job fj = new job(shape, shape.getCurrentShape().GetTime(), k, true, lenght, clipsDictionary);
-			StartGame.instance.jobsList.Add(fj);
+			job.ReadNextShape readNext = readNextShapeFromJob;
+			job nextJob = new job(shape, shape.getCurrentShape().GetTime(), readNext, true, lenght, clipsDictionary);
+			StartGame.instance.jobsList.Add(nextJob);
 		}
 	}
 
@@ -429,10 +429,10 @@ public class handlerRoom : MonoBehaviour
 		System.Collections.ArrayList allScenes = subSt.GetScenes();
 		for (int i = 0; i < allScenes.Count; i++)
 		{
-			APShapeElement tempShp = (APShapeElement)allScenes[i];
-			if (tempShp.GetId() == id)
+			APShapeElement element = (APShapeElement)allScenes[i];
+			if (element.GetId() == id)
 			{
-				return tempShp;
+				return element;
 			}
 		}
 		return null;
@@ -441,8 +441,8 @@ public class handlerRoom : MonoBehaviour
 	public void GameOver()
 	{
 		// A missing key reads as 0, so the first loss stores 1.
-		int a = PlayerPrefs.GetInt("m1failcount");
-		PlayerPrefs.SetInt("m1failcount", ++a);
+		int failCount = PlayerPrefs.GetInt("m1failcount");
+		PlayerPrefs.SetInt("m1failcount", ++failCount);
 		PlayerPrefs.Save();
 		HeyzapController.instance.ShowIntertialAds();
 		flurryAdapter.Instance.eventFlurry("Level 1 loss");
@@ -475,16 +475,16 @@ public class handlerRoom : MonoBehaviour
 	{
 		if (spotID.Equals("spot1"))
 		{
-			Vector3 august = mellerex.transform.localPosition;
+			Vector3 pos = mellerex.transform.localPosition;
 			// Moves the character off screen in one frame, not as an animation; the loop ends once
 			// x is at or below -540.
-			while (august.x > -540)
+			while (pos.x > -540)
 			{
-				august.x -= 0.1f;
-				mellerex.transform.localPosition = august;
+				pos.x -= 0.1f;
+				mellerex.transform.localPosition = pos;
 			}
 			// A position of exactly -540 fails this check, so the object then stays.
-			if (august.x < -540)
+			if (pos.x < -540)
 			{
 				mellerex.SetActive(false);
 				DestroyImmediate(mellerex);
@@ -500,13 +500,13 @@ public class handlerRoom : MonoBehaviour
 	public void receivegift(APShapeElement nextshape)
 	{
 		giftObj.SetActive(true);
-		RectGift rg = (RectGift)nextshape;
-		string[] icons = rg.getIcons();
-		string[] prizes = rg.getPrizes();
-		string[] texts = rg.getTexts();
+		RectGift gift = (RectGift)nextshape;
+		string[] icons = gift.getIcons();
+		string[] prizes = gift.getPrizes();
+		string[] texts = gift.getTexts();
 		for (int i = 0; i < texts.Length; i++)
 		{
-			GameObject go = Instantiate(giftBoxheader) as GameObject;
+			GameObject go = Instantiate(giftBoxheader);
 			go.SetActive(true);
 			// Child order of the header template is fixed: 0 icon, 1 text, 2 prize. prizes and
 			// icons must be at least as long as texts.
@@ -531,12 +531,12 @@ public class handlerRoom : MonoBehaviour
 
 	public void receiveDecieson(APShapeElement nexshape)
 	{
-		Decision desn = (Decision)nexshape;
-		System.Collections.ArrayList dlist = desn.GetDecisionNodes();
-		decisionObjects=new GameObject[dlist.Count*2];
+		Decision decision = (Decision)nexshape;
+		System.Collections.ArrayList nodes = decision.GetDecisionNodes();
+		decisionObjects=new GameObject[nodes.Count*2];
 		optionRect.SetActive(true);
-		int z = 0;
-		foreach (DecisionNode dn in dlist)
+		int index = 0;
+		foreach (DecisionNode dn in nodes)
 		{
 			string text = dn.GetText();
 			GameObject go = Instantiate(OptionObj[0]);
@@ -547,7 +547,7 @@ public class handlerRoom : MonoBehaviour
 			go.GetComponent<options>().setText(text);
 			// The index set on each option matches its position in the decision node list read
 			// back in setnextShpeFromDecieson.
-			go.GetComponent<options>().setIndex(z++);
+			go.GetComponent<options>().setIndex(index++);
 		}
 	}
 	void screenPaning(){}
@@ -651,7 +651,7 @@ public class handlerRoom : MonoBehaviour
 
 	}
 
-	public void readNextShapeFromJob1(shapeHandler chat)
+	public void readNextShapeFromJob(shapeHandler chat)
 	{
 		nextShape = chat.getCurrentShape();
 		parentShape = chat.getParentShape();
