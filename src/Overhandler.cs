@@ -297,30 +297,30 @@ public class Overhandler : MonoBehaviour
                 // "a:Mellerex_Happy,c:Chiku_Sad", Mellerex gets Mellerex_Happy and Chiku gets Chiku_Sad.
                 // With a single entry, Chiku falls back to Chiku_Normal. Each entry needs a ':' or
                 // the [1] index throws.
-                string[] sppotMappedChiku = dialog.getSpotMappingId().Split(',');
-                string spotMapstring = null, spotMapExp1 = null;
-                string[] mappedstring = null;
+                string[] spotMappings = dialog.getSpotMappingId().Split(',');
+                string mellerexMapping = null, chikuMapping = null;
+                string[] mellerexParts = null;
                 string mellerexExpression = null;
-                string[] mappedExp1 = null;
-                string ChikuExpression1 = null;
+                string[] chikuParts = null;
+                string chikuExpression = null;
 
-                for (int j = 0; j < sppotMappedChiku.Length; j++)
+                for (int j = 0; j < spotMappings.Length; j++)
                 {
-                    if (sppotMappedChiku.Length == 1)
+                    if (spotMappings.Length == 1)
                     {
-                        ChikuExpression1 = "Chiku_Normal";
+                        chikuExpression = "Chiku_Normal";
                     }
                     switch (j)
                     {
                         case 0:
-                            spotMapstring = sppotMappedChiku[j];
-                            mappedstring = spotMapstring.Split(':');
-                            mellerexExpression = mappedstring[1];
+                            mellerexMapping = spotMappings[j];
+                            mellerexParts = mellerexMapping.Split(':');
+                            mellerexExpression = mellerexParts[1];
                             break;
                         case 1:
-                            spotMapExp1 = sppotMappedChiku[j];
-                            mappedExp1 = spotMapExp1.Split(':');
-                            ChikuExpression1 = mappedExp1[1];
+                            chikuMapping = spotMappings[j];
+                            chikuParts = chikuMapping.Split(':');
+                            chikuExpression = chikuParts[1];
                             break;
 
                         default:
@@ -340,11 +340,11 @@ public class Overhandler : MonoBehaviour
                     }
                     else if (spotId.Equals("s5_msg"))
                     {
-                        recieveChiku(nextShape.GetText(), ChikuExpression1, spotId, dialog.getTypeOfDialog(), dialog.getVoiceOver());
+                        recieveChiku(nextShape.GetText(), chikuExpression, spotId, dialog.getTypeOfDialog(), dialog.getVoiceOver());
                     }
                 }
                 Debug.Log("dialog====" + nextShape.GetText());
-                changeExpressions(mellerexExpression, ChikuExpression1);
+                changeExpressions(mellerexExpression, chikuExpression);
             }
             else if (nextShape.GetType() == typeof(Timer))
             {
@@ -524,8 +524,8 @@ public class Overhandler : MonoBehaviour
                     // This branch returns before the zero-delay job below is added to jobsList.
                     if (prevshape.GetType() == typeof(Decision))
                     {
-                        job.ReadNextShape rn = new job.ReadNextShape(readNextShapeFromJob);
-                        job jb = new job(shape, decisionNode.GetOutConnector().GetTime(), rn, true, lenght, clipsDictionary);
+                        job.ReadNextShape sceneReadNext = new job.ReadNextShape(readNextShapeFromJob);
+                        job jb = new job(shape, decisionNode.GetOutConnector().GetTime(), sceneReadNext, true, lenght, clipsDictionary);
                         StartGame.instance.jobsList.Add(jb);
                         return;
                     }
@@ -562,8 +562,8 @@ public class Overhandler : MonoBehaviour
 
         if (nextShape.GetType() == typeof(RectSceneChanger))
         {
-            RectSceneChanger rect = (RectSceneChanger)nextShape;
-            int id = rect.getOutConnector().GetConnectedInConnectorID();
+            RectSceneChanger changer = (RectSceneChanger)nextShape;
+            int id = changer.getOutConnector().GetConnectedInConnectorID();
             nextShape = findShape(id);
 
             if (nextShape != null)
@@ -650,8 +650,8 @@ public class Overhandler : MonoBehaviour
         }
         else if (bgname.Equals("mock_2"))
         {
-            job.ReadNextShape rn = new job.ReadNextShape(readNextShapeFromJob);
-            job jb = new job(shape, shape.getCurrentShape().GetTime(), rn, true, lenght, clipsDictionary);
+            job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+            job jb = new job(shape, shape.getCurrentShape().GetTime(), readNext, true, lenght, clipsDictionary);
             StartGame.instance.jobsList.Add(jb);
         }
     }
@@ -696,18 +696,18 @@ public class Overhandler : MonoBehaviour
         // entries as texts. Children 0, 1 and 2 of the header are the icon, title and prize.
         for (int i = 0; i < texts.Length; i++)
         {
-            GameObject gg = Instantiate(giftBoxheader);
-            gg.SetActive(true);
+            GameObject headerObj = Instantiate(giftBoxheader);
+            headerObj.SetActive(true);
 
-            gg.transform.GetChild(1).GetComponent<Text>().text = texts[i];
-            gg.transform.GetChild(2).GetComponent<Text>().text = prizes[i];
+            headerObj.transform.GetChild(1).GetComponent<Text>().text = texts[i];
+            headerObj.transform.GetChild(2).GetComponent<Text>().text = prizes[i];
 
             Sprite spr = Resources.Load<Sprite>("Images/" + icons[i]);
-            gg.transform.GetChild(0).GetComponent<Image>().sprite = spr;
+            headerObj.transform.GetChild(0).GetComponent<Image>().sprite = spr;
 
             // Reparenting keeps world scale, so local scale is reset to one afterwards.
-            gg.transform.parent = giftBox.transform;
-            gg.transform.localScale = Vector3.one;
+            headerObj.transform.parent = giftBox.transform;
+            headerObj.transform.localScale = Vector3.one;
 
 
         }
