@@ -455,30 +455,30 @@ public class ChatHandler : MonoBehaviour
 				string mellerexSpotMapping = null;
 				string chikuSpotMapping = null;
 
-				string[] sptSplit = null;
-				string mellerexSpotId = null;
-				string[] sptSplitchiku = null;
-				string chikuSpotId = null;
+				string[] mellerexParts = null;
+				string mellerexExpression = null;
+				string[] chikuParts = null;
+				string chikuExpression = null;
 
 				for (int i = 0; i < spotMapping.Length; i++) {
 					// Set on every pass but only has effect when the list holds a single entry,
 					// since case 1 then never overwrites it.
-					if(spotMapping.Length == 1) chikuSpotId = "Chiku_Normal";
+					if(spotMapping.Length == 1) chikuExpression = "Chiku_Normal";
 
 					switch (i) {
 					case 0:
 						mellerexSpotMapping = spotMapping [i];
-						sptSplit = mellerexSpotMapping.Split (new char[]{
+						mellerexParts = mellerexSpotMapping.Split (new char[]{
 							':'
 						});
-						mellerexSpotId = sptSplit [1];
+						mellerexExpression = mellerexParts [1];
 						break;
 					case 1:
 						chikuSpotMapping = spotMapping [i];
-						sptSplitchiku = chikuSpotMapping.Split (new char[]{
+						chikuParts = chikuSpotMapping.Split (new char[]{
 							':'
 						});
-						chikuSpotId = sptSplitchiku [1];
+						chikuExpression = chikuParts [1];
 						break;
 					}
 
@@ -489,14 +489,14 @@ public class ChatHandler : MonoBehaviour
 				// changes expressions below but displays no text.
 				if (spotId != null) {
 					if (spotId.Equals ("s4_msg")) {
-						recieveMellerex (((Dialogue)nextShape).GetText (), mellerexSpotId, spotId, ((Dialogue)nextShape).getTypeOfDialog (), ((Dialogue)nextShape).getVoiceOver ());
+						recieveMellerex (((Dialogue)nextShape).GetText (), mellerexExpression, spotId, ((Dialogue)nextShape).getTypeOfDialog (), ((Dialogue)nextShape).getVoiceOver ());
 					} else if (spotId.Equals ("s5_msg")) {
-						recieveChiku (nextShape.GetText (), chikuSpotId, spotId, ((Dialogue)nextShape).getTypeOfDialog (), ((Dialogue)nextShape).getVoiceOver ());
+						recieveChiku (nextShape.GetText (), chikuExpression, spotId, ((Dialogue)nextShape).getTypeOfDialog (), ((Dialogue)nextShape).getVoiceOver ());
 					}
 				}
 				print ("dialog====" + nextShape.GetText ());
 				//changing expressions
-				changeExpressions (mellerexSpotId, chikuSpotId);
+				changeExpressions (mellerexExpression, chikuExpression);
 			}
 
 			//recieve timer node is of no use
@@ -668,8 +668,8 @@ public class ChatHandler : MonoBehaviour
 					// connector's own time before it is read; every other path queues a job with
 					// zero delay below.
 					if (typeof(Decision) == prevshape.GetType ()) {
-						job.ReadNextShape done = new job.ReadNextShape (readNextShapeFromJob);
-						job jb = new job (shape, selectedNode.GetOutConnector ().GetTime (), done, true, 0, clipsDictionary);
+						job.ReadNextShape sceneReadNext = new job.ReadNextShape (readNextShapeFromJob);
+						job jb = new job (shape, selectedNode.GetOutConnector ().GetTime (), sceneReadNext, true, 0, clipsDictionary);
 						StartGame.instance.jobsList.Add (jb);
 						return;
 					}
@@ -686,8 +686,8 @@ public class ChatHandler : MonoBehaviour
 		if(typeof(Dialogue) == shape.getCurrentShape().GetType()){
 			lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
 		}
-		job.ReadNextShape ats = new job.ReadNextShape(readNextShapeFromJob);
-		job j = new job (shape, 0, ats, true , 0 , clipsDictionary);
+		job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+		job j = new job (shape, 0, readNext, true , 0 , clipsDictionary);
 		StartGame.instance.jobsList.Add (j);
 
 	}
@@ -697,9 +697,9 @@ public class ChatHandler : MonoBehaviour
 		// Marks that the next shape handled in Update comes after a fade, so Update sets isfader.
 		fromReadAfterFader = true;
 		if (typeof(RectSceneChanger) == nextShape.GetType ()) {
-			RectSceneChanger selectedNode = (RectSceneChanger)nextShape;
+			RectSceneChanger changer = (RectSceneChanger)nextShape;
 
-			int nextShapeId = selectedNode.getOutConnector ().GetConnectedInConnectorID ();
+			int nextShapeId = changer.getOutConnector ().GetConnectedInConnectorID ();
 			nextShape = findShape(nextShapeId);
 			// get the next scene from substory
 			if(nextShape != null){
@@ -711,8 +711,8 @@ public class ChatHandler : MonoBehaviour
 			if(typeof(Dialogue) == shape.getCurrentShape().GetType()){
 				lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
 			}
-			job.ReadNextShape ats = new job.ReadNextShape(readNextShapeFromJob);
-			job j = new job(shape , 0 , ats , true , lenght , clipsDictionary);
+			job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+			job j = new job(shape , 0 , readNext , true , lenght , clipsDictionary);
 			StartGame.instance.jobsList.Add(j);
 			// Clearing istrue lets the next scene changer start its own fade.
 			istrue = false;
@@ -735,11 +735,11 @@ public class ChatHandler : MonoBehaviour
 	// find the shape from substory with id
 	public APShapeElement findShape(int id) {
 		SubStory substory = shape.getSubstories ();
-		ArrayList Scenes = substory.GetScenes ();
-		for (int i = 0; i < Scenes.Count; i++) {
-			APShapeElement nesone = (APShapeElement)Scenes [i];
-			if (nesone.GetId () == id) {
-				return nesone;
+		ArrayList scenes = substory.GetScenes ();
+		for (int i = 0; i < scenes.Count; i++) {
+			APShapeElement element = (APShapeElement)scenes [i];
+			if (element.GetId () == id) {
+				return element;
 			}
 		}
 		return null;
@@ -775,8 +775,8 @@ public class ChatHandler : MonoBehaviour
 			isChathandlerComplete = true;
 			startMissions.instance.ObjRoomBg.SetActive (true);
 		}else if (bgname.Equals ("mock_2")) {
-			job.ReadNextShape ats = new job.ReadNextShape(readNextShapeFromJob);
-			job j = new job (shape , shape.getCurrentShape().GetTime() , ats , true , lenght , clipsDictionary);
+			job.ReadNextShape readNext = new job.ReadNextShape(readNextShapeFromJob);
+			job j = new job (shape , shape.getCurrentShape().GetTime() , readNext , true , lenght , clipsDictionary);
 			StartGame.instance.jobsList.Add(j);
 		}
 	}
@@ -785,14 +785,14 @@ public class ChatHandler : MonoBehaviour
 	// animated identify the text and bubble from spot mapping
 	public void recieveclearSpot(string spotID) {
 		if(spotID.Equals("spot1")){
-			Vector3 temp = mellerex.transform.localPosition;
+			Vector3 pos = mellerex.transform.localPosition;
 			// Runs to completion in a single frame, so the character is moved off screen and
 			// removed without visible motion.
-			while (temp.x > -540) {
-				temp.x -= 0.1f;
-				mellerex.transform.localPosition = temp;
+			while (pos.x > -540) {
+				pos.x -= 0.1f;
+				mellerex.transform.localPosition = pos;
 			}
-			if (temp.x < -540) {
+			if (pos.x < -540) {
 				mellerex.SetActive (false);
 				DestroyImmediate (mellerex);
 			}
@@ -847,15 +847,15 @@ public class ChatHandler : MonoBehaviour
 	// set accordingly.
 	public void receiveDecieson(APShapeElement nexshape){
 		Decision decision = (Decision)nexshape;
-		ArrayList Options = decision.GetDecisionNodes ();
+		ArrayList decisionNodes = decision.GetDecisionNodes ();
 		// Each decision option is instantiated from the first OptionObj entry and gets its
 		// position in the list as the index later passed back through setSelectedOption.
-		decisionObjects = new GameObject[Options.Count * 2];
+		decisionObjects = new GameObject[decisionNodes.Count * 2];
 
 		optionRect.SetActive (true);
 
 		int i = 0;
-		foreach (DecisionNode d in Options) {
+		foreach (DecisionNode d in decisionNodes) {
 			string text = d.GetText ();
 			GameObject obj = Instantiate (OptionObj [0]);
 			obj.SetActive (true);
