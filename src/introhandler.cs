@@ -223,9 +223,9 @@ public class introhandler : MonoBehaviour
             lenght = clipsDictionary[voiceover.Substring(0, voiceover.Length - 4)];
         }
 
-        job job = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
-        job.setReadNextShape(readNextShapeFromJob);
-        StartGame.instance.jobsList.Add(job);
+        job firstJob = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
+        firstJob.setReadNextShape(readNextShapeFromJob);
+        StartGame.instance.jobsList.Add(firstJob);
     }
 
     void OnDisable()
@@ -264,9 +264,9 @@ public class introhandler : MonoBehaviour
     public void loading()
     {
         // This requeues a job for the current shape using the last computed voice-over length.
-        job job = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
-        job.setReadNextShape(readNextShapeFromJob);
-        StartGame.instance.jobsList.Add(job);
+        job jb = new job(shape, shape.getCurrentShape().GetTime(), readNextShapeFromJob, true, lenght, clipsDictionary);
+        jb.setReadNextShape(readNextShapeFromJob);
+        StartGame.instance.jobsList.Add(jb);
     }
 
     // Update is called once per frame
@@ -482,10 +482,10 @@ public class introhandler : MonoBehaviour
     public void setnextShpeFromDecieson()
     {
         Decision dec = (Decision)nextShape;
-        ArrayList decisonNode = dec.GetDecisionNodes();
+        ArrayList decisionNodes = dec.GetDecisionNodes();
         // selectedIndex starts at -1. send() before setSelectedOption makes the ArrayList index
         // throw.
-        DecisionNode node = (DecisionNode)decisonNode[selectedIndex];
+        DecisionNode node = (DecisionNode)decisionNodes[selectedIndex];
         int nextShape_id = node.GetOutConnector().GetConnectedInConnectorID();
         prevshape = nextShape;
 
@@ -505,10 +505,10 @@ public class introhandler : MonoBehaviour
 
                     if ((prevshape.GetType() == typeof(Decision)))
                     {
-                        job.ReadNextShape rnxt = readNextShapeFromJob;
+                        job.ReadNextShape sceneReadNext = readNextShapeFromJob;
 
-                        job job = new job(shape, node.GetOutConnector ().GetTime (), rnxt, true, lenght, clipsDictionary);
-                        StartGame.instance.jobsList.Add(job);
+                        job sceneJob = new job(shape, node.GetOutConnector ().GetTime (), sceneReadNext, true, lenght, clipsDictionary);
+                        StartGame.instance.jobsList.Add(sceneJob);
                         return;
                     }
                 }
@@ -533,9 +533,9 @@ public class introhandler : MonoBehaviour
         {
             lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
         }
-        job.ReadNextShape rn = readNextShapeFromJob;
-        job job1 = new job(shape, 0, rn, true, lenght, clipsDictionary);
-        StartGame.instance.jobsList.Add(job1);
+        job.ReadNextShape readNext = readNextShapeFromJob;
+        job nextJob = new job(shape, 0, readNext, true, lenght, clipsDictionary);
+        StartGame.instance.jobsList.Add(nextJob);
     }
 
     public void setnextShpeFromSceneChanger()
@@ -543,8 +543,8 @@ public class introhandler : MonoBehaviour
         fromReadAfterFader = true;
         if (nextShape.GetType() == typeof(RectSceneChanger))
         {
-            RectSceneChanger scenechagner = (RectSceneChanger)nextShape;
-            int nextShape_id = scenechagner.getOutConnector().GetConnectedInConnectorID();
+            RectSceneChanger changer = (RectSceneChanger)nextShape;
+            int nextShape_id = changer.getOutConnector().GetConnectedInConnectorID();
 
             nextShape = findShape(nextShape_id);
             if (nextShape != null)
@@ -560,9 +560,9 @@ public class introhandler : MonoBehaviour
             {
                 lenght = clipsDictionary[((Dialogue)shape.getCurrentShape()).getVoiceOver()];
             }
-            job.ReadNextShape rn = readNextShapeFromJob;
-            job job = new job(shape, 0, rn, true, lenght, clipsDictionary);
-            StartGame.instance.jobsList.Add(job);
+            job.ReadNextShape readNext = readNextShapeFromJob;
+            job nextJob = new job(shape, 0, readNext, true, lenght, clipsDictionary);
+            StartGame.instance.jobsList.Add(nextJob);
         }
     }
 
@@ -586,13 +586,13 @@ public class introhandler : MonoBehaviour
         // This is a linear search over the scenes of the current substory only. It returns null
         // when the id is absent, and callers then keep the current shape.
         SubStory substory = shape.getSubstories();
-        ArrayList chats = substory.GetScenes();
-        for (int i = 0; i < chats.Count; i++)
+        ArrayList scenes = substory.GetScenes();
+        for (int i = 0; i < scenes.Count; i++)
         {
-            APShapeElement chat = (APShapeElement)chats[i];
-            if (chat.GetId() == id)
+            APShapeElement element = (APShapeElement)scenes[i];
+            if (element.GetId() == id)
             {
-                return chat;
+                return element;
             }
         }
         return null;
@@ -622,9 +622,9 @@ public class introhandler : MonoBehaviour
         }
         else if(bgname.Equals("mock_2"))
         {
-            job.ReadNextShape rn = readNextShapeFromJob;
-            job job = new job(shape, shape.getCurrentShape().GetTime(), rn, true, lenght, clipsDictionary);
-            StartGame.instance.jobsList.Add(job);
+            job.ReadNextShape readNext = readNextShapeFromJob;
+            job nextJob = new job(shape, shape.getCurrentShape().GetTime(), readNext, true, lenght, clipsDictionary);
+            StartGame.instance.jobsList.Add(nextJob);
         }
     }
 
@@ -665,18 +665,18 @@ public class introhandler : MonoBehaviour
         // the icon, child 1 the text and child 2 the prize.
         for (int i = 0; i < texts.Length; i++)
         {
-            GameObject ga = Instantiate(giftBoxheader);
-            ga.SetActive(true);
-            ga.transform.GetChild(1).GetComponent<Text>().text = texts[i];
-            ga.transform.GetChild(2).GetComponent<Text>().text = prizes[i];
+            GameObject headerObj = Instantiate(giftBoxheader);
+            headerObj.SetActive(true);
+            headerObj.transform.GetChild(1).GetComponent<Text>().text = texts[i];
+            headerObj.transform.GetChild(2).GetComponent<Text>().text = prizes[i];
         
              Sprite icon = Resources.Load<Sprite>("Images/"+ icons[i]);
         
-            ga.transform.GetChild(0).GetComponent<Image>().sprite = icon;
+            headerObj.transform.GetChild(0).GetComponent<Image>().sprite = icon;
             // This reparents after the text is set. localScale is reset because reparenting keeps
             // world scale.
-            ga.transform.parent = giftBox.transform;
-            ga.transform.localScale = Vector3.one;
+            headerObj.transform.parent = giftBox.transform;
+            headerObj.transform.localScale = Vector3.one;
         }
     }
 
