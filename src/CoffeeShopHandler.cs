@@ -615,22 +615,22 @@ public class CoffeeShopHandler : MonoBehaviour
 	public void recievePropsChanger(string propsName,bool isreset)
 		{
 		string spotIdPropsChanger=null;
-		string[] moneyCons=null;
-		string spotchango=null;
+		string[] parts=null;
+		string propKey=null;
 		string[] SpotIdArray=propsName.Split(',');
 		for (int i = 0; i < SpotIdArray.Length; i++)
 		{
 			spotIdPropsChanger=SpotIdArray[i];
-			moneyCons=spotIdPropsChanger.Split(':');
-			spotchango=moneyCons[1];
+			parts=spotIdPropsChanger.Split(':');
+			propKey=parts[1];
 		
 			if(isreset==true)
 			{
-				propsExp[spotchango].SetActive(false);
+				propsExp[propKey].SetActive(false);
 				
 			}else if(isreset==false)
 			{
-				propsExp[spotchango].SetActive(true);
+				propsExp[propKey].SetActive(true);
 				
 			}
 		}
@@ -649,27 +649,27 @@ public class CoffeeShopHandler : MonoBehaviour
 
 	public void receiveConditional()
 		{
-		string prizecond=((RectConditionalChooser)nextShape).getPrize();
-		conditionlValue=int.Parse(prizecond);
+		string prize=((RectConditionalChooser)nextShape).getPrize();
+		conditionlValue=int.Parse(prize);
 		Debug.Log ("conditionlValue =="+conditionlValue);
 	
 		StartGame.instance.objInappPurchase.transform.GetChild(1).GetChild(1).GetComponent<Text>().text = conditionlValue+"";
-		int prizecond1=int.Parse(prizecond);
+		int value=int.Parse(prize);
 		OutConnector[] outConnectorArrayConditions=((RectConditionalChooser)nextShape).getAllOutConnections();
-		if(StartGame.totalCurrency < prizecond1)
+		if(StartGame.totalCurrency < value)
 		{
 			if (outConnectorArrayConditions [0].GetConnectedInConnectorID () != -1) {
-				APShapeElement utTSG = findShape (outConnectorArrayConditions [0].GetConnectedInConnectorID ());
-				if (utTSG != null) {
-					shape.setCurrentShape (utTSG);
+				APShapeElement element = findShape (outConnectorArrayConditions [0].GetConnectedInConnectorID ());
+				if (element != null) {
+					shape.setCurrentShape (element);
 					shape.setParentShape (null);
 				}
 			}
 		}else{
 			if (outConnectorArrayConditions [1].GetConnectedInConnectorID () != -1) {
-				APShapeElement ss = findShape (outConnectorArrayConditions [1].GetConnectedInConnectorID ());
-				if (ss != null) {
-					shape.setCurrentShape (ss);
+				APShapeElement element = findShape (outConnectorArrayConditions [1].GetConnectedInConnectorID ());
+				if (element != null) {
+					shape.setCurrentShape (element);
 					shape.setParentShape (null);
 				}
 			}
@@ -755,9 +755,9 @@ public class CoffeeShopHandler : MonoBehaviour
 
 	public void setnextShpeFromDecieson()
 	{
-		Decision d = (Decision)nextShape;
-		ArrayList array = d.GetDecisionNodes ();
-		DecisionNode dn = (DecisionNode) array [selectedIndex];
+		Decision decision = (Decision)nextShape;
+		ArrayList nodes = decision.GetDecisionNodes ();
+		DecisionNode dn = (DecisionNode) nodes [selectedIndex];
 		int connectedId = dn.GetOutConnector ().GetConnectedInConnectorID ();
 		//next shape changes
 		prevshape=nextShape;
@@ -809,8 +809,8 @@ public class CoffeeShopHandler : MonoBehaviour
 
 		if (nextShape.GetType () == typeof(RectSceneChanger)) {
 
-			RectSceneChanger rg = (RectSceneChanger)nextShape;
-			int connectedIdRs = rg.getOutConnector ().GetConnectedInConnectorID ();
+			RectSceneChanger changer = (RectSceneChanger)nextShape;
+			int connectedIdRs = changer.getOutConnector ().GetConnectedInConnectorID ();
 			nextShape = findShape (connectedIdRs);
 			
 			if (nextShape != null) {
@@ -853,12 +853,12 @@ public class CoffeeShopHandler : MonoBehaviour
 	}
 	public APShapeElement findShape(int id)
 	{
-		SubStory sb = shape.getSubstories ();
-		ArrayList array = sb.GetScenes ();
-		for (int i = 0; i < array.Count; i++) {
-			APShapeElement ns = (APShapeElement)array [i];
-			if (ns.GetId () == id) {
-				return ns;
+		SubStory subStory = shape.getSubstories ();
+		ArrayList scenes = subStory.GetScenes ();
+		for (int i = 0; i < scenes.Count; i++) {
+			APShapeElement element = (APShapeElement)scenes [i];
+			if (element.GetId () == id) {
+				return element;
 			}
 		}
 		
@@ -961,9 +961,9 @@ public class CoffeeShopHandler : MonoBehaviour
 			{
 				girlObject.SetActive(false);
 				MellerexObject.transform.localPosition=mellerexTransformWithWaiterTalk.localPosition;
-				Vector3 objMellerex = transform.rotation.eulerAngles;
-				objMellerex.y=180;
-				MellerexObject.transform.localRotation=Quaternion.Euler(objMellerex);
+				Vector3 angles = transform.rotation.eulerAngles;
+				angles.y=180;
+				MellerexObject.transform.localRotation=Quaternion.Euler(angles);
 				waiterObject.transform.localPosition=destTranssform2_Waiter.localPosition;
 			}
 			job.ReadNextShape jobdel1 = new job.ReadNextShape (readNextShapeFromJob);
@@ -990,9 +990,9 @@ public class CoffeeShopHandler : MonoBehaviour
 			{
 				girlObject.SetActive(true);
 				MellerexObject.transform.localPosition = destTranssform3_Mellerex.localPosition;
-				Vector3 objMellerex = transform.rotation.eulerAngles;
-				objMellerex.y=0;
-				MellerexObject.transform.localRotation=Quaternion.Euler(objMellerex);
+				Vector3 angles = transform.rotation.eulerAngles;
+				angles.y=0;
+				MellerexObject.transform.localRotation=Quaternion.Euler(angles);
 				waiterObject.transform.localPosition=destTranssform1_Waiter.localPosition;
 			}
 			job.ReadNextShape jobdel1 = new job.ReadNextShape (readNextShapeFromJob);
@@ -1049,13 +1049,13 @@ public class CoffeeShopHandler : MonoBehaviour
 	{
 		if(spotID.Equals("spot1"))
 		{
-			Vector3 objpos=mellerex.transform.localPosition;
-			while(objpos.x>-540)
+			Vector3 pos=mellerex.transform.localPosition;
+			while(pos.x>-540)
 			{
-				objpos.x-=0.1f;
-				mellerex.transform.localPosition=objpos;
+				pos.x-=0.1f;
+				mellerex.transform.localPosition=pos;
 			}
-			if(objpos.x<-540)
+			if(pos.x<-540)
 			{
 				mellerex.SetActive(false);
 				DestroyImmediate(mellerex);
@@ -1110,15 +1110,15 @@ public class CoffeeShopHandler : MonoBehaviour
 
 	public void clickedGiftBox()
 	{
-		OutConnector[] d5=((RectGift)nextShape).getAllOutConnections();
+		OutConnector[] outConnectors=((RectGift)nextShape).getAllOutConnections();
 		if(startMissions.giftbox1Clicked==true)
 		{
-			if(d5[2].GetConnectedInConnectorID()!=-1)
+			if(outConnectors[2].GetConnectedInConnectorID()!=-1)
 			{
-				APShapeElement utTSG = findShape(d5[2].GetConnectedInConnectorID());
-				if(utTSG!=null)
+				APShapeElement element = findShape(outConnectors[2].GetConnectedInConnectorID());
+				if(element!=null)
 				{
-					shape.setCurrentShape(utTSG);
+					shape.setCurrentShape(element);
 					shape.setParentShape(null);
 				}
 			}
@@ -1134,12 +1134,12 @@ public class CoffeeShopHandler : MonoBehaviour
 			}
 			propName = propNameChocolate;
 
-			if(d5[0].GetConnectedInConnectorID()!=-1)
+			if(outConnectors[0].GetConnectedInConnectorID()!=-1)
 			{
-				APShapeElement utTSG = findShape(d5[0].GetConnectedInConnectorID());
-				if(utTSG!=null)
+				APShapeElement element = findShape(outConnectors[0].GetConnectedInConnectorID());
+				if(element!=null)
 				{
-					shape.setCurrentShape(utTSG);
+					shape.setCurrentShape(element);
 					shape.setParentShape(null);
 				}
 			}
@@ -1155,12 +1155,12 @@ public class CoffeeShopHandler : MonoBehaviour
 				return;
 			}
 			propName = propNameFlower;
-			if(d5[1].GetConnectedInConnectorID()!=-1)
+			if(outConnectors[1].GetConnectedInConnectorID()!=-1)
 			{
-				APShapeElement utTSG = findShape(d5[1].GetConnectedInConnectorID());
-				if(utTSG!=null)
+				APShapeElement element = findShape(outConnectors[1].GetConnectedInConnectorID());
+				if(element!=null)
 				{
-					shape.setCurrentShape(utTSG);
+					shape.setCurrentShape(element);
 					shape.setParentShape(null);
 				}
 			}
@@ -1200,15 +1200,15 @@ public class CoffeeShopHandler : MonoBehaviour
 	}
 	public void receiveDecieson(APShapeElement nexshape)
 	{
-		Decision d = (Decision)nexshape;
-		ArrayList array=d.GetDecisionNodes();
-		decisionObjects=new GameObject[array.Count*2];
+		Decision decision = (Decision)nexshape;
+		ArrayList nodes=decision.GetDecisionNodes();
+		decisionObjects=new GameObject[nodes.Count*2];
 		optionRect.SetActive(true);
 		int count=0;
-		foreach(DecisionNode dn in array)
+		foreach(DecisionNode dn in nodes)
 		{
 			string text=dn.GetText();
-			GameObject option=(GameObject)Instantiate(OptionObj[0]);
+			GameObject option=Instantiate(OptionObj[0]);
 			option.SetActive(true);
 			option.transform.parent=optionContainer.transform;
 			option.transform.localScale=Vector3.one;
