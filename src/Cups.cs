@@ -36,7 +36,7 @@ public class Cups : MonoBehaviour
 		int numToAdd = Random.Range(0, cupXArray.Length);
 		for(int j=0;j<objCnt;j++)
 		{
-			GameObject currentCup=Instantiate(glass) as GameObject;
+			GameObject currentCup=Instantiate(glass);
 			currentCup.transform.parent=transform;
 			Vector3 position = new Vector3(x[j], y[j], 0);
 			currentCup.transform.localPosition=position;

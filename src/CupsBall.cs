@@ -131,7 +131,7 @@ public class CupsBall : MonoBehaviour
 		
 		for(int j=0;j<objCnt;j++)
 		{
-			GameObject currentCup=Instantiate(cup1) as GameObject;
+			GameObject currentCup=Instantiate(cup1);
 			currentCup.transform.parent=transform;
 			position.x=x[j];
 			position.y=y[j];
