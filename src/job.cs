@@ -21,7 +21,7 @@ public class job
     private ReadNextShape readnextshape;
     private shapeHandler shape;
     private float soundLength;
-    private System.Timers.Timer t;
+    private System.Timers.Timer timer;
     private int time;
 
     private Thread thread;
@@ -38,10 +38,10 @@ public class job
         StartGame.instance.id = StartGame.idGenerator++;
         // System.Timers.Timer raises Elapsed on a thread-pool thread, so process never runs on
         // Unity's main thread.
-        t = new System.Timers.Timer(1000);
+        timer = new System.Timers.Timer(1000);
         // Hook up the Elapsed event for the timer. 
-        t.Elapsed += new ElapsedEventHandler(process);
-        t.Start();
+        timer.Elapsed += new ElapsedEventHandler(process);
+        timer.Start();
     }
 
     public void setReadNextShape(ReadNextShape read)
@@ -85,8 +85,8 @@ public class job
         if (soundLength <= 0)
         {
             // The timer is single-use: it is stopped and released before the walk advances.
-            t.Stop();
-            t.Dispose();
+            timer.Stop();
+            timer.Dispose();
             ArrayList list = null;
             if (shape.getCurrentShape() != null)
             {
@@ -107,19 +107,19 @@ public class job
             // voice-over name minus its last four characters, then minus one second, so "line.ogg"
             // at 5.2 s gives 4.2. A dialogue with no voice-over gives -1, and other shapes give 0.
             // A name missing from the table throws KeyNotFoundException.
-            float m = 0;
+            float nextSoundLength = 0;
             if (shape.getCurrentShape().GetType() == typeof (Dialogue))
             {
                 if (((Dialogue) shape.getCurrentShape()).getVoiceOver() != null)
                 {
-                    m = clipsDictionaryJob[
+                    nextSoundLength = clipsDictionaryJob[
                         ((Dialogue) shape.getCurrentShape()).getVoiceOver()
                             .Substring(
                                 0,
                                 ((Dialogue) shape.getCurrentShape()).getVoiceOver().Length -
                                 4)];
                 }
-                m = m - 1;
+                nextSoundLength = nextSoundLength - 1;
             }
             // The timed chain continues only for shapes not listed here, and only while not paused
             // and not skipping the intro.
@@ -133,7 +133,7 @@ public class job
                 shape.getCurrentShape().GetType() != typeof (RectGift) &&
                 !startMissions.isPauseEnable && !introhandler.isSkip)
             {
-                job new_job = new job(shape, 0, readnextshape, true, m, clipsDictionaryJob);
+                job new_job = new job(shape, 0, readnextshape, true, nextSoundLength, clipsDictionaryJob);
                 StartGame.instance.jobsList.Add(new_job);
             }
             // The job removes itself from the shared list after queuing its successor.
@@ -188,20 +188,20 @@ public class job
             }
             else if (((RectSceneShape) currentShape).getOutConnector().GetConnectedInConnectorID() != -1)
             {
-                APShapeElement shape =
+                APShapeElement target =
                     findShape(((RectSceneShape) currentShape).getOutConnector().GetConnectedInConnectorID());
-                if (shape != null)
+                if (target != null)
                 {
                     // A following scene is reached through the time node first. A scene changer is
                     // returned with no parent.
-                    if (shape.GetType() == typeof (RectSceneShape))
+                    if (target.GetType() == typeof (RectSceneShape))
                     {
                         list.Add(((RectSceneShape) currentShape).getOutConnectionTimeNode());
                         list.Add(currentShape);
                     }
-                    if (shape.GetType() == typeof (RectSceneChanger))
+                    if (target.GetType() == typeof (RectSceneChanger))
                     {
-                        list.Add(shape);
+                        list.Add(target);
                         list.Add(null);
                     }
                 }
@@ -217,56 +217,56 @@ public class job
             APShapeElement element = findShape(idInConnector);
             if (element.GetType() == typeof (RectSceneShape))
             {
-                // Looks the scene up again by its own id, so sh is the first scene in the list
+                // Looks the scene up again by its own id, so scene is the first one in the list
                 // with that id.
                 int id = ((RectSceneShape) element).GetId();
-                APShapeElement sh = findShape(id);
-                if (sh != null)
+                APShapeElement scene = findShape(id);
+                if (scene != null)
                 {
-                    if (((RectSceneShape) sh).GetAddables().Count > 0)
+                    if (((RectSceneShape) scene).GetAddables().Count > 0)
                     {
-                        AddableClasses addobj = (AddableClasses) ((RectSceneShape) sh).GetAddables()[0];
+                        AddableClasses addobj = (AddableClasses) ((RectSceneShape) scene).GetAddables()[0];
 
                         list.Add(addobj);
-                        list.Add(sh);
+                        list.Add(scene);
                     }
-                    else if (((RectSceneShape) sh).getOutConnector().GetConnectedInConnectorID() != -1)
+                    else if (((RectSceneShape) scene).getOutConnector().GetConnectedInConnectorID() != -1)
                     {
-                        APShapeElement shape =
-                            findShape(((RectSceneShape) sh).getOutConnector().GetConnectedInConnectorID());
-                        if (shape != null && shape.GetType() == typeof (RectSceneShape))
+                        APShapeElement target =
+                            findShape(((RectSceneShape) scene).getOutConnector().GetConnectedInConnectorID());
+                        if (target != null && target.GetType() == typeof (RectSceneShape))
                         {
-                            list.Add(((RectSceneShape) sh).getOutConnectionTimeNode());
-                            list.Add(sh);
+                            list.Add(((RectSceneShape) scene).getOutConnectionTimeNode());
+                            list.Add(scene);
                         }
-                        else if (shape.GetType() == typeof (RectSceneChanger))
+                        else if (target.GetType() == typeof (RectSceneChanger))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
-                        else if (shape.GetType() == typeof (GameOver))
+                        else if (target.GetType() == typeof (GameOver))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
-                        else if (shape.GetType() == typeof (GameWin))
+                        else if (target.GetType() == typeof (GameWin))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
-                        else if (shape.GetType() == typeof (CharacterTransition))
+                        else if (target.GetType() == typeof (CharacterTransition))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
-                        else if (shape.GetType() == typeof (RectConditionalChooser))
+                        else if (target.GetType() == typeof (RectConditionalChooser))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
-                        else if (shape.GetType() == typeof (RectGift))
+                        else if (target.GetType() == typeof (RectGift))
                         {
-                            list.Add(shape);
+                            list.Add(target);
                             list.Add(currentShape);
                         }
                     }
@@ -336,9 +336,9 @@ public class job
                 }
                 else if (currentScene.getOutConnector().GetConnectedInConnectorID() != -1)
                 {
-                    APShapeElement shape =
+                    APShapeElement target =
                         findShape(currentScene.getOutConnector().GetConnectedInConnectorID());
-                    if (shape != null)
+                    if (target != null)
                     {
                         // Leaving a scene always goes through its out-connection time node.
                         list.Add(currentScene.getOutConnectionTimeNode());
@@ -391,8 +391,8 @@ public class job
     public void DisposeJob()
     {
         Debug.Log("Timer Did not complete ");
-        t.Stop();
-        t.Close();
-        t.Dispose();
+        timer.Stop();
+        timer.Close();
+        timer.Dispose();
     }
 }
