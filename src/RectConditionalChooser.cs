@@ -12,7 +12,7 @@ public class RectConditionalChooser : MultiOuputDirectAddableShape
     private InConnector inConnector;
     private OutConnector outConnector1;
     private OutConnector outConnector2;
-    private OutConnector[] array;
+    private OutConnector[] allOutConnections;
     private string prize = string.Empty;
 
     /// <summary>
@@ -29,8 +29,8 @@ public class RectConditionalChooser : MultiOuputDirectAddableShape
         this.outConnector2 = outconnector2;
         this.inConnector = inconnector;
         this.prize = prize;
-        // Fixed at construction; replacing a connector later is not reflected in this array.
-        array = new OutConnector[] { outConnector1, outConnector2 };
+        // Fixed at construction; replacing a connector later is not reflected in this allOutConnections.
+        allOutConnections = new OutConnector[] { outConnector1, outConnector2 };
     }
 
     public void setPrize(string prize)
@@ -66,7 +66,7 @@ public class RectConditionalChooser : MultiOuputDirectAddableShape
     /// </summary>
     public override OutConnector[] getAllOutConnections()
     {
-        return array;
+        return allOutConnections;
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ public class RectGift : MultiOuputDirectAddableShape
     private OutConnector outConnector1;
     private OutConnector outConnector2;
     private OutConnector outConnector3;
-    private OutConnector[] array;
+    private OutConnector[] allOutConnections;
     /// <summary>
     /// The three arrays are stored without copying or checking that their lengths match.
     /// </summary>
@@ -40,11 +40,11 @@ public class RectGift : MultiOuputDirectAddableShape
         this.icons = icon;
         this.prizes = prize;
         // Fixed at construction with three entries, any of which may be null.
-        array = new OutConnector[] { outConnector1, outConnector2, outConnector3 };
+        allOutConnections = new OutConnector[] { outConnector1, outConnector2, outConnector3 };
     }
 
     /// <summary>
-    /// Leaves every connector and array null, and getAllOutConnections then returns null.
+    /// Leaves every connector and allOutConnections null, and getAllOutConnections then returns null.
     /// </summary>
     public RectGift()
     {
@@ -106,7 +106,7 @@ public class RectGift : MultiOuputDirectAddableShape
 
     public override OutConnector[] getAllOutConnections()
     {
-        return array;
+        return allOutConnections;
     }
 
     /// <summary>

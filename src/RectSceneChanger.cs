@@ -12,7 +12,7 @@ public class RectSceneChanger :MultiOuputDirectAddableShape
 
     private InConnector inConnector;
     private OutConnector outConnector;
-    private OutConnector[] array;
+    private OutConnector[] allOutConnections;
     /// <summary>
     /// Separate from the base string type and left at zero unless setType is called.
     /// </summary>
@@ -27,7 +27,7 @@ public class RectSceneChanger :MultiOuputDirectAddableShape
         this.inConnector = inConnector;
         // The single output is also the whole of getAllOutConnections.
         this.outConnector = outconnector;
-        array = new OutConnector[] { outconnector };
+        allOutConnections = new OutConnector[] { outconnector };
         this.animation = anim;
         this.sceneText = scenetext;
         this.imageName = image;
@@ -91,7 +91,7 @@ public class RectSceneChanger :MultiOuputDirectAddableShape
 
     public override OutConnector[] getAllOutConnections()
     {
-        return array;
+        return allOutConnections;
     }
 
     /// <summary>

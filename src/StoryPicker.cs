@@ -174,11 +174,11 @@ public class StoryPicker{
 			if(element.GetType() == typeof(RectSceneShape)){
 				//Look for outConnection 
 				OutConnector outconnection = ((RectSceneShape) element).getOutConnector();
-				RectSceneShape temp = ((RectSceneShape)element);
+				RectSceneShape sceneShape = (RectSceneShape)element;
 				// A scene that leads into a Decision branches through the decision's option
 				// connectors. In that case the scene's own out connector is ignored.
-				if(temp.isConnectedWithDecisions()){
-					Decision connectedDecisions = temp.getDecisionObject();
+				if(sceneShape.isConnectedWithDecisions()){
+					Decision connectedDecisions = sceneShape.getDecisionObject();
 					System.Collections.ArrayList nodes = connectedDecisions.GetDecisionNodes();
 					foreach(DecisionNode node in nodes){
 						OutConnector nodeOutConnector = node.GetOutConnector();
@@ -223,8 +223,8 @@ public class StoryPicker{
 				}
 			}
 			else if(element.GetType() == typeof(RectGift)){
-				RectGift chooser = (RectGift) element;
-				OutConnector[] outconnection = chooser.getAllOutConnections();
+				RectGift gift = (RectGift) element;
+				OutConnector[] outconnection = gift.getAllOutConnections();
 				for(int j=0;j<outconnection.Length;++j){
 					if(outconnection[j].GetConnectedInConnectorID() != -1){
 						APShapeElement outputshape = findRectShape(outconnection[j].GetConnectedInConnectorID(),scene);	
