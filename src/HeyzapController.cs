@@ -20,10 +20,10 @@ public class HeyzapController : MonoBehaviour {
 
 	public void ShowBanerAds()
 	{
-		HZBannerShowOptions BannerOpetion=new HZBannerShowOptions();
+		HZBannerShowOptions bannerOptions=new HZBannerShowOptions();
 		// The banner is always shown at the top of the screen.
-		BannerOpetion.Position=HZBannerShowOptions.POSITION_TOP;
-		HZBannerAd.ShowWithOptions (BannerOpetion);
+		bannerOptions.Position=HZBannerShowOptions.POSITION_TOP;
+		HZBannerAd.ShowWithOptions (bannerOptions);
 	}
 	public void hideBanerAds()
 	{

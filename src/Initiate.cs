@@ -6,16 +6,16 @@ using UnityEngine;
 /// </summary>
 public static class Initiate {
 	public static GameObject init;
-	public static void Fade(string scene, Color col, float damp, Texture textre, string text){
+	public static void Fade(string scene, Color col, float damp, Texture texture, string text){
 		init = new GameObject ();
 		init.name = "Fader";
 		init.AddComponent<Fader> ();
-		Fader Fade = init.GetComponent<Fader> ();
-		Fade.fadeDamp = damp;
-		Fade.fadeScene = scene;
-		Fade.fadeColor = col;
-		Fade.aTexture = textre;
-		Fade.str = text;
-		Fade.start = true;
+		Fader fader = init.GetComponent<Fader> ();
+		fader.fadeDamp = damp;
+		fader.fadeScene = scene;
+		fader.fadeColor = col;
+		fader.aTexture = texture;
+		fader.str = text;
+		fader.start = true;
 	}
 }

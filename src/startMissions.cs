@@ -260,7 +260,7 @@ public class startMissions : MonoBehaviour {
 	/// objMellerexMission.
 	/// </summary>
 	public void gameWinClick () {
-		bool isFirstMision = false;
+		bool rateUsOpened = false;
 		if (ObjRestaurent.activeSelf) {
 			ObjRestaurent.SetActive (false);
 			ObjRoomBg.SetActive (false);
@@ -288,13 +288,13 @@ public class startMissions : MonoBehaviour {
 		} 
 		if (StartGame.instance.ObjCarKiss.activeSelf) {
 			StartGame.instance.ObjCarKiss.SetActive (false);
-			isFirstMision = true;
+			rateUsOpened = true;
 			StartGame.instance.ObjRateUs.SetActive (true);
 		}  else if (StartGame.instance.ObjRateUs.activeSelf) {
 			StartGame.instance.ObjRateUs.SetActive (false);
 		} 
 
-		if (!isFirstMision) {
+		if (!rateUsOpened) {
 			gameObject.SetActive (false);
 			StartGame.instance.objMellerexMission.SetActive (true);
 		}
