@@ -28,20 +28,20 @@ public class Image2Grayscale : MonoBehaviour {
 			Color32 color = pixels[i+j*graph.width];
 
 				int divisor=256;
-				// Channels are packed as r, g, b, which means val1 is b, val2 is g and val3 is r.
+				// Channels are packed as r, g, b, so the lowest byte is blue, then green, then red.
 				// The 65536 offset lands above the three low bytes and does not change them.
-				int color3 = 65536 + color.r;
-				color3 *= 256;
-				color3 += color.g;
-				color3 *= 256;
-				color3 += color.b;
-				int val1 = color3 % divisor;
-				color3 = Mathf.FloorToInt(color3 / 256);
-				int val2 = color3 % divisor;
-				color3 = Mathf.FloorToInt(color3 / 256);
-				int val3 = color3 % divisor;
-				float average = (0.2126f * (val3 / 255f) + 0.7152f * (val2 / 255f) + 0.0722f * (val1 / 255f));
-				Color newColour = new Color ((average), (average), (average), 1.0f);
+				int packed = 65536 + color.r;
+				packed *= divisor;
+				packed += color.g;
+				packed *= divisor;
+				packed += color.b;
+				int blue = packed % divisor;
+				packed = Mathf.FloorToInt(packed / divisor);
+				int green = packed % divisor;
+				packed = Mathf.FloorToInt(packed / divisor);
+				int red = packed % divisor;
+				float average = (0.2126f * (red / 255f) + 0.7152f * (green / 255f) + 0.0722f * (blue / 255f));
+				Color newColour = new Color (average, average, average, 1.0f);
 				graph.SetPixel (i, j, newColour);
 			}
 		}
