@@ -82,15 +82,15 @@ namespace UnityEngine
 				raw.WriteByte(0);
 				for (int x = 0; x < width; x++) { Color32 c = pixels[x + y * width]; raw.Write(new[] { c.r, c.g, c.b, c.a }, 0, 4); }
 			}
-			var z = new MemoryStream();
-			using (var zs = new ZLibStream(z, CompressionLevel.Optimal, true)) raw.WriteTo(zs);
+			var compressed = new MemoryStream();
+			using (var zs = new ZLibStream(compressed, CompressionLevel.Optimal, true)) raw.WriteTo(zs);
 			var png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
 			var header = new byte[13];
 			WriteInt(header, 0, width); WriteInt(header, 4, height);
 			header[8] = 8; header[9] = 6;
 			Chunk(png, "IHDR", header);
-			Chunk(png, "IDAT", z.ToArray());
+			Chunk(png, "IDAT", compressed.ToArray());
 			Chunk(png, "IEND", new byte[0]);
 			return png.ToArray();
 		}
@@ -99,20 +99,20 @@ namespace UnityEngine
 		internal static Texture2D FromPng(byte[] data)
 		{
 			int w = ReadInt(data, 16), h = ReadInt(data, 20), channels = data[25] == 6 ? 4 : 3;
-			var z = new MemoryStream();
+			var compressed = new MemoryStream();
 			for (int p = 8; p < data.Length;)
 			{
 				int len = ReadInt(data, p);
-				if (System.Text.Encoding.ASCII.GetString(data, p + 4, 4) == "IDAT") z.Write(data, p + 8, len);
+				if (System.Text.Encoding.ASCII.GetString(data, p + 4, 4) == "IDAT") compressed.Write(data, p + 8, len);
 				p += 12 + len;
 			}
-			z.Position = 0;
+			compressed.Position = 0;
 			var raw = new MemoryStream();
-			using (var zs = new ZLibStream(z, CompressionMode.Decompress)) zs.CopyTo(raw);
+			using (var zs = new ZLibStream(compressed, CompressionMode.Decompress)) zs.CopyTo(raw);
 			byte[] bytes = raw.ToArray();
 			int stride = w * channels;
 			var prev = new byte[stride];
-			var t = new Texture2D(w, h);
+			var texture = new Texture2D(w, h);
 			for (int row = 0; row < h; row++)
 			{
 				int filter = bytes[row * (stride + 1)];
@@ -125,10 +125,10 @@ namespace UnityEngine
 					line[i] = (byte)(line[i] + pred);
 				}
 				for (int x = 0; x < w; x++)
-					t.pixels[x + (h - 1 - row) * w] = new Color32(line[x * channels], line[x * channels + 1], line[x * channels + 2], channels == 4 ? line[x * channels + 3] : (byte)255);
+					texture.pixels[x + (h - 1 - row) * w] = new Color32(line[x * channels], line[x * channels + 1], line[x * channels + 2], channels == 4 ? line[x * channels + 3] : (byte)255);
 				prev = line;
 			}
-			return t;
+			return texture;
 		}
 
 		static uint Crc(byte[] data)
