@@ -63,9 +63,9 @@ public class Dialogue : AddableClasses
     {
         base.SetJson(json);
         typeOfDialog = json["typeOfDialog"].AsInt;
-        spotId = (string) json["spotId"];
-        spotMapping = (string) json["spotMapping"];
-        voiceOver = (string) json["voiceover"];
+        spotId = json["spotId"];
+        spotMapping = json["spotMapping"];
+        voiceOver = json["voiceover"];
     }
 
     public string getSpotId()

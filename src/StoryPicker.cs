@@ -60,7 +60,7 @@ public class StoryPicker{
 		for(int i=0;i<json["Stories"].AsArray.Count;++i){
 			Story targetStory = new Story();
 			targetStory.SetId(json["Stories"][i]["id"].AsInt);
-			targetStory.SetTitle((string)json["Stories"][i]["title"]);
+			targetStory.SetTitle(json["Stories"][i]["title"]);
 			JSONArray param = json["Stories"][i]["param"].AsArray;
 			JSONArray subStories = json["Stories"][i]["subStories"].AsArray;
 
@@ -68,7 +68,7 @@ public class StoryPicker{
 			for(int j=0;j<subStories.Count;++j){
 				 SubStory targetSubStory = new SubStory();
 				 targetSubStory.SetId(subStories[j]["id"].AsInt);
-				 targetSubStory.SetTitle((string)subStories[j]["description"]);
+				 targetSubStory.SetTitle(subStories[j]["description"]);
 				 
 				 System.Collections.ArrayList subparam = new System.Collections.ArrayList();
 				 for(int k=0;k<subStories[j]["param"].AsArray.Count;++k){
@@ -84,7 +84,7 @@ public class StoryPicker{
 				 System.Collections.ArrayList objectList = new System.Collections.ArrayList();
 
 				 for(int s=0;s<subStoryObjects.Count;++s){
-				 	string type = (string)subStoryObjects[s]["type"];
+				 	string type = subStoryObjects[s]["type"];
 				 	// The "type" string picks the element class. A type ParseShapeElement does not
 				 	// know yields null, which is left out of the scene list.
 				 	APShapeElement shape = ParseShapeElement(type,subStoryObjects[s].AsObject);
@@ -312,10 +312,10 @@ public class StoryPicker{
 			    OutConnector outconnector = new OutConnector(obj["OutConnector"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector"]["id"].AsInt,
 			    obj["OutConnector"]["linkid"].AsInt,
-			    (string) obj["OutConnector"]["text"],
+			    obj["OutConnector"]["text"],
 			    obj["OutConnector"]["time"].AsInt,
 			    outextraparam,
-			    (string) obj["OutConnector"]["type"]
+			    obj["OutConnector"]["type"]
 			    );
 
 			    System.Collections.ArrayList inparam = new System.Collections.ArrayList();
@@ -329,17 +329,17 @@ public class StoryPicker{
 			    // from "InConnector".
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    inextraparam,
-			    (string) obj["type"]
+			    obj["type"]
 			    );
 
 			    System.Collections.ArrayList addableClasses = ParseAddablesClasses(obj["Addables"].AsArray);
 
 			    content = new RectSceneShape(obj["id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    extraparam,
 			    type,
@@ -368,10 +368,10 @@ public class StoryPicker{
 			    // "InConnector" object, unlike scenes and changers.
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["InConnector"]["linkId"].AsInt,
-			    (string) obj["InConnector"]["text"],
+			    obj["InConnector"]["text"],
 			    obj["InConnector"]["time"].AsInt,
 			    inextraparam,
-			    (string) obj["InConnector"]["type"]
+			    obj["InConnector"]["type"]
 			    );
 
 			    
@@ -379,10 +379,10 @@ public class StoryPicker{
 				// out of it.
 				content = new GameOver(obj["id"].AsInt,
 				obj["linkId"].AsInt,
-				(string) obj["text"],
+				obj["text"],
 				obj["time"].AsInt,
 				extraparam,
-				(string) obj["type"],
+				obj["type"],
 				inconnector
 				);
 
@@ -404,18 +404,18 @@ public class StoryPicker{
 
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["InConnector"]["linkId"].AsInt,
-			    (string) obj["InConnector"]["text"],
+			    obj["InConnector"]["text"],
 			    obj["InConnector"]["time"].AsInt,
 			    inextraparam,
-			    (string) obj["InConnector"]["type"]
+			    obj["InConnector"]["type"]
 			    );
 
 				content = new GameWin(obj["id"].AsInt,
 				obj["linkId"].AsInt,
-				(string) obj["text"],
+				obj["text"],
 				obj["time"].AsInt,
 				extraparam,
-				(string) obj["type"],
+				obj["type"],
 				inconnector
 				);
 
@@ -439,10 +439,10 @@ public class StoryPicker{
 			    OutConnector outconnector = new OutConnector(obj["OutConnector"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector"]["id"].AsInt,
 			    obj["OutConnector"]["linkid"].AsInt,
-			    (string) obj["OutConnector"]["text"],
+			    obj["OutConnector"]["text"],
 			    obj["OutConnector"]["time"].AsInt,
 			    outextraparam,
-			    (string) obj["OutConnector"]["type"]
+			    obj["OutConnector"]["type"]
 			    );
 
 			     System.Collections.ArrayList inparam = new System.Collections.ArrayList();
@@ -453,25 +453,25 @@ public class StoryPicker{
 
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    inextraparam,
-			    (string) obj["type"]
+			    obj["type"]
 			    );
 
 			    // The changer's text is its "sceneText". The "text" key is not read for this
 			    // element type.
 			    content = new RectSceneChanger(obj["id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["sceneText"],
+			    obj["sceneText"],
 			    obj["time"].AsInt,
 			    extraparam,
 			    type,
 			    inconnector,
 			    outconnector,
-			    (string) obj["animation"],
-			    (string) obj["sceneText"],
-			    (string) obj["image"]
+			    obj["animation"],
+			    obj["sceneText"],
+			    obj["image"]
 			    );
 
 			}
@@ -488,17 +488,17 @@ public class StoryPicker{
 
 			     string[] prizes = new string[obj["prizes"].AsArray.Count];
 			    for(int i=0;i<obj["prizes"].AsArray.Count;++i){
-			 	 	prizes[i] = (string) obj["prizes"].AsArray[i];
+			 	 	prizes[i] = obj["prizes"].AsArray[i];
 			    }
 
 			    string[] texts = new string[obj["texts"].AsArray.Count];
 			    for(int i=0;i<obj["texts"].AsArray.Count;++i){
-			 	 	texts[i] = (string)obj["texts"].AsArray[i];
+			 	 	texts[i] = obj["texts"].AsArray[i];
 			    }
 
 			    string[] icons = new string[obj["icons"].AsArray.Count];
 			    for(int i=0;i<obj["icons"].AsArray.Count;++i){
-			 	 	icons[i] = (string) obj["icons"].AsArray[i];
+			 	 	icons[i] = obj["icons"].AsArray[i];
 			    }
 
 			    System.Collections.ArrayList outparam1 = new System.Collections.ArrayList();
@@ -513,10 +513,10 @@ public class StoryPicker{
 			    OutConnector outconnector1 = new OutConnector(obj["OutConnector1"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector1"]["id"].AsInt,
 			    obj["OutConnector1"]["linkid"].AsInt,
-			    (string) obj["OutConnector1"]["text"],
+			    obj["OutConnector1"]["text"],
 			    obj["OutConnector1"]["time"].AsInt,
 			    outextraparam1,
-			    (string) obj["OutConnector1"]["type"]
+			    obj["OutConnector1"]["type"]
 			    );
 
 				 System.Collections.ArrayList outparam2 = new System.Collections.ArrayList();
@@ -528,10 +528,10 @@ public class StoryPicker{
 			    OutConnector outconnector2 = new OutConnector(obj["OutConnector2"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector2"]["id"].AsInt,
 			    obj["OutConnector2"]["linkid"].AsInt,
-			    (string) obj["OutConnector2"]["text"],
+			    obj["OutConnector2"]["text"],
 			    obj["OutConnector2"]["time"].AsInt,
 			    outextraparam2,
-			    (string) obj["OutConnector2"]["type"]
+			    obj["OutConnector2"]["type"]
 			    );
 
 
@@ -545,10 +545,10 @@ public class StoryPicker{
 			    OutConnector outconnector3 = new OutConnector(obj["OutConnector3"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector3"]["id"].AsInt,
 			    obj["OutConnector3"]["linkid"].AsInt,
-			    (string) obj["OutConnector3"]["text"],
+			    obj["OutConnector3"]["text"],
 			    obj["OutConnector3"]["time"].AsInt,
 			    outextraparam3,
-			    (string) obj["OutConnector3"]["type"]
+			    obj["OutConnector3"]["type"]
 			    );
 
 			     System.Collections.ArrayList inparam = new System.Collections.ArrayList();
@@ -559,15 +559,15 @@ public class StoryPicker{
 
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    inextraparam,
-			    (string) obj["type"]
+			    obj["type"]
 			    );
 
 			    content = new RectGift(obj["id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    extraparam,
 			    type,
@@ -598,10 +598,10 @@ public class StoryPicker{
 			    OutConnector outconnector1 = new OutConnector(obj["OutConnector1"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector1"]["id"].AsInt,
 			    obj["OutConnector1"]["linkid"].AsInt,
-			    (string) obj["OutConnector1"]["text"],
+			    obj["OutConnector1"]["text"],
 			    obj["OutConnector1"]["time"].AsInt,
 			    outextraparam1,
-			    (string) obj["OutConnector1"]["type"]
+			    obj["OutConnector1"]["type"]
 			    );
 
 				 System.Collections.ArrayList outparam2 = new System.Collections.ArrayList();
@@ -613,10 +613,10 @@ public class StoryPicker{
 			    OutConnector outconnector2 = new OutConnector(obj["OutConnector2"]["ConnectedInConnectorID"].AsInt,
 			    obj["OutConnector2"]["id"].AsInt,
 			    obj["OutConnector2"]["linkid"].AsInt,
-			    (string) obj["OutConnector2"]["text"],
+			    obj["OutConnector2"]["text"],
 			    obj["OutConnector2"]["time"].AsInt,
 			    outextraparam2,
-			    (string) obj["OutConnector2"]["type"]
+			    obj["OutConnector2"]["type"]
 			    );
 
 			     System.Collections.ArrayList inparam = new System.Collections.ArrayList();
@@ -627,20 +627,20 @@ public class StoryPicker{
 
 			    InConnector inconnector = new InConnector(obj["InConnector"]["Id"].AsInt,
 			    obj["linkId"].AsInt,
-			    (string) obj["text"],
+			    obj["text"],
 			    obj["time"].AsInt,
 			    inextraparam,
-			    (string) obj["type"]
+			    obj["type"]
 			    );
 
 				 // A condition has exactly two outcomes and takes its prize from "prize". No type
 				 // string is passed to it.
 				 content = new RectConditionalChooser(obj["id"].AsInt,
 				 obj["linkId"].AsInt,
-				 (string) obj["text"],
+				 obj["text"],
 				 obj["time"].AsInt,
 				 extraparam,
-				 (string) obj["prize"],
+				 obj["prize"],
 				 outconnector1,
 				 outconnector2,
 				 inconnector
@@ -683,14 +683,14 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new Dialogue(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
+			    singleElement["type"],
 			    singleElement["typeOfDialog"].AsInt,
-			    (string) singleElement["spotId"],
-			    (string) singleElement["spotMapping"],
-			    (string) singleElement["voiceover"]);
+			    singleElement["spotId"],
+			    singleElement["spotMapping"],
+			    singleElement["voiceover"]);
 			break;
 
 			case "Timer" : 
@@ -701,10 +701,10 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new Timer(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"]
+			    singleElement["type"]
 			   );
 			break;
 
@@ -716,13 +716,13 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new BgSelector(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
+			    singleElement["type"],
 			    singleElement["reset"].AsBool,
-			    (string) singleElement["spotMapping"],
-			    (string) singleElement["bgName"]
+			    singleElement["spotMapping"],
+			    singleElement["bgName"]
 			    );
 			break;
 
@@ -734,11 +734,11 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new PrizeDeductor(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
-			     (string) singleElement["prize"]
+			    singleElement["type"],
+			     singleElement["prize"]
 			    );
 			break;
 
@@ -750,11 +750,11 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new PropsChanger(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
-			    (string) singleElement["spotMapping"],
+			    singleElement["type"],
+			    singleElement["spotMapping"],
 			    singleElement["reset"].AsBool
 			    );
 			break;
@@ -766,15 +766,15 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new CharacterTransition(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
+			    singleElement["type"],
 			    singleElement["reset"].AsBool,
-			    (string) singleElement["srcSpot"],
-			    (string) singleElement["destSpot"],
-			    (string) singleElement["charId"],
-			    (string) singleElement["transitionTime"],
+			    singleElement["srcSpot"],
+			    singleElement["destSpot"],
+			    singleElement["charId"],
+			    singleElement["transitionTime"],
 			    singleElement["transitionType"].AsInt
 			    );
 			break;
@@ -787,11 +787,11 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new ClearSpot(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
-			    (string) singleElement["spotMapping"]
+			    singleElement["type"],
+			    singleElement["spotMapping"]
 			    );
 
 			break;
@@ -804,11 +804,11 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new ClearCharacter(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
-			    (string) singleElement["charMapping"]
+			    singleElement["type"],
+			    singleElement["charMapping"]
 			    );
 			break;
 
@@ -820,13 +820,13 @@ public class StoryPicker{
 				extraparam = new ExtraParam(param);
 				instantiatedAddableClass = new SoundEffect(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
-			    (string) singleElement["fileName"],
+			    singleElement["type"],
+			    singleElement["fileName"],
 			    singleElement["inLoop"].AsBool,
-			    (string) singleElement["delay"],
+			    singleElement["delay"],
 			    singleElement["action"].AsInt
 			    );
 
@@ -864,21 +864,21 @@ public class StoryPicker{
 					OutConnector outconnector = new OutConnector(jsonoutconnector["ConnectedInConnectorID"].AsInt,
 					jsonoutconnector["id"].AsInt,
 					jsonoutconnector["linkid"].AsInt,
-					(string) jsonoutconnector["text"],
+					jsonoutconnector["text"],
 					jsonoutconnector["time"].AsInt,
 					outextraparam,
-					(string) jsonoutconnector["type"]
+					jsonoutconnector["type"]
 				    );
 
 					// Option keys are case-sensitive and differ from the element keys: "linkid",
 					// "Text" and "Prize".
 					DecisionNode node = new DecisionNode(singleElement["options"][j]["id"].AsInt,
 					singleElement["options"][j]["linkid"].AsInt,
-					(string) singleElement["options"][j]["Text"],
+					singleElement["options"][j]["Text"],
 					singleElement["options"][j]["time"].AsInt,
 					decisionextraparam,
-					(string) singleElement["options"][j]["type"],
-					(string) singleElement["options"][j]["Prize"],
+					singleElement["options"][j]["type"],
+					singleElement["options"][j]["Prize"],
 					outconnector
 					);
 
@@ -889,10 +889,10 @@ public class StoryPicker{
 
 				instantiatedAddableClass = new Decision(i,
 				singleElement["linkId"].AsInt,
-				(string) singleElement["text"],
+				singleElement["text"],
 			    singleElement["time"].AsInt,
 			    extraparam,
-			    (string) singleElement["type"],
+			    singleElement["type"],
 			    decisionnodes
 			    );
 

@@ -102,7 +102,7 @@ public class SubStory
         this.Id = json["ID"].AsInt;
         // A missing key gives a null or empty title here, which GetJson later turns into an empty
         // string.
-        this.Tittle = (string)json["Tittle"];
+        this.Tittle = json["Tittle"];
         // Replaces any existing parameters before loading, and the load step sets nothing.
         extraParam = new ExtraParam();
         extraParam.SetJson(json["param"].AsArray);
